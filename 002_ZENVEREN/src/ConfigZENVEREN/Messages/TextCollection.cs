@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace ZENVEREN.ConfigZENVEREN.Messages
+{
+    /// <summary>
+    /// Kolekcia textov spravy
+    /// </summary>
+    public class TextCollection : List<MessageText>
+    {
+    }
+}

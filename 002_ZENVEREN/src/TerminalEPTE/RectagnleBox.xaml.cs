@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using ZENVEREN.Classes.TerminalEPTE;
+
+namespace ZENVEREN.TerminalEPTE {
+    public partial class RectagnleBox : UserControl {
+        /// <summary>
+        /// Holds no state of its own; everything comes from the XAML layout.
+        /// </summary>
+        public RectagnleBox() {
+            InitializeComponent();
+        }
+    }
+}
