@@ -229,7 +229,7 @@ namespace Tools.Diagnostics
         /// <param name="eventId">Identification of message.</param>
         /// <param name="categoryId">Zaradenie do kategórií.</param>
         /// <param name="rawData">Data v textovom formáte.</param>
-        public void WriteEvent(string source, string message, EventLogEntryType type, int eventId, int categoryId, string rawData)
+        public void WriteEvent(string source, string message, EventLogEntryType type, int eventId = 0, int categoryId = 0, string rawData = null)
         {
             try
             {

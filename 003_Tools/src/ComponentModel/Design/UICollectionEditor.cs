@@ -22,7 +22,7 @@ namespace Tools.ComponentModel.Design
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, 
             object value)
         {            
-            CollectionPropertyEditor cpe = new CollectionPropertyEditor(value, context, provider);
+            CollectionPropertyEditorControl cpe = new CollectionPropertyEditorControl(value, context, provider);
             cpe.ShowDialog();
 
             if (cpe.DialogResult == DialogResult.OK)

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Security.Cryptography;
 
-using TraceS;
+using static Tools.TraceS;
 
 using Tools.Text;
 

@@ -27,7 +27,7 @@ namespace Tools.Windows.Forms
 				catch (Exception ex)
 				{
 					TraceS.Trace.TraceData(TraceEventType.Error, 0, ex);
-					InnerProgressForm.TraceS.TraceData(TraceEventType.Error, 0, ex);
+					InnerProgressForm2.TraceS.TraceData(TraceEventType.Error, 0, ex);
 				}
 				if (isIn)
 				{

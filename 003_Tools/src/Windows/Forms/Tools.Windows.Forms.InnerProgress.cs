@@ -7,7 +7,7 @@ namespace Tools.Windows.Forms
 	[Obsolete("Tato trieda je zastarala. Novsia je InnerProgress2, ktora zaroven meni sposob ovadania. Uz sa progres neobvlada cez formular, ale priamo cez InnerProgress2 instanciu.")]
 	public class InnerProgress
 	{
-		internal static InnerProgressForm frmProgress = new InnerProgressForm();
+		internal static InnerProgressForm2 frmProgress = new InnerProgressForm2();
 		private InnerProgressValueCollection innnerProgressValueCollection = new InnerProgressValueCollection("InnerProgress - init property");
 
 		private Thread thr;
@@ -18,7 +18,7 @@ namespace Tools.Windows.Forms
 		}
 
 		[Obsolete("Tato trieda a vsetky jej vlasnosti su zastarale. Novsia je InnerProgressForm2, ktora zaroven meni sposob ovadania. Uz sa progres neobvlada cez formular, ale priamo cez InnerProgress2 instanciu.")]
-		public static InnerProgressForm ProgressForm
+		public static InnerProgressForm2 ProgressForm
 		{
 			get { return frmProgress; }
 			set { frmProgress = value; }
@@ -40,11 +40,11 @@ namespace Tools.Windows.Forms
 			{
 				if (frmProgress.IsAlive && frmProgress.IsShowed) 
 				{
-					InnerProgressForm.TraceS.TraceWarning(DateTime.Now.ToShortTimeString() + " Vlakno sa pokusilo zobrazit progres, ktory uz bol zobrazeny.");
+					InnerProgressForm2.TraceS.TraceWarning(DateTime.Now.ToShortTimeString() + " Vlakno sa pokusilo zobrazit progres, ktory uz bol zobrazeny.");
 					return; 
 				}
-				InnerProgressForm.RequestCloseByLoad = false;
-				InnerProgressForm.ActivateForm = activateForm;
+				frmProgress.RequestCloseByLoad = false;
+				frmProgress.ActivateForm = activateForm;
 				thr = new Thread(new ThreadStart(ShowProgressForm));
 				thr.Start();
 
@@ -55,14 +55,14 @@ namespace Tools.Windows.Forms
 					Thread.Sleep(100);
 					if (i > 6)
 					{
-						InnerProgressForm.TraceS.TraceWarning(DateTime.Now.ToShortTimeString() + " Cakanie na vytvorenie formulara progressbar-u neuspesne.");
+						InnerProgressForm2.TraceS.TraceWarning(DateTime.Now.ToShortTimeString() + " Cakanie na vytvorenie formulara progressbar-u neuspesne.");
 						break;
 					}
 				}
 			}
 			catch (Exception ex)
 			{ 
-				InnerProgressForm.TraceS.TraceError(DateTime.Now.ToString() + ": {0}", ex);
+				InnerProgressForm2.TraceS.TraceError(DateTime.Now.ToString() + ": {0}", ex);
 			}
 		}
 		public void StopProgress() { StopProgress(false); }
@@ -70,21 +70,21 @@ namespace Tools.Windows.Forms
 		{
 			try
 			{
-				if (frmProgress.InnerProgressValueCollection.Count > 1)
+				if (InnerProgressValueCollection.Count > 1)
 				{
-					InnerProgressForm.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Cannot stop inner progress - It is in inner progress '" + frmProgress.InnerProgressValueCollection[frmProgress.InnerProgressValueCollection.Count - 1].Name + "'.");
+					InnerProgressForm2.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Cannot stop inner progress - It is in inner progress '" + InnerProgressValueCollection[InnerProgressValueCollection.Count - 1].Name + "'.");
 					return; 
 				}
 				frmProgress.Close();
 				if(abortThread)
 					thr.Abort();
 
-				frmProgress = new InnerProgressForm();
+				frmProgress = new InnerProgressForm2();
 				ProgressRequestToClose = false;
 			}
 			catch (Exception ex)
 			{
-				InnerProgressForm.TraceS.TraceError(DateTime.Now.ToString() + ": {0}", ex);
+				InnerProgressForm2.TraceS.TraceError(DateTime.Now.ToString() + ": {0}", ex);
 			}
 		}
 		
@@ -95,19 +95,19 @@ namespace Tools.Windows.Forms
 				RequestClose += new EventHandler(Progress_RequestClose);
 
 				if (frmProgress.IsDisposed)
-					frmProgress = new InnerProgressForm();
+					frmProgress = new InnerProgressForm2();
 				
 				if(beforeShowProgress!=null)
 					beforeShowProgress(null,EventArgs.Empty);
 
-				if (InnerProgressForm.ActivateForm)
+				if (frmProgress.ActivateForm)
 					frmProgress.ShowDialog();
 				else
 					frmProgress.ShowDialog();
 			}
 			catch (Exception ex)
 			{
-				InnerProgressForm.TraceS.TraceError(DateTime.Now.ToString() + ": {0}", ex);
+				InnerProgressForm2.TraceS.TraceError(DateTime.Now.ToString() + ": {0}", ex);
 			}
 		}
 		private void Progress_RequestClose(object sender, EventArgs e)

@@ -18,7 +18,7 @@ namespace Tools.Windows.Forms
 			this.StartNo = startNo; 
 			this.EndNo = endNo; 
 			if (StartNo == EndNo)
-				InnerProgressForm.TraceS.TraceWarning("Pozor, logicka začiatočná hodnota (" + StartNo + ") vnoreneho progressu je rovnaka ako koncova hodnota.");
+				InnerProgressForm2.TraceS.TraceWarning("Pozor, logicka začiatočná hodnota (" + StartNo + ") vnoreneho progressu je rovnaka ako koncova hodnota.");
 			this.Name = name;
 		}
 		public bool MaximumWasSetted { get { return this.maximumWasSetted; } set { this.maximumWasSetted = value; } }

@@ -14,19 +14,19 @@ namespace Tools.Windows.Forms
 
 		public InnerProgressValueCollection(string sourceTest)
 		{
-			InnerProgressForm.TraceS.TraceInformation("Init progress collection from {0}", sourceTest);
+			InnerProgressForm2.TraceS.TraceInformation("Init progress collection from {0}", sourceTest);
 			this.Add(new InnerProgressValue(0, MaximumProgressValue, this.segment,"Základný priebeh"));
 		}
 		public bool Locked { get { return this.locked; } set { this.locked = value; } }
 		public decimal Segment { get { return this.segment; } set { this.segment = value; } }
-		public int MaxValue { get { return this.maxValue; } set { InnerProgressForm.TraceS.TraceInformation("Set Max value to: {0},segment {1}, startInerNo{2}, countIners {3}", value,this.Segment, this.StartInnerNo, this.Count); this.maxValue = value; } }
+		public int MaxValue { get { return this.maxValue; } set { InnerProgressForm2.TraceS.TraceInformation("Set Max value to: {0},segment {1}, startInerNo{2}, countIners {3}", value,this.Segment, this.StartInnerNo, this.Count); this.maxValue = value; } }
 		public int StartInnerNo { get { return this.startInnerNo; } set { this.startInnerNo = value; } }
 		public void   Add(int startNo, int endNo, string name) { Add(new InnerProgressValue(startNo,endNo,this.segment,name)); }
 		public new void Add(InnerProgressValue innerProgressValue) 
 		{
 			if (this.locked)
 			{
-				InnerProgressForm.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Call add inner progress, but it is locked.");
+				InnerProgressForm2.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Call add inner progress, but it is locked.");
 				return; 
 			}
 			innerProgressValue.Segment = this.segment;
@@ -36,7 +36,7 @@ namespace Tools.Windows.Forms
 		{
 			if (this.locked)
 			{
-				InnerProgressForm.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Call remove last inner progress, but it is locked.");
+				InnerProgressForm2.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Call remove last inner progress, but it is locked.");
 				return; 
 			}
 			InnerProgressValue last = this[this.Count-1];
@@ -76,7 +76,7 @@ namespace Tools.Windows.Forms
 
 				if (this.locked)
 				{
-					InnerProgressForm.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Call set max value inner progress, but it is locked.");
+					InnerProgressForm2.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Call set max value inner progress, but it is locked.");
 					return;
 				}
 				if (max == 0)
@@ -85,7 +85,7 @@ namespace Tools.Windows.Forms
 				this.StartInnerNo = (int)((decimal)innerProgressValue.StartNo * this.segment) + this.StartInnerNo;
 
 				if (innerProgressValue.EndNo == innerProgressValue.StartNo)
-					InnerProgressForm.TraceS.TraceWarning("Pridaný novy vnorený progress, má rovnakú hodnotu logického začiatku a konca. Hodnota: " + innerProgressValue.EndNo);
+					InnerProgressForm2.TraceS.TraceWarning("Pridaný novy vnorený progress, má rovnakú hodnotu logického začiatku a konca. Hodnota: " + innerProgressValue.EndNo);
 
 				this.segment = (decimal)(innerProgressValue.EndNo - innerProgressValue.StartNo) * this.segment / max;
 				
@@ -96,7 +96,7 @@ namespace Tools.Windows.Forms
 			}
 			catch (Exception ex)
 			{
-				InnerProgressForm.TraceS.TraceError(DateTime.Now.ToString() + ": {0}", ex);
+				InnerProgressForm2.TraceS.TraceError(DateTime.Now.ToString() + ": {0}", ex);
 			}
 		}
 		public int GetValue(int i)
