@@ -21,8 +21,23 @@ namespace Tools.Sys.VATCheckOnline
 
         public checkVatService()
         {
+            this.Url = ServiceUrl();
+        }
+
+        /// <summary>
+        /// URL from appSettings "VATCheckServiceUrl", else the public service. Under Mono the
+        /// System.Web.Services base class may swap the configuration system so that AppSettings no
+        /// longer shows the config file of a test AppDomain; the file is then read directly.
+        /// </summary>
+        public static string ServiceUrl()
+        {
             string url = ConfigurationManager.AppSettings[UrlSettingKey];
-            this.Url = String.IsNullOrEmpty(url) ? DefaultUrl : url;
+            if (String.IsNullOrEmpty(url))
+            {
+                KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[UrlSettingKey];
+                if (setting != null) url = setting.Value;
+            }
+            return String.IsNullOrEmpty(url) ? DefaultUrl : url;
         }
 
         /// <summary>
