@@ -12,7 +12,6 @@ using System.Net.Sockets;
 using System.IO.Ports;
 
 using Tools.ComponentModel.Design;
-using Tools.Mathematics;
 using Tools.Security.Cryptography;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;

@@ -1,4 +1,3 @@
-using Config.Serialization;
 using System.ComponentModel;
 
 namespace Comm
@@ -59,14 +58,24 @@ namespace Comm
         [Description("1.5")]
         V1_5 = 1005,
         [Description("1.6")]
-        V1_6 = 1006
+        V1_6 = 1006,
+
+        [Description("1.2")]
+        Ver1_02 = V1_2,
+        [Description("1.3")]
+        Ver1_03 = V1_3,
+        [Description("1.5")]
+        Ver1_05 = V1_5,
+        [Description("1.6")]
+        Ver1_06 = V1_6
     }
 
     public enum SaldoType
     {
         None = 0,
         Actual = 1,
-        Unactual = 2
+        Unactual = 2,
+        NonActive = None
     }
 
 }

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using Telnet;
 using System.Xml.Serialization;
-using Config.Serialization;
-using Tools.ComponentModel.Design.DynamicList;
 using Tools.ComponentModel.Design;
 
 namespace CommIGuard

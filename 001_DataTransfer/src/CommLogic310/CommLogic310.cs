@@ -16,7 +16,11 @@ namespace CommLogic310
 		/// <summary>
 		/// Komunikácia prostredníctvom TCP/IP.
 		/// </summary>
-		TcpIp = 1
+		TcpIp = 1,
+		/// <summary>
+		/// Iné meno pre <see cref="SerialPort"/>.
+		/// </summary>
+		RS232 = SerialPort
 	}
 
 	/// <summary>

@@ -1,14 +1,11 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using Config.Serialization;
 using Comm;
 using Tools.ComponentModel.Design;
-using Tools.ComponentModel.Design.DynamicList;
 using System.Data.SqlClient;
 using DataTransfer.Classes.Import;
 using DataTransfer.Classes.Data;
-using DataTransfer.Classes.Events;
 using DataTransfer.Classes.Export;
 using DataTransfer.Classes.Service;
 
@@ -35,7 +32,8 @@ namespace DataTransfer.Classes.Data
     {
         Manager = 1,
         Timed = 4,
-        Denied = 8
+        Denied = 8,
+        ALLOW = Manager
     }
 
     /// <summary>
@@ -49,7 +47,26 @@ namespace DataTransfer.Classes.Data
         [Description("Odchod")]
         OutOf = 2,
         [Description("Nedefinovaný")]
-        Undefined = 3
+        Undefined = 3,
+        /// <summary>
+        /// Smer zvolí používateľ tlačidlom na termináli (ZENVEREN).
+        /// </summary>
+        [Description("Volí používateľ")]
+        UserSelect = 4,
+
+        // Mená, ktorými hodnoty volá ZENVEREN.
+        [Browsable(false), Description("Príchod")]
+        In = Into,
+        [Browsable(false), Description("Odchod")]
+        Out = OutOf,
+        [Browsable(false), Description("Nedefinovaný")]
+        Both = Undefined,
+        [Browsable(false), Description("Nedefinovaný")]
+        BothDirection = Undefined,
+        [Browsable(false), Description("Nedefinovaný")]
+        InOut = Undefined,
+        [Browsable(false), Description("Nedefinovaný")]
+        NotSet = Undefined
     }
 
     public enum SubscribeCodeOperationResultType

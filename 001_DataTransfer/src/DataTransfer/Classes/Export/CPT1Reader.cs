@@ -3,7 +3,6 @@ using System.Text;
 using DataTransfer.Classes.Global;
 using DataTransfer.Classes.Import;
 using System.IO;
-using DataTransfer.Properties;
 using DataTransfer.Classes.Data;
 using System.Diagnostics;
 

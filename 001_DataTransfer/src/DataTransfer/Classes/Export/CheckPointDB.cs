@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Tools.Global;
 using DataTransfer.Classes.Data;
 using DataTransfer.Classes.Import;
 using System.Data.SqlClient;
@@ -12,9 +11,6 @@ using Tools.Xml.Serialization;
 using System.Xml.Serialization;
 using System.Data;
 using System.IO.Ports;
-using Tools.IO.Communications;
-using DataTransfer.Classes.Settings;
-using Tools.IO.Ports;
 using DataTransfer.Classes.Service;
 
 

@@ -4,7 +4,6 @@ using System.Text;
 using DataTransfer.Classes.Import;
 using System.IO;
 
-using Tools.Global;
 using DataTransfer.Classes.Data;
 using DataTransfer.Classes.Global;
 using System.Xml;

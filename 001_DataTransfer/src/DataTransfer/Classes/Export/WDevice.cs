@@ -1,5 +1,4 @@
 using System;
-using DataTransfer.Classes.Database;
 using DataTransfer.Classes.Import;
 using DataTransfer.Classes.Data;
 using DataTransfer.Classes.Service;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms.Design;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
-using Microsoft.ExceptionMessageBox;
 using Tools.ComponentModel.Design;
 using Tools.Security.Cryptography;
 using System.Drawing.Design;

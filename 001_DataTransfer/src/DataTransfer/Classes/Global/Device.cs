@@ -14,6 +14,7 @@ using System.Xml.Serialization;
 using Comm;
 using CommIGuard;
 using Microsoft.NetEnterpriseServers;
+using Direction = DataTransfer.Classes.Data.Direction;
 
 
 namespace DataTransfer.Classes.Global
@@ -675,7 +676,7 @@ namespace DataTransfer.Classes.Global
 					// One reader per DefaultReader value except 0, named by the enum description.
 					// Prichod and Odchod are merged into Do_Z_Prace, and only Prichod gets
 					// Direction.Into.
-					Array values = Enum.GetValues(typeof(DefaultReader));
+					Array values = Enum.GetValues(typeof(DefaultReader)).Cast<DefaultReader>().Distinct().ToArray();
 					for (int i = 0; i < values.Length; i++)
 					{
 						DefaultReader dReader = (DefaultReader)values.GetValue(i);
@@ -685,7 +686,7 @@ namespace DataTransfer.Classes.Global
 					}
 					break;
 				case DeviceType.Bus485:
-					Array values485 = Enum.GetValues(typeof(DefaultReader));
+					Array values485 = Enum.GetValues(typeof(DefaultReader)).Cast<DefaultReader>().Distinct().ToArray();
 					for (int i = 0; i < values485.Length; i++)
 					{
 						DefaultReader dReader = (DefaultReader)values485.GetValue(i);

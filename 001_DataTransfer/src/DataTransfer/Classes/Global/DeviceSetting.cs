@@ -56,7 +56,25 @@ namespace DataTransfer.Classes.Global
         [Description("Sprevádzanie")]
         Sprevadzanie = 18,
         [Description("Spravádzanie ZPS")]
-        SprevadzanieZPS = 19
+        SprevadzanieZPS = 19,
+
+        // Mená, ktorými hodnoty volá ZENVEREN.
+        [Browsable(false), Description("Nedefinovaná")]
+        Empty = None,
+        [Browsable(false), Description("Do/Z práce")]
+        Standard = Do_Z_Prace,
+        [Browsable(false), Description("Strava")]
+        EatReading = Strava,
+        [Browsable(false), Description("Služobne")]
+        OnBusiness = Sluzobne,
+        [Browsable(false), Description("Súkromne")]
+        Private = Sukromne,
+        [Browsable(false), Description("Paragraf")]
+        Doctor = Paragraf,
+        [Browsable(false), Description("Dovolenka")]
+        Holiday = Dovolenka,
+        [Browsable(false), Description("Choroba")]
+        Illness = Choroba
     }
     #endregion
 
@@ -140,7 +158,13 @@ namespace DataTransfer.Classes.Global
         /// </summary>
         [Browsable(true)]
         [Description("Zbernica 485 so snímačmi")]
-        Bus485 = 14
+        Bus485 = 14,
+        [Browsable(false)]
+        [Description("Terminál EPTE")]
+        EPTE_terminal = 15,
+        [Browsable(false)]
+        [Description("Zbernica 485 so snímačmi")]
+        ZENVERENBus485Free = Bus485
     }
 
     /// <summary>
@@ -153,6 +177,13 @@ namespace DataTransfer.Classes.Global
         [Description("Export kariet")]
         PersonCards = 1,
         [Description("Nastavenie času")]
-        SetDateTime = 2
+        SetDateTime = 2,
+
+        [Browsable(false), Description("Import snímaní")]
+        Import = Records,
+        [Browsable(false), Description("Import snímaní")]
+        Record = Records,
+        [Browsable(false), Description("Export kariet")]
+        Person = PersonCards
     }
 }

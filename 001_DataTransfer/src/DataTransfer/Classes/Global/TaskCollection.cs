@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Tools.Serialization;
 using System.ComponentModel;
 
 namespace DataTransfer.Classes.Global

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using DataTransfer.Classes.Export;
 using System.Security.Cryptography.X509Certificates;
 using DataTransfer.Classes.Import;
-using Tools.Security.Licence;
 using Tools.Security;
 
 namespace DataTransfer.Classes.Global

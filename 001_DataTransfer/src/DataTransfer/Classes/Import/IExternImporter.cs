@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using Comm;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using DataImporter;
 using System.Data.Odbc;
 using DataTransfer.Classes.Export;
 using DataTransfer.Classes.Global;

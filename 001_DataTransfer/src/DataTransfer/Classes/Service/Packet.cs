@@ -6,7 +6,6 @@ using DataTransfer.Classes.Data;
 using DataTransfer.Classes.Import;
 using DataTransfer.Classes.Global;
 using System.Diagnostics;
-using DataTransfer.Properties;
 using System.ServiceModel;
 using DataTransfer.Classes.Export;
 

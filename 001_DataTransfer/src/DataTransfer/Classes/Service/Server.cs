@@ -6,7 +6,6 @@ using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Dispatcher;
 using System.Windows.Forms;
-using DataTransfer.Properties;
 
 namespace DataTransfer.Classes.Service
 {

@@ -4,7 +4,6 @@ using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Dispatcher;
 using System.Windows.Forms;
-using DataTransfer.Properties;
 using DataTransfer.Classes.Data;
 using DataTransfer.Classes.Global;
 

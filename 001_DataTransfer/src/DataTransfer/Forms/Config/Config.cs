@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using Tools.Global;
 
 using ExceptionMessageBox = Microsoft.NetEnterpriseServers.ExceptionMessageBox;
 using DataTransfer.Classes.Global;

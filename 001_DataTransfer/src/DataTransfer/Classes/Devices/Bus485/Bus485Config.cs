@@ -5,12 +5,9 @@ using System.Xml.Serialization;
 using System.Drawing.Design;
 using Tools.ComponentModel.Design;
 using Tools.Security.Cryptography;
-using Tools.Windows.Controls;
 using DataTransfer.Classes.Global;
 using DataTransfer.Classes.Data;
 using Tools;
-using DataTransfer.Base.Types;
-using Tools.Windows.Forms;
 
 namespace DataTransfer.Classes.Devices.Bus485
 {

@@ -8,8 +8,6 @@ using DataTransfer.Classes.Global;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Tools.Security;
-using Tools.Security.Licence;
-using Tools.Serialization;
 
 namespace DataTransfer.Classes.Devices.Bus485
 {
