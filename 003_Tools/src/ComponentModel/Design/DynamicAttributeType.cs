@@ -9,6 +9,7 @@ namespace Tools.ComponentModel.Design
     public enum DynamicAttributeType
     {
         BrowsableAttribute,
+        /// <summary>Hodnota true = vlastnosť sa dá upravovať, false = len na čítanie.</summary>
         ReadOnlyAttribute,
         DefaultValueAttribute,
         IgnoreDefaultValueAttribute,

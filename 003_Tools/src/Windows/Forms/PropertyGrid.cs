@@ -72,6 +72,9 @@ namespace Tools.Windows.Forms
 		private void t_Tick(object sender, EventArgs e)
 		{
 			t.Stop();
+			// The grid may be closed before the first tick (the timer is never disposed).
+			if (IsDisposed)
+				return;
 			Application.AddMessageFilter(new PropertyGridMessageFilter(GetChildAtPoint(new Point(40, 40)), new MouseEventHandler(prgProperty_MouseUp)));
 			Refresh();
 		}
