@@ -287,7 +287,7 @@ namespace CommLogic310
             bool uvitName = showDefaultMsg;
             string caption = "Odoslať";
 
-            dynamicAttributeManager.SetAttribute(DynamicAttributeType.Readonly, this, "DefaultMessage", uvitName);
+            dynamicAttributeManager.SetAttribute(DynamicAttributeType.Readonly, this, "DefaultMessage", !uvitName);
             dynamicAttributeManager.SetAttribute(DynamicAttributeType.ContextMenu, this, nameof(Readers),
                 this.Connected ? 
                 new ContextMenu(new[] { new MenuItem(caption, SendReaders) }) : null );

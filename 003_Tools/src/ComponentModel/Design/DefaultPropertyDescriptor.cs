@@ -281,12 +281,10 @@ namespace Tools.ComponentModel.Design
             {
                 if (Prop.GetSetMethod() == null)
                     return true;
-                // Hodnota dynamického atribútu ReadOnly je "vlastnosť sa dá upravovať" (tak ju
-                // nastavujú objekty DataTransfer-a, napr. Device.Refresh), false = len na čítanie.
                 object readOnly = GetDynamicAttributeValue(DynamicAttributeType.ReadOnlyAttribute);
                 if (readOnly == null)
                     return false;
-                return !(bool)readOnly;
+                return (bool)readOnly;
             }
         }
 

@@ -9,7 +9,6 @@ namespace Tools.ComponentModel.Design
     public enum DynamicAttributeType
     {
         BrowsableAttribute,
-        /// <summary>Hodnota true = vlastnosť sa dá upravovať, false = len na čítanie.</summary>
         ReadOnlyAttribute,
         DefaultValueAttribute,
         IgnoreDefaultValueAttribute,

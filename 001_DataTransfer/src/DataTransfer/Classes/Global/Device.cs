@@ -751,126 +751,126 @@ namespace DataTransfer.Classes.Global
 			
 			List<Enum> avConnectionTypes = new List<Enum>();
 			avConnectionTypes.Add(ConnectionType.None);
-			// The flag is false for CheckPointDB, and for WDevice when it is a client; true for
-			// every other type.
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DeviceType",(DeviceType != DeviceType.CheckPointDB && (DeviceType != DeviceType.WDevice || !WClient)));
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"ConnectionType",(DeviceType == DeviceType.EECPReader));
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ServerIP", (false));
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ServerPort", (false));
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "OpenTimeout", (false));
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "SendTimeout", (false));
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ReceiveTimeout", (false));
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "CloseTimeout", (false));
+			// The type is read-only for CheckPointDB, and for WDevice when it is a client; editable
+			// for every other type.
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DeviceType",(DeviceType == DeviceType.CheckPointDB || (DeviceType == DeviceType.WDevice && WClient)));
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"ConnectionType",(DeviceType != DeviceType.EECPReader));
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ServerIP", (true));
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ServerPort", (true));
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "OpenTimeout", (true));
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "SendTimeout", (true));
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ReceiveTimeout", (true));
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "CloseTimeout", (true));
 			switch (deviceType)
 			{
 				case DeviceType.None:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
-					break;
-				case DeviceType.EECPReader:
 					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
 					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
+					break;
+				case DeviceType.EECPReader:
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
 					avConnectionTypes.Add(ConnectionType.SerialPort);
 					avConnectionTypes.Add(ConnectionType.TpcIp);
 					break;
 				case DeviceType.CPT1Reader:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
 					avConnectionTypes.Add(ConnectionType.File);
 					break;
 				case DeviceType.PersonalCardsReader:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
 					avConnectionTypes.Add(ConnectionType.File);
 					break;
 				case DeviceType.RecordsReader:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
 					avConnectionTypes.Add(ConnectionType.File);
 					break;
 				case DeviceType.DataImporterFile:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
 					avConnectionTypes.Add(ConnectionType.File);
 					break;
 				case DeviceType.Logic310:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
 					avConnectionTypes.Add(ConnectionType.TpcIp);
 					break;
 				case DeviceType.Bus485:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
 					avConnectionTypes.Add(ConnectionType.SerialPort);
 					break;
 				case DeviceType.IGuard:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
 					break;
 				case DeviceType.CheckPointDB:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
 					avConnectionTypes.Add(ConnectionType.Database);
 					break;
 				case DeviceType.WDevice:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ServerIP", (!WClient));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ServerPort", (!WClient));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "OpenTimeout", (!WClient));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "SendTimeout", (!WClient));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ReceiveTimeout", (!WClient));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "CloseTimeout", (!WClient));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DeviceType", (!WClient));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ServerIP", (WClient));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ServerPort", (WClient));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "OpenTimeout", (WClient));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "SendTimeout", (WClient));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ReceiveTimeout", (WClient));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "CloseTimeout", (WClient));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DeviceType", (WClient));
 					break;
 				case DeviceType.ExternDevice:
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(true));
-					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Name",(false));
+					dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DevicePassword",(true));
 					break;
 			}
 			// avConnectionTypes always starts with None, so the list offered always includes it.
 			dynamicAttributeManager.SetAttribute(DynamicAttributeType.Values, this,"ConnectionType",avConnectionTypes);
-			// When None is the only choice, the ConnectionType flag is reset to false, overriding
-			// the value set earlier.
+			// When None is the only choice, ConnectionType is made read-only, overriding the value
+			// set earlier.
 			if (avConnectionTypes.Count == 0 || (avConnectionTypes.Count == 1 && (ConnectionType)avConnectionTypes[0] == ConnectionType.None))
-				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ConnectionType", (false));
-			// Flag is true only for an EECP reader on TCP/IP, the only case where TryToConnectNo
-			// is passed to the connection.
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "TryToConnectNo", (connType == ConnectionType.TpcIp && deviceType == DeviceType.EECPReader));
+				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "ConnectionType", (true));
+			// Editable only for an EECP reader on TCP/IP, the only case where TryToConnectNo is
+			// passed to the connection.
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this, "TryToConnectNo", !(connType == ConnectionType.TpcIp && deviceType == DeviceType.EECPReader));
 			if (deviceType == DeviceType.None)
 			{
-				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",false);
-				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",false);
-				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",false);
-				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",false);
+				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",true);
+				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",true);
+				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",true);
+				dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",true);
 			}
 			else
 			{
 				switch (connType)
 				{
 					case ConnectionType.None:
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",false);
-						break;
-					case ConnectionType.SerialPort:
 						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",true);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",false);
-						break;
-					case ConnectionType.File:
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",false);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",true);
 						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",true);
 						break;
-					case ConnectionType.Database:
+					case ConnectionType.SerialPort:
 						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",false);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",true);
+						break;
+					case ConnectionType.File:
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",true);
 						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",true);
 						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",false);
+						break;
+					case ConnectionType.Database:
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",false);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",true);
 						break;
 					case ConnectionType.TpcIp:
 						// Port 1 is treated as not yet set and replaced by the type's default:
@@ -880,21 +880,21 @@ namespace DataTransfer.Classes.Global
 							tcpIp.TcpIpPort = 21209;
 						else if (deviceType == DeviceType.Logic310 && tcpIp != null && tcpIp.TcpIpPort == 1)
 							tcpIp.TcpIpPort =10001;
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",true);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",false);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",false);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",true);
 						break;					
 					default:
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",false);
-						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",false);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",true);
+						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"DirOrFile",true);
 						break;
 				}			
 			}
 			// Must stay after the switch; it depends only on the device type.
-			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly,this,"Readers",ReadersIsNotCostant(deviceType));
+			dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly,this,"Readers",!ReadersIsNotCostant(deviceType));
 		}
 		/// <summary>
 		/// Decides whether a test is offered. It lists IGuard as false even though it has its own
