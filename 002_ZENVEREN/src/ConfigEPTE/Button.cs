@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using DataTransfer.Classes.Data;
 using DataTransfer.Classes.Global;
-using ZENVEREN.Classes.XmlSave;
 using Tools.ComponentModel.Design;
 using System.Xml.Serialization;
 using Tools.Sys;
@@ -35,7 +34,7 @@ namespace ZENVEREN.ConfigEPTE
         private int group = 1;
         private int order = 1;
         private DefaultReader reason;
-        private Direction direction = Direction.Both;
+        private Direction direction = Direction.UserSelect;
         private Keys shortCut;
         #endregion
 

@@ -10,7 +10,6 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Tools.Xml.Serialization;
-using Tools.Reflection;
 using Tools.Sys;
 using DataTransfer.Classes;
 using ZENVEREN.ConfigEPTE.Readers;
@@ -505,49 +504,49 @@ namespace ZENVEREN.ConfigEPTE
 										ButtonColor.Green,
 										ButtonType.Image,
 										@".\Images\into.png",
-										1, 1, Global.DefaultReader.Standard, DataTransfer.Classes.Data.Direction.In, Keys.F1));
+										1, 1, DataTransfer.Classes.Global.DefaultReader.Do_Z_Prace, DataTransfer.Classes.Data.Direction.Into, Keys.F1));
 					col0.Add(new Button(true, 2,
 										"Odchod",
 										ButtonColor.Brown,
 										ButtonType.Image,
 										@".\Images\outof.png",
-										1, 2, Global.DefaultReader.Standard, DataTransfer.Classes.Data.Direction.Out, Keys.F2));
+										1, 2, DataTransfer.Classes.Global.DefaultReader.Do_Z_Prace, DataTransfer.Classes.Data.Direction.OutOf, Keys.F2));
 					col0.Add(new Button(true, 3,
 										"Strava",
 										ButtonColor.Yellow,
 										ButtonType.Image,
 										@".\Images\dinner.png",
-										1, 3, Global.DefaultReader.EatReading, DataTransfer.Classes.Data.Direction.Out, Keys.F3));
+										1, 3, DataTransfer.Classes.Global.DefaultReader.Strava, DataTransfer.Classes.Data.Direction.OutOf, Keys.F3));
 					col0.Add(new Button(true, 4,
 										"Služobne",
 										ButtonColor.Purple,
 										ButtonType.Image,
 										@".\Images\business.png",
-										1, 4, Global.DefaultReader.OnBusiness, DataTransfer.Classes.Data.Direction.Out, Keys.F4));
+										1, 4, DataTransfer.Classes.Global.DefaultReader.Sluzobne, DataTransfer.Classes.Data.Direction.OutOf, Keys.F4));
 					col0.Add(new Button(true, 5,
 										"Súkromne",
 										ButtonColor.DarkBlue,
 										ButtonType.Image,
 										@".\Images\private.png",
-										1, 5, Global.DefaultReader.Private, DataTransfer.Classes.Data.Direction.Out, Keys.F5));
+										1, 5, DataTransfer.Classes.Global.DefaultReader.Sukromne, DataTransfer.Classes.Data.Direction.OutOf, Keys.F5));
 					col0.Add(new Button(true, 6,
 										"Lekár",
 										ButtonColor.Red,
 										ButtonType.Image,
 										@".\Images\doctor.png",
-										1, 6, Global.DefaultReader.Doctor, DataTransfer.Classes.Data.Direction.Out, Keys.F6));
+										1, 6, DataTransfer.Classes.Global.DefaultReader.Vysetrenie, DataTransfer.Classes.Data.Direction.OutOf, Keys.F6));
 					col0.Add(new Button(true, 7,
 										"Dovolenka",
 										ButtonColor.LightBlue,
 										ButtonType.Image,
 										@".\Images\holiday.png",
-										1, 7, Global.DefaultReader.Holiday, DataTransfer.Classes.Data.Direction.Out, Keys.F7));
+										1, 7, DataTransfer.Classes.Global.DefaultReader.Dovolenka, DataTransfer.Classes.Data.Direction.OutOf, Keys.F7));
 					col0.Add(new Button(true, 8,
 										"Choroba",
 										ButtonColor.Black,
 										ButtonType.Image,
 										@".\Images\illness.png",
-										1, 8, Global.DefaultReader.Illness, DataTransfer.Classes.Data.Direction.Out, Keys.F8));
+										1, 8, DataTransfer.Classes.Global.DefaultReader.Choroba, DataTransfer.Classes.Data.Direction.OutOf, Keys.F8));
 
 					// This inner collection holds the Reading tabs. Update addresses them by
 					// index, with 0 for the main tab and 1 for the first extra tab, so their order
@@ -750,11 +749,11 @@ namespace ZENVEREN.ConfigEPTE
 
 				c.configReaderCollection.Add(new RFIDReader(
 					true,
-					DataTransfer.Classes.Data.Direction.InOut,
+					DataTransfer.Classes.Data.Direction.UserSelect,
 					"Snímač",
 					1,
 					ReaderType.RFID,
-					Global.DefaultReader.None,
+					DataTransfer.Classes.Global.DefaultReader.None,
 					9600)
 					);
 

@@ -7,12 +7,9 @@ using System.Reflection;
 using System.Threading;
 
 using Tools.Windows.Forms;
-using ZENVEREN.Classes.Reading;
 using ZENVEREN.Classes.Manager;
-using Tools.MapSys.DatabaseTables.WDMField;
 using ZENVEREN.ConfigEPTE;
 using System.Collections.Generic;
-using Tools.MapSys.DatabaseTables;
 using System.Diagnostics;
 using ZENVEREN.Classes.Midelin;
 using ToolBarButton = ZENVEREN.ConfigEPTE.ToolBarButton;

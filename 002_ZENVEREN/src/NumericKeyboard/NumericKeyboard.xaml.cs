@@ -7,8 +7,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using ZENVEREN.Classes.Midelin;
 using ZENVEREN.Classes.Manager;
-using ZENVEREN.Classes.FrontOffice;
-using ZENVEREN.Classes.Debug;
 using ZENVEREN.TerminalEPTE;
 using ZENVEREN.ConfigEPTE;
 

@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using ZENVEREN.Classes.Manager;
 using ZENVEREN.ConfigEPTE;
 using ZENVEREN.ConfigEPTE.Messages;
-using ZENVEREN.ConfigEPTE.SimpleVariable;
 using Manager = ZENVEREN.Classes.Manager;
 using Message = ZENVEREN.ConfigEPTE.Messages.Message;
 using ToolBarButton = ZENVEREN.ConfigEPTE.ToolBarButton;

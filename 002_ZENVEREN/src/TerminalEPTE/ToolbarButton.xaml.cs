@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 
 using ZENVEREN.ConfigEPTE;
-using ZENVEREN.ConfigEPTE.Actions;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows;

@@ -16,7 +16,6 @@ using ZENVEREN.Classes.Midelin;
 using ZENVEREN.ConfigEPTE;
 using ZENVEREN.ConfigEPTE.Messages;
 using ZENVEREN.Classes.Manager;
-using ZENVEREN.Classes.Cfg;
 using ZENVEREN.ConfigEPTE.Readers;
 using System.Reflection;
 using System.IO;
@@ -25,10 +24,8 @@ using System.Threading;
 using Microsoft.NetEnterpriseServers;
 using System.Diagnostics;
 using System.Data.OleDb;
-using Shortcut = ZENVEREN.Classes.Cfg.Shortcut;
 using System.Windows.Forms;
 using Tools.Sys;
-using ZENVEREN.Classes.Ini;
 using System.Drawing;
 using Point = System.Windows.Point;
 using Timer = System.Windows.Forms.Timer;
@@ -79,38 +76,6 @@ namespace ZENVEREN.TerminalEPTE
         /// </summary>
         private Storyboard sbReadingOk = null;
         #endregion
-
-        public enum WebState
-        {
-            [System.ComponentModel.Description("Zakladny stav")]
-            Elementary,
-            [System.ComponentModel.Description("Prihlasuje sa do weboveho prehliadaca Entrypointu")]
-            Logining,
-            [System.ComponentModel.Description("Prihlasuje sa do dochadzky")]
-            LoginingToAttendance,
-            [System.ComponentModel.Description("Zobrazujem kalendar")]
-            ShowingCalendar,
-            [System.ComponentModel.Description("Prihlaseny do dochadzky")]
-            LogedToAttendance,
-            [System.ComponentModel.Description("Chyba pri prihlasovani")]
-            LoginigError,
-            [System.ComponentModel.Description("Chyba pri zobrazovani")]
-            ShowingError,
-            [System.ComponentModel.Description("Odhlasuje sa")]
-            Logouting,
-            [System.ComponentModel.Description("Prihlasuje sa do informatora")]
-            LoginingToInformator,
-            [System.ComponentModel.Description("Prihlaseny do informatora")]
-            LogedToInformator,
-            [System.ComponentModel.Description("Zobrazujem informatora")]
-            ShowingInformator,
-            [System.ComponentModel.Description("Zobraz informatora")]
-            ConnectingToInformator,
-            [System.ComponentModel.Description("Ci je treba sa identifikovat do informatora")]
-            IdentifyToInformator,
-            [System.ComponentModel.Description("Prihlaseny do jedalenskeho terminalu")]
-            LogedToEatTerminal
-        }
 
         /// <summary>
         /// Manager.MainWindow is set before anything else so other classes can reach the window
@@ -1083,8 +1048,6 @@ namespace ZENVEREN.TerminalEPTE
         /// </summary>
         private delegate void PlaySoundHandler(SoundType soundType);
 
-        private delegate void ShowTextHandler(string text, ConfigEPTE.TextType textType);
-
         /// <summary>
         /// Nastaví buttonom ktore zobrazi na paneli
         /// </summary>
@@ -1703,10 +1666,10 @@ namespace ZENVEREN.TerminalEPTE
 
         public void RegisterGlobalShortCut()
         {
-            if (Config.GlobalShortCut != Keys.None)
+            if (Config.GlobalShortCut != Shortcut.None)
             {
                 ///zaregistrovanie klavesovej skratky
-                bool registered = hotKey.RegisterHotkey(Config.GlobalShortCut);
+                bool registered = hotKey.RegisterHotkey((Keys)Config.GlobalShortCut);
 
                 if (!registered)
                 {
@@ -1736,7 +1699,7 @@ namespace ZENVEREN.TerminalEPTE
         {
             // The shortcut toggles between minimized and Normal. A maximized window is minimized
             // but comes back as Normal.
-            if (e.Shortcut == Config.GlobalShortCut)
+            if (e.Shortcut == (Keys)Config.GlobalShortCut)
             {
                 if (WindowState == System.Windows.WindowState.Normal || WindowState == System.Windows.WindowState.Maximized)
                 {

@@ -74,7 +74,7 @@ namespace ZENVEREN.TerminalEat
                 {
                     control.Selected = (sender == control);
                     if(control.Selected)
-                        GlobalMidelin.OnPlaySound(ConfigZENVEREN.SoundType.PressButton);
+                        GlobalMidelin.OnPlaySound(ConfigEPTE.SoundType.PressButton);
                 }
             }
         }

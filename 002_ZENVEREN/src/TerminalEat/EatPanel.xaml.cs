@@ -12,10 +12,8 @@ using ZENVEREN.Classes.Manager;
 using ZENVEREN.Classes.Midelin;
 using ZENVEREN.ConfigEPTE;
 using ZENVEREN.ConfigEPTE.Messages;
-using ZENVEREN.ConfigEPTE.PropClasses;
-using EPTE.Info;
-using EpteDataTransfer;
 using System.Windows.Forms.Integration;
+using Manager = ZENVEREN.Classes.Manager;
 
 namespace ZENVEREN.TerminalEat {
 	public partial class EatPanel : UserControl {

@@ -589,7 +589,7 @@ namespace ZENVEREN.TerminalEat
         /// <summary>
         /// Event handler pre zmenu zobrazovanej histórie výdaja jedla
         /// </summary>
-        void GlobalReleaser_ShowedHistoryChanged(List<ReleasedFood> releasedFoods)
+        void GlobalReleaser_ShowedHistoryChanged(List<Classes.Midelin.ReleasedFood> releasedFoods)
         {
             try
            {

@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using ZENVEREN.Classes.Midelin;
 using ZENVEREN.Classes.Manager;
-using ZENVEREN.Classes.Manager.Helper;
 
 namespace ZENVEREN.TerminalEat
 {
@@ -102,7 +101,7 @@ namespace ZENVEREN.TerminalEat
 
         private void btnCancelChange_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            GlobalMidelin.OnPlaySound(ConfigZENVEREN.SoundType.PressButton);
+            GlobalMidelin.OnPlaySound(ConfigEPTE.SoundType.PressButton);
 
             List<EatChange> eatChangesToRemove = GlobalMidelin.EatChanges.Where(x => x.CanOrderThis == false && JedDruhy.druh_id == x.KindId && x.Day == JedJedla.FirstOrDefault().den).ToList();
             if (eatChangesToRemove.Count > 0)
@@ -143,7 +142,7 @@ namespace ZENVEREN.TerminalEat
 
         private void btnCancelFood_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            GlobalMidelin.OnPlaySound(ConfigZENVEREN.SoundType.PressButton);
+            GlobalMidelin.OnPlaySound(ConfigEPTE.SoundType.PressButton);
 
             // Users flagged neprihlas get a warning, and the selection is left as it was.
             if (GlobalMidelin.LogedUser != null && GlobalMidelin.LogedUser.neprihlas)

@@ -9,7 +9,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using ZENVEREN.Classes.Midelin;
 using System.Windows.Forms;
-using ZENVEREN.ConfigZENVEREN;
+using ZENVEREN.ConfigEPTE;
 
 namespace ZENVEREN.TerminalEat
 {

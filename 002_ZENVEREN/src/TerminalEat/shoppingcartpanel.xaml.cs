@@ -5,10 +5,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-using ZENVEREN.ConfigZENVEREN;
+using ZENVEREN.ConfigEPTE;
 using ZENVEREN.Classes.Midelin;
 using ZENVEREN.Classes.Manager;
-using ZENVEREN.ConfigZENVEREN.Messages;
+using ZENVEREN.ConfigEPTE.Messages;
 
 namespace ZENVEREN.TerminalEat
 {

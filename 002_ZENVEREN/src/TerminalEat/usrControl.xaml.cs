@@ -9,6 +9,7 @@ using System.Windows.Media.Animation;
 using ZENVEREN.Classes.Midelin;
 using ConfigEPTE = ZENVEREN.ConfigEPTE;
 using ZENVEREN.Classes.Manager;
+using Manager = ZENVEREN.Classes.Manager;
 
 namespace ZENVEREN.TerminalEat
 {

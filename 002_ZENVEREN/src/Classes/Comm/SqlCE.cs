@@ -10,7 +10,8 @@ using System.Data;
 
 using ZENVEREN.Classes.Manager;
 using ZENVEREN.Classes.Data;
-using ZENVEREN.Classes.Global;
+using Direction = DataTransfer.Classes.Data.Direction;
+using DataTransfer.Classes.Global;
 
 
 

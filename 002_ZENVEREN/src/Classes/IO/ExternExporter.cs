@@ -133,7 +133,7 @@ namespace ZENVEREN.Classes.IO
                         var reader=devReaders.GetReader(record.FunctionNo);
                         // The reason comes from the task's reader for this function number. It is
                         // Empty when no reader matches.
-                        item.Reason = reader != null ? reader.DefaultReader : DataTransfer.Classes.Global.DefaultReader.Empty;
+                        item.Reason = reader != null ? reader.DefaultReader : DataTransfer.Classes.Global.DefaultReader.None;
                         item.DeviceName = record.DeviceName;
                         Manager.Manager.SqlCe.Insert(item);
 

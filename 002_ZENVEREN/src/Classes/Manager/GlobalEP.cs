@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Messages = ZENVEREN.ConfigEPTE.Messages;
+using Record = ZENVEREN.Classes.Data.Record;
 
 namespace ZENVEREN.Classes.Manager
 {
@@ -237,12 +238,12 @@ namespace ZENVEREN.Classes.Manager
                     // Cleared first so that calling Initialize again does not duplicate the
                     // buttons. Buttons are added by descending Order.
                     ExtensionButtons.Clear();
-                    List<ToolBarButton> extButtons = toolbar.Setting.Where(x => x.Visible).OrderByDescending(x => x.Order).ToList();
+                    List<ToolBarButton> extButtons = ((ToolBarButtonCollection)toolbar.Setting).Where(x => x.Visible).OrderByDescending(x => x.Order).ToList();
                     foreach (ToolBarButton buttonTB in extButtons)
                     {                        
                         ToolbarButton tb = new ToolbarButton();
                         tb.BtnToolBar = buttonTB;
-                        if (tb.BtnToolBar.ShortCut != System.Windows.Input.Key.None)
+                        if (tb.BtnToolBar.ShortCut != System.Windows.Forms.Keys.None)
                             tb.lblShortCut.Content = tb.BtnToolBar.ShortCut.ToString();
                         tb.Visibility = System.Windows.Visibility.Visible;
                         // NaN makes WPF size the button to its content.
@@ -371,7 +372,7 @@ namespace ZENVEREN.Classes.Manager
                 // The read counts as an unknown card until the card and zone checks pass. It is
                 // switched to a known card below, and that also happens with e.Card null when
                 // CheckingCard lets an unregistered card through.
-                e.SubscribeResult = ReadCodeResultType.SubscribeUnknownCard;
+                e.SubscribeResult = SubscribeCodeOperationResultType.SubscribeUnknownCard;
 
                 string name = "";
                 ConfigEPTE.Button btn;
@@ -397,7 +398,7 @@ namespace ZENVEREN.Classes.Manager
                     && (card.AllowedZone & Manager.Config.AttendanceConfig.ZoneNo) < 1)
                         throw new Exception("Nepovolená zóna");
                 e.Card = card;
-                e.SubscribeResult = ReadCodeResultType.SubscribeKnownCard;
+                e.SubscribeResult = SubscribeCodeOperationResultType.SubscribeKnownCard;
 
                 if (e.Reader.Reason == 0)//DefaultReader
                 {

@@ -13,11 +13,11 @@ namespace ZENVEREN.Classes.Manager
         /// These fields are static, so every Manager instance and the static ShowSettings share one
         /// window, reader manager, message manager and config.
         /// </summary>
-        static ZENVEREN.TerminalZENVEREN.Window1 mainWindow = null;
+        static ZENVEREN.TerminalEPTE.Window1 mainWindow = null;
         bool showTerminalMinimalized;
         static Classes.Readers.ReaderManager readerManager = null;
         static MessageManager mMan;
-        static ConfigZENVEREN.Config config = null;
+        static ConfigEPTE.Config config = null;
 
         public Manager()
         {
@@ -39,7 +39,7 @@ namespace ZENVEREN.Classes.Manager
             }
         }
 
-        public static ZENVEREN.TerminalZENVEREN.Window1 MainWindow
+        public static ZENVEREN.TerminalEPTE.Window1 MainWindow
         {
             get { return Manager.mainWindow; }
             set { Manager.mainWindow = value; }
@@ -77,7 +77,7 @@ namespace ZENVEREN.Classes.Manager
             get { return sqlCE; }
             set { sqlCE = value; }
         }
-        public static ConfigZENVEREN.Config Config
+        public static ConfigEPTE.Config Config
         {
             get { return config; }
             set { config = value; }
@@ -89,17 +89,17 @@ namespace ZENVEREN.Classes.Manager
         public void Initialize()
         {
             DataTransfer.Classes.ExternDeviceManager.ExternZENVEREN = true;
-            config = ConfigZENVEREN.Config.Load();
+            config = ConfigEPTE.Config.Load();
             // The window must exist before readers are created, because the read handler marshals
             // through its Dispatcher.
-            mainWindow = new ZENVEREN.TerminalZENVEREN.Window1();
+            mainWindow = new ZENVEREN.TerminalEPTE.Window1();
             mMan = new MessageManager();
 
             ReaderManager = new Classes.Readers.ReaderManager(this);
-            ReaderManager.ReaderManagerReadCodeEvent += new ConfigZENVEREN.Readers.ReadHandler(rr_ReaderManagerReadCode);
+            ReaderManager.ReaderManagerReadCodeEvent += new ConfigEPTE.Readers.ReadHandler(rr_ReaderManagerReadCode);
             
-            mainWindow.ClosedWindow += new ConfigZENVEREN.ClosedWindowHandler(display_EndWindow);
-            mainWindow.ShowSettings += new ZENVEREN.ConfigZENVEREN.ShowSettingsHandler(DisplayShowSettings);
+            mainWindow.ClosedWindow += new ConfigEPTE.ClosedWindowHandler(display_EndWindow);
+            mainWindow.ShowSettings += new ZENVEREN.ConfigEPTE.ShowSettingsHandler(DisplayShowSettings);
         }
 
         /// <summary>
@@ -109,13 +109,13 @@ namespace ZENVEREN.Classes.Manager
         {
             try
             {
-                mMan.messageCollection.DeleteMessages(ConfigZENVEREN.Messages.ErrorType.LoadConfig);
+                mMan.messageCollection.DeleteMessages(ConfigEPTE.Messages.ErrorType.LoadConfig);
                 //načíta konfiguráciu zo súboru 
                 try
                 {
                     // Config is reloaded on every Start, so a restart picks up saved settings. If
                     // loading fails, startup is abandoned and TMan is stopped.
-                    config = ConfigZENVEREN.Config.Load();
+                    config = ConfigEPTE.Config.Load();
                 }
                 catch (Exception ex)
                 {
@@ -167,7 +167,7 @@ namespace ZENVEREN.Classes.Manager
                 {
                     // Without a database, the Reading toolbar button gets an empty settings
                     // collection.
-                    config.AttendanceConfig.ToolBarCollection.GetItem(ZENVEREN.ConfigZENVEREN.ToolBarButton.Type.Reading).Setting = new ConfigZENVEREN.ToolBarButtonCollection();
+                    config.AttendanceConfig.ToolBarCollection.GetItem(ZENVEREN.ConfigEPTE.ToolBarButton.Type.Reading).Setting = new ConfigEPTE.ToolBarButtonCollection();
                 }
 
                 // Queued errors are shown before the main display opens.
@@ -209,7 +209,7 @@ namespace ZENVEREN.Classes.Manager
         /// zobrazí dialógové okno pre nastavenie terminálu, ktoré je optimalizované pre dotykovú obrazovku
         /// </summary>
         /// <returns> nastavená konfigurácia </returns>
-        public ConfigZENVEREN.Config DisplayShowSettings()
+        public ConfigEPTE.Config DisplayShowSettings()
         {
             return ShowSettings(this);
         }
@@ -218,7 +218,7 @@ namespace ZENVEREN.Classes.Manager
         /// zobrazí dialógové okno pre nastavenie terminálu, ktoré je optimalizované pre dotykovú obrazovku
         /// </summary>
         /// <returns> nastavená konfigurácia </returns>
-        public static ConfigZENVEREN.Config ShowSettings()
+        public static ConfigEPTE.Config ShowSettings()
         {
             return ShowSettings(null);
         }
@@ -228,14 +228,14 @@ namespace ZENVEREN.Classes.Manager
         /// </summary>
         /// <param name="man">správca, ktorý manažuje hlavné časti funkcionality z fumkcionality</param>
         /// <returns> nastavená konfigurácia </returns>
-        public static ConfigZENVEREN.Config ShowSettings(Manager man)
+        public static ConfigEPTE.Config ShowSettings(Manager man)
         {
             Forms.Settings sett = new Forms.Settings(man);
             sett.ShowDialog();
             // Config is replaced only on OK. Cancel returns the current config. man is null when
             // called through the static overload.
             if (sett.DialogResult == System.Windows.Forms.DialogResult.OK)
-                config = (ConfigZENVEREN.Config)sett.Tag;
+                config = (ConfigEPTE.Config)sett.Tag;
 
             return config;
         }
@@ -255,7 +255,7 @@ namespace ZENVEREN.Classes.Manager
                     GlobalEP.TMan.DeleteErrors();
             }
 
-            config = ConfigZENVEREN.Config.Load();
+            config = ConfigEPTE.Config.Load();
 
             //zastavenie čítačiek
             ReaderManager.Stop();
@@ -272,7 +272,7 @@ namespace ZENVEREN.Classes.Manager
             sqlCE.Initialized = false;
 
             // Old LocalConnection messages are cleared so only errors from this attempt are shown.
-            mMan.messageCollection.DeleteMessages(ConfigZENVEREN.Messages.ErrorType.LocalConnection);
+            mMan.messageCollection.DeleteMessages(ConfigEPTE.Messages.ErrorType.LocalConnection);
 
             try
             {
@@ -288,7 +288,7 @@ namespace ZENVEREN.Classes.Manager
                     // A relative database path is resolved against the config file's folder. A
                     // leading ".\" is stripped first, so ".\data.sdf" becomes "data.sdf". A value
                     // of exactly ".\" (length 2) is kept as it is.
-                    localPath = System.IO.Path.Combine(System.IO.Directory.GetParent(ConfigZENVEREN.Config.ConfigFilePath).ToString(),
+                    localPath = System.IO.Path.Combine(System.IO.Directory.GetParent(ConfigEPTE.Config.ConfigFilePath).ToString(),
                                                        config.AttendanceConfig.Database.Length > 2 && config.AttendanceConfig.Database.Substring(0, 2) == ".\\" ? config.AttendanceConfig.Database.Substring(2) : config.AttendanceConfig.Database);
                     System.IO.FileInfo fi = new System.IO.FileInfo(localPath);
                     if (!fi.Exists)
@@ -348,14 +348,14 @@ namespace ZENVEREN.Classes.Manager
                     }
                     else
                     {
-                        mMan.messageCollection.AddMessage(new ConfigZENVEREN.Messages.Message("Nebola vykonaná aktualizácia databázy. Vypnite a zapnite aplikáciu.", TraceEventType.Error, ZENVEREN.ConfigZENVEREN.Messages.ErrorType.LocalConnection, null));
+                        mMan.messageCollection.AddMessage(new ConfigEPTE.Messages.Message("Nebola vykonaná aktualizácia databázy. Vypnite a zapnite aplikáciu.", TraceEventType.Error, ZENVEREN.ConfigEPTE.Messages.ErrorType.LocalConnection, null));
                     }
                 }
             }
             catch (Exception ex)
             {
                 traceSource.TraceData(TraceEventType.Critical, 0, ex);
-                mMan.messageCollection.AddMessage(new ConfigZENVEREN.Messages.Message(ex.Message, TraceEventType.Critical, ConfigZENVEREN.Messages.ErrorType.LocalConnection, ex));
+                mMan.messageCollection.AddMessage(new ConfigEPTE.Messages.Message(ex.Message, TraceEventType.Critical, ConfigEPTE.Messages.ErrorType.LocalConnection, ex));
             }
             mMan.ShowErrorMessages();
         }
@@ -373,7 +373,7 @@ namespace ZENVEREN.Classes.Manager
         /// deleguje senderovi a prijímateľovi udalostí o prijatí kódu
         /// </summary>
         /// <param name="e">dáta z udalosti</param>
-        private void rr_ReaderManagerReadCode(object sender, ConfigZENVEREN.Readers.ReadCodeEventArgs e)
+        private void rr_ReaderManagerReadCode(object sender, ConfigEPTE.Readers.ReadCodeEventArgs e)
         {
             try
             {
@@ -386,25 +386,25 @@ namespace ZENVEREN.Classes.Manager
                         Midelin.GlobalMidelin.EventStopwatch.AddEvent("ReaderManager read code");
                         ZENVEREN.Classes.Readers.ReaderManager.ActiveReader = e.Reader;
 
-                        if (mainWindow.WindowStatus == ConfigZENVEREN.WindowStatus.EatOrdering)
+                        if (mainWindow.WindowStatus == ConfigEPTE.WindowStatus.EatOrdering)
                         {
                             // Non-Legic readers that return 12 characters have the first two
                             // dropped before ordering or releasing sees the code. For example,
                             // "AB1234567890" becomes "1234567890". Legic codes and codes of any
                             // other length pass through unchanged.
-                            e.Code = e.Reader.ReaderType != ConfigZENVEREN.ReaderType.RFIDLegic && e.Code.Length == 12 ? e.Code.Substring(2) : e.Code;
+                            e.Code = e.Reader.ReaderType != ConfigEPTE.ReaderType.RFIDLegic && e.Code.Length == 12 ? e.Code.Substring(2) : e.Code;
                             Midelin.GlobalMidelin.OnCodeSubscribe(sender, e);
                             Midelin.GlobalMidelin.EventStopwatch.AddEvent("ReaderManager read code - 1");
                         }
-                        else if (mainWindow.WindowStatus == ConfigZENVEREN.WindowStatus.EatReleasing)
+                        else if (mainWindow.WindowStatus == ConfigEPTE.WindowStatus.EatReleasing)
                         {
-                            e.Code = e.Reader.ReaderType != ConfigZENVEREN.ReaderType.RFIDLegic && e.Code.Length == 12 ? e.Code.Substring(2) : e.Code;
+                            e.Code = e.Reader.ReaderType != ConfigEPTE.ReaderType.RFIDLegic && e.Code.Length == 12 ? e.Code.Substring(2) : e.Code;
                             Midelin.GlobalReleaser.OnCodeSubscribe(sender, e);
                             Midelin.GlobalMidelin.EventStopwatch.AddEvent("ReaderManager read code - 2");
                         }
-                        else if (mainWindow.WindowStatus == ConfigZENVEREN.WindowStatus.Normal ||
-                                 mainWindow.WindowStatus == ConfigZENVEREN.WindowStatus.Attendance ||
-                                 mainWindow.WindowStatus == ConfigZENVEREN.WindowStatus.Informator)
+                        else if (mainWindow.WindowStatus == ConfigEPTE.WindowStatus.Normal ||
+                                 mainWindow.WindowStatus == ConfigEPTE.WindowStatus.Attendance ||
+                                 mainWindow.WindowStatus == ConfigEPTE.WindowStatus.Informator)
                         {
                             // On the attendance-type screens the code is passed on untrimmed. On
                             // any window status not listed here, the scanned code is ignored.
@@ -430,7 +430,7 @@ namespace ZENVEREN.Classes.Manager
             catch (Exception ex)
             {
                 traceSource.TraceData(TraceEventType.Error, 0, ex);
-                mMan.messageCollection.AddMessage(new ConfigZENVEREN.Messages.Message(ex.Message, TraceEventType.Error, ConfigZENVEREN.Messages.ErrorType.OnCodeSubscribe, ex));
+                mMan.messageCollection.AddMessage(new ConfigEPTE.Messages.Message(ex.Message, TraceEventType.Error, ConfigEPTE.Messages.ErrorType.OnCodeSubscribe, ex));
                 mMan.ShowErrorMessages();
             }
         }
@@ -444,6 +444,6 @@ namespace ZENVEREN.Classes.Manager
         /// The signature matches rr_ReaderManagerReadCode so Dispatcher.Invoke can call it back
         /// with the same arguments.
         /// </summary>
-        delegate void SubscribeCodeHandler(object sender, ConfigZENVEREN.Readers.ReadCodeEventArgs e);
+        delegate void SubscribeCodeHandler(object sender, ConfigEPTE.Readers.ReadCodeEventArgs e);
     }
 }

@@ -1,6 +1,5 @@
 using ZENVEREN.Classes.Midelin;
 using Dalretix.Classes;
-using Tools.TraceS;
 
 namespace ZENVEREN.Classes.Manager 
 {

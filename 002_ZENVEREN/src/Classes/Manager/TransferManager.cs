@@ -6,6 +6,7 @@ using DataTransfer.Classes;
 using ZENVEREN.Classes.IO;
 using DataTransfer.Classes.Export;
 using DataTransfer.Classes.Data;
+using Epte = ZENVEREN.Classes.Manager;
 
 namespace ZENVEREN.Classes.Manager
 {

@@ -6,7 +6,7 @@ namespace ZENVEREN.Classes.Midelin
     using System.Windows.Forms;
     using System.Windows.Media;
     using System.Xml.Serialization;
-    using Tools.TraceS;
+    using static Tools.TraceS;
 
     /// <summary>
     /// Dispensing settings edited in a PropertyGrid. DisplayName, Category and OrderProperty shape

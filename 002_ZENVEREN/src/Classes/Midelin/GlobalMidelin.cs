@@ -4,23 +4,15 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Globalization;
-using DalretixWCFCommonClient.Data_classes;
-using DalretixWCFCommonClient.WCF_eWay;
-using CommonClasses.Readers;
-using CommonClasses.Classes;
 using System.Windows.Threading;
 using System.Threading;
 using System.Xml.Linq;
 using System.Data.SqlClient;
 using System.IO;
-using edlib;
-using DalretixWCFCommonClient;
 using ZENVEREN.ConfigEPTE.Messages;
 using ZENVEREN.ConfigEPTE;
 using ZENVEREN.ConfigEPTE.Readers;
-using ConfigRPSEP;
 using ZENVEREN.Classes.Data;
-using DataEPTE;
 using ZENVEREN.Classes.Manager;
 using Tools.Text;
 using Timer = System.Windows.Forms.Timer;
@@ -1579,7 +1571,7 @@ namespace ZENVEREN.Classes.Midelin
                 TextDetail = "Vašu kartu sa nepodarilo vyhľadať.\nPokúste sa identifikovať ešte raz.", TextBtnOk = "", TextBtnCancel = "Pokračovať" }); } else {
                 OnShowText(new ShowTextEventArgs() { Message = "Neznáma, alebo zle načítaná karta.",
                 TextType = TraceEventType.Warning }); }
-                e.SubscribeResult = ReadCodeResultType.SubscribeUnknownCard;
+                e.SubscribeResult = DataTransfer.Classes.Data.SubscribeCodeOperationResultType.SubscribeUnknownCard;
                 GlobalMidelin.OnPlaySound(SoundType.ReadingError);
             } else {
                 // A diner is accepted only between dat_nast and dat_ukonc inclusive, compared by
@@ -1591,7 +1583,7 @@ namespace ZENVEREN.Classes.Midelin
                 TextDetail = "Prepáčte, ale nie ste zaradený v evidencii.", TextBtnOk = "", TextBtnCancel = "Pokračovať" }); } else {
                 OnShowText(new ShowTextEventArgs() { Message = "Vyradený užívateľ.",
                 TextType = TraceEventType.Warning }); }
-                e.SubscribeResult = ReadCodeResultType.SubscribeUnknownCard;
+                e.SubscribeResult = DataTransfer.Classes.Data.SubscribeCodeOperationResultType.SubscribeUnknownCard;
                 GlobalMidelin.OnPlaySound(SoundType.ReadingError);
                 return; }
 
@@ -1609,7 +1601,7 @@ namespace ZENVEREN.Classes.Midelin
                 LogedUser = user;
                 if (LogedUser != null) {
                     e.Card = new Data.Card() { Id = LogedUser.strav_id };
-                e.SubscribeResult = ReadCodeResultType.SubscribeKnownCard;
+                e.SubscribeResult = DataTransfer.Classes.Data.SubscribeCodeOperationResultType.SubscribeKnownCard;
                 }
                 GlobalEP.WebState = WebState.LogedToEatTerminal;
                 Manager.Manager.MainWindow.SetToolbarUpText(ToolBarButton.Type.EatOrdering, "Odhlásiť");

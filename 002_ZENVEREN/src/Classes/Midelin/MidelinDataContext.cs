@@ -69,7 +69,7 @@ namespace ZENVEREN.Classes.Midelin
                 // shows whether an earlier failure had been recorded. The message list is shown
                 // again only in that case, not on every successful creation.
                 int cc = ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.Count;
-                ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.DeleteMessages(ZENVEREN.ConfigZENVEREN.Messages.ErrorType.ConnectionFail);
+                ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.DeleteMessages(ZENVEREN.ConfigEPTE.Messages.ErrorType.ConnectionFail);
                 if (cc != ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.Count)
                 {
                     Manager.Manager.MManS.ShowErrorMessages();
@@ -84,8 +84,8 @@ namespace ZENVEREN.Classes.Midelin
                 Manager.Manager.TraceSource.TraceData(System.Diagnostics.TraceEventType.Error, 0, "Nastal výpadok spojenia.", innerException);
                 // The success path above removes messages of this error type. This message
                 // therefore stays until a later context is created without error.
-                Manager.Manager.MManS.messageCollection.AddMessage(new ZENVEREN.ConfigZENVEREN.Messages.Message("Nastal výpadok spojenia. Nastala neočakávaná chyba (" + innerException.Message + ").",
-                System.Diagnostics.TraceEventType.Error, ZENVEREN.ConfigZENVEREN.Messages.ErrorType.ConnectionFail, innerException));
+                Manager.Manager.MManS.messageCollection.AddMessage(new ZENVEREN.ConfigEPTE.Messages.Message("Nastal výpadok spojenia. Nastala neočakávaná chyba (" + innerException.Message + ").",
+                System.Diagnostics.TraceEventType.Error, ZENVEREN.ConfigEPTE.Messages.ErrorType.ConnectionFail, innerException));
                 // Any failure of the probe is reported as a lost connection, not only a network
                 // failure. The original exception is kept as the inner exception.
                 throw new ConnectionLostException("Výpadok spojenia.", innerException);

@@ -35,14 +35,14 @@ namespace ZENVEREN.Classes.Readers {
 		#endregion public events
 
 		#region private member
-		private ReaderCollection readerCollection = new ReaderCollection();
+		private ZENVEREN.ConfigEPTE.Readers.ReaderCollection readerCollection = new ZENVEREN.ConfigEPTE.Readers.ReaderCollection();
 		#endregion private member
 
 		#region public property
 		/// <summary>
 		/// pole, v ktorom sú uložené jednotlivé čítačky
 		/// </summary>
-		public ReaderCollection ReaderCollection {
+		public ZENVEREN.ConfigEPTE.Readers.ReaderCollection ReaderCollection {
 			get { return readerCollection; }
 			set { readerCollection = value; }
 		}
@@ -113,18 +113,18 @@ namespace ZENVEREN.Classes.Readers {
 			if (ReaderManagerReadCodeEvent != null) {
 
 				ReaderManagerReadCodeEvent(sender, e);
-				if (e != null && e.SubscribeResult != ReadCodeResultType.SubscribeFailed) {
+				if (e != null && e.SubscribeResult != DataTransfer.Classes.Data.SubscribeCodeOperationResultType.SubscribeFailed) {
 					ZENVEREN.ConfigEPTE.Readers.BaseReader reader = e.Reader as ZENVEREN.ConfigEPTE.Readers.BaseReader;
 					if (reader != null) {
 						List<string> activities = null;
 						List<string> tasks = null;
 						// Known cards use the reader's Activities and Tasks, and unknown cards use
 						// ActivitiesUnknown and TasksUnknown.
-						if (e.SubscribeResult == ReadCodeResultType.SubscribeKnownCard) {
+						if (e.SubscribeResult == DataTransfer.Classes.Data.SubscribeCodeOperationResultType.SubscribeKnownCard) {
 							activities = GlobalClass.SplitToString(reader.Activities);
 							tasks = GlobalClass.SplitToString(reader.Tasks);
 						}
-						else if (e.SubscribeResult == ReadCodeResultType.SubscribeUnknownCard) {
+						else if (e.SubscribeResult == DataTransfer.Classes.Data.SubscribeCodeOperationResultType.SubscribeUnknownCard) {
 							activities = GlobalClass.SplitToString(reader.ActivitiesUnknown);
 							tasks = GlobalClass.SplitToString(reader.TasksUnknown);
 						}

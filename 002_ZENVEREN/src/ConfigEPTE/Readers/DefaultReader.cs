@@ -2,7 +2,6 @@ using System;
 using DataTransfer.Classes.Data;
 using System.ComponentModel;
 using Tools.ComponentModel.Design;
-using ZENVEREN.Classes.EPTE;
 using System.Windows.Forms;
 using ZENVEREN.ConfigEPTE.Messages;
 using ZENVEREN.Classes.Manager;

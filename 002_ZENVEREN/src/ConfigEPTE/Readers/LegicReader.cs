@@ -4,15 +4,12 @@ using ZENVEREN.ConfigEPTE;
 using System.Diagnostics;
 using ZENVEREN.Classes.Manager;
 using System.IO.Ports;
-using ZENVEREN.Classes.EPTE;
 using System.Timers;
 using System.Threading;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using DataTransfer.Classes.Data;
-using ZENVEREN.Classes.Manager.Error;
 using Microsoft.NetEnterpriseServers;
-using ZENVEREN.Classes.Auxiliary;
 using ZENVEREN.ConfigEPTE.Messages;
 using Tools.ComponentModel.Design;
 
@@ -28,7 +25,7 @@ namespace ZENVEREN.ConfigEPTE.Readers
         private string name = "Snímač";
         private int speed = 9600;
         private ReaderType readerType = ReaderType.RFIDLegic;
-        private DataTransfer.Classes.Data.Direction direction = Direction.Both;
+        private DataTransfer.Classes.Data.Direction direction = Direction.UserSelect;
         private int signalDuration = 3;
         private ReadHandler _readHandler;
         private ReadFailHandler _readFailHandler;

@@ -5,8 +5,6 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using Tools.Scales;
-using Tools.Validation;
 
 using ZENVEREN.Classes.Manager;
 using ZENVEREN.Classes.Midelin;
@@ -14,7 +12,6 @@ using System.Diagnostics;
 using Tools.ComponentModel.Design;
 using System.IO;
 using ZENVEREN.ConfigEPTE.Messages;
-using ZENVEREN.Forms.GlobalViews;
 using DataTransfer.Classes.Global;
 using DataTransfer.Classes.Data;
 
@@ -35,7 +32,7 @@ namespace ZENVEREN.ConfigEPTE.Readers
         private int speed = 9600, port;
         private ReaderType readerType = ReaderType.RFID;
         private DataTransfer.Classes.Global.DefaultReader reason;
-        private Direction direction = Direction.BothDirection;
+        private Direction direction = Direction.UserSelect;
         private SignalType signal;
         private int signalDuration = 3;
 

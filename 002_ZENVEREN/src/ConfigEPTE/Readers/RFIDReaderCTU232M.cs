@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 
-using Tools.Scales;
-using Tools.Validation;
 using ZENVEREN.Classes.Manager;
 using System.Diagnostics;
 using Tools.ComponentModel.Design;
@@ -35,7 +33,7 @@ namespace ZENVEREN.ConfigEPTE.Readers
         private int speed = 9600, port;
         private ReaderType readerType = ReaderType.RFIDCTU232M;
         private DataTransfer.Classes.Global.DefaultReader reason;
-        private Direction direction = Direction.BothDirection;
+        private Direction direction = Direction.UserSelect;
         private SignalType signal;
         private int signalDuration = 3;
 

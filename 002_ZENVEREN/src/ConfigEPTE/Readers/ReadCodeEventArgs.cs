@@ -6,7 +6,7 @@ namespace ZENVEREN.ConfigEPTE.Readers {
     public class ReadCodeEventArgs : EventArgs {
 
         private StringParameterList parameters;
-        private ReadCodeResultType subscribeResult;
+        private DataTransfer.Classes.Data.SubscribeCodeOperationResultType subscribeResult;
         public IReader Reader { get; set; }
         public string Code { get; set; }
         /// <summary>
@@ -40,7 +40,7 @@ namespace ZENVEREN.ConfigEPTE.Readers {
         /// <summary>
         /// Holds the enum's default value until someone sets it.
         /// </summary>
-        public ReadCodeResultType SubscribeResult {
+        public DataTransfer.Classes.Data.SubscribeCodeOperationResultType SubscribeResult {
             get {
                 return subscribeResult;
             }

@@ -2,12 +2,12 @@ using System;
 using System.Text;
 
 using ZENVEREN.Classes.Midelin;
-using Tools.TraceS;
-using System.Diagnostics;
+using TraceEventType = System.Diagnostics.TraceEventType;
+using StackTrace = System.Diagnostics.StackTrace;
 using System.Threading;
 using System.IO;
 using System.Xml;
-using Trace = Tools.TraceS.Trace;
+using static Tools.TraceS;
 namespace Dalretix.Classes
 {
     /// <summary>

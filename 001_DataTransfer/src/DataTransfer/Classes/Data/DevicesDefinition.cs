@@ -72,6 +72,7 @@ namespace DataTransfer.Classes.Data
     public enum SubscribeCodeOperationResultType
     {
         None = 0,
+        SubscribeFailed = None,
         SubscribeKnownCard = 1,
         SubscribeUnknownCard = 2
     }

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 
-namespace ZENVEREN.ConfigZENVEREN.Messages
+namespace ZENVEREN.ConfigEPTE.Messages
 {
     /// <summary>
     /// Trieda chyby

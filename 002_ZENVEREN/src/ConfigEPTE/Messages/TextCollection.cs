@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ZENVEREN.ConfigZENVEREN.Messages
+namespace ZENVEREN.ConfigEPTE.Messages
 {
     /// <summary>
     /// Kolekcia textov spravy

@@ -5,7 +5,7 @@ using System.Windows.Media.Animation;
 using ZENVEREN.Classes.Midelin;
 using ZENVEREN.Classes.Manager;
 
-namespace ZENVEREN.TerminalZENVEREN
+namespace ZENVEREN.TerminalEPTE
 {
     public partial class PasswordWin : UserControl
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace ZENVEREN.ConfigZENVEREN.Messages
+namespace ZENVEREN.ConfigEPTE.Messages
 {
     /// <summary>
     /// Trieda reprezentuje kolekciu chybových hlášok pre server aplikacie.

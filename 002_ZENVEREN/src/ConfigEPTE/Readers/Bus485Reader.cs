@@ -7,12 +7,10 @@ using System.Drawing.Design;
 using DataTransfer.Classes.Import;
 using DataTransfer.Classes;
 using System.Xml.Serialization;
-using DataTransfer.Classes.URLLoggerServerManager;
 using Tools.ComponentModel.Design;
-using Tools.ComponentModel.Design.Editors;
 using DataTransfer.Classes.Devices.Bus485;
 
-namespace ZENVEREN.ConfigZENVEREN.Readers
+namespace ZENVEREN.ConfigEPTE.Readers
 {
     /// <summary>
     /// Reader on an RS-485 bus device. It stores only the bus GUID and the reader GUID. The Device
@@ -22,10 +20,10 @@ namespace ZENVEREN.ConfigZENVEREN.Readers
     {
         private string deviceGuid;
         private string busDeviceGuid;
-        private DefaultReader reason;
+        private DataTransfer.Classes.Global.DefaultReader reason;
         private ReaderType readerType = ReaderType.Bus385Reader;
         private string name = "Snímač";
-        private Direction direction = Direction.NotSet;
+        private Direction direction = Direction.Undefined;
         private bool active = true;
         private Tools.ComponentModel.Design.DynamicAttributeManager dynamicAttributeManager = new Tools.ComponentModel.Design.DynamicAttributeManager();
 
@@ -254,7 +252,7 @@ namespace ZENVEREN.ConfigZENVEREN.Readers
         [DisplayName("Funkcia")]
         [Category(CategoryReader)]
         [OrderProperty(7)]
-        public DefaultReader Reason
+        public DataTransfer.Classes.Global.DefaultReader Reason
         {
             get
             {
@@ -491,7 +489,7 @@ namespace ZENVEREN.ConfigZENVEREN.Readers
                     rec.Parameters.Add("EmployeeRelay", ea.Card.AllowedZone, true);
                 }
                 // The result is stored as its integer value, and only when it differs from None.
-                if (ea.SubscribeResult != SubscribeResult.None)
+                if (ea.SubscribeResult != SubscribeCodeOperationResultType.None)
                 {
                     rec.Parameters.Add("SCCResult", (int)ea.SubscribeResult, true);
                 }

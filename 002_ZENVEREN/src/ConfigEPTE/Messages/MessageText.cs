@@ -1,6 +1,6 @@
 using System;
 
-namespace ZENVEREN.ConfigZENVEREN.Messages
+namespace ZENVEREN.ConfigEPTE.Messages
 {
     /// <summary>
     /// Trieda reprezentuje text spravy v zozname chyb

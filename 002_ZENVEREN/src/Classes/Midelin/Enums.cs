@@ -1,0 +1,64 @@
+namespace ZENVEREN.Classes.Midelin
+{
+    /// <summary>
+    /// Režim panela objednávania: ponuka jedál alebo košík.
+    /// </summary>
+    public enum EatControlPanelMode
+    {
+        Order,
+        Basket
+    }
+
+    /// <summary>
+    /// Tlačidlo prepínania režimu panela objednávania.
+    /// </summary>
+    public enum ControlButtonType
+    {
+        Order,
+        Basket
+    }
+
+    /// <summary>
+    /// Typ dňa v kalendári jedálne.
+    /// </summary>
+    public enum SpecialDayType
+    {
+        None,
+        Holiday,
+        NoEat,
+        Own,
+        Saturday,
+        Sunday
+    }
+
+    /// <summary>
+    /// Spôsob výdaja jedla.
+    /// </summary>
+    public enum ReleasableFoodType
+    {
+        Card,
+        Normal,
+        Free,
+        Payment
+    }
+
+    /// <summary>
+    /// Zobrazená história výdaja: aktuálne alebo staršie výdaje.
+    /// </summary>
+    public enum ReleasedFoodHistoryType
+    {
+        Current,
+        Historical
+    }
+
+    /// <summary>
+    /// Upozornenie pri výdaji jedla.
+    /// </summary>
+    public enum ReleasedFoodWarningType
+    {
+        None,
+        DontOrdered,
+        AgainRelease,
+        FreeFoodRelease
+    }
+}

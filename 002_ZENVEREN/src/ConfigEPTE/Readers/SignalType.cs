@@ -1,0 +1,12 @@
+namespace ZENVEREN.ConfigEPTE.Readers
+{
+    /// <summary>
+    /// Výstupný signál sériového portu snímača.
+    /// </summary>
+    public enum SignalType
+    {
+        None,
+        RTS,
+        DTR
+    }
+}
