@@ -10,27 +10,39 @@ using Record = ZENVEREN.Classes.Data.Record;
 namespace EPTE.Tests.ZENVEREN
 {
     /// <summary>
-    /// The local attendance store through SqlCE, on a new Terminal.sdf that gets the shipped schema.
+    /// A new Terminal.sdf that gets the shipped schema script (changed by the subclass) and is
+    /// opened through SqlCE.
     /// </summary>
-    public class SqlCETests : IDisposable
+    public abstract class SqlCEStore : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "epte-sqlce-" + Guid.NewGuid().ToString("N"));
         private readonly SqlCE store = new SqlCE();
 
-        public SqlCETests()
+        /// <param name="schema">changes the shipped schema script before the store is opened</param>
+        protected SqlCEStore(Func<string, string> schema)
         {
             Directory.CreateDirectory(folder);
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(bin, "Data", "Terminal.sql"), Path.Combine(folder, "Terminal.sql"));
+            File.WriteAllText(Path.Combine(folder, "Terminal.sql"), schema(File.ReadAllText(Path.Combine(bin, "Data", "Terminal.sql"))));
             File.Copy(Path.Combine(bin, "Data", "Terminal.sdf"), Path.Combine(folder, "Terminal.sdf"));
             store.Initialize("Data Source =\"" + Path.Combine(folder, "Terminal.sdf") + "\"");
         }
+
+        protected SqlCE Store { get { return store; } }
 
         public void Dispose()
         {
             store.CloseConnection();
             Directory.Delete(folder, true);
         }
+    }
+
+    /// <summary>
+    /// The local attendance store through SqlCE.
+    /// </summary>
+    public class SqlCETests : SqlCEStore
+    {
+        public SqlCETests() : base(schema => schema) { }
 
         private static Card NewCard(int extId, string name, params string[] codes)
         {
@@ -43,53 +55,70 @@ namespace EPTE.Tests.ZENVEREN
         [Fact]
         public void NewStoreHasCurrentSchemaVersion()
         {
-            Assert.Equal("1.6.3.0", store.GetDatabaseVersion());
-            Assert.Equal("0", store.GetCardsCount());
+            Assert.Equal("1.6.3.0", Store.GetDatabaseVersion());
+            Assert.Equal("0", Store.GetCardsCount());
         }
 
         [Fact]
         public void CardIsFoundByAnyOfItsCodesAndUpdatedByExtId()
         {
-            store.Insert(NewCard(17, "Novák", "0012345678", "0087654321"));
+            Store.Insert(NewCard(17, "Novák", "0012345678", "0087654321"));
 
-            Card found = store.GetCardByCode("0087654321");
+            Card found = Store.GetCardByCode("0087654321");
             Assert.Equal("Novák", found.Name);
             Assert.Equal(17, found.ExtId);
             Assert.Equal(5, found.AllowedZone);
             Assert.Single(found.IdentCollection);
-            Assert.Null(store.GetCardByCode("0000000000"));
+            Assert.Null(Store.GetCardByCode("0000000000"));
 
-            store.Insert(NewCard(17, "Nováková", "0011111111"));
-            Assert.Equal("1", store.GetCardsCount());
-            Assert.Null(store.GetCardByCode("0012345678"));
-            Assert.Equal("Nováková", store.GetCardByCode("0011111111").Name);
+            Store.Insert(NewCard(17, "Nováková", "0011111111"));
+            Assert.Equal("1", Store.GetCardsCount());
+            Assert.Null(Store.GetCardByCode("0012345678"));
+            Assert.Equal("Nováková", Store.GetCardByCode("0011111111").Name);
 
             Card inactive = NewCard(17, "Nováková");
             inactive.Actived = false;
-            store.Insert(inactive);
-            Assert.Equal("0", store.GetCardsCount());
+            Store.Insert(inactive);
+            Assert.Equal("0", Store.GetCardsCount());
         }
 
         [Fact]
         public void LastRecordOfCodeIsCorrectedAndRecordsDeleted()
         {
-            store.Insert(new Record() { Code = "0012345678", Time = DateTime.Now.AddMinutes(-5), Direction = Direction.Into, Reason = DefaultReader.Do_Z_Prace, DeviceName = new string('T', 45) });
-            store.Insert(new Record() { Code = "0012345678", Time = DateTime.Now.AddMinutes(-1), Direction = Direction.Into, Reason = DefaultReader.Do_Z_Prace });
-            Assert.Equal("2", store.GetRecordsCount());
-            Assert.Equal(-1, store.GetRecordId("0099999999"));
+            Store.Insert(new Record() { Code = "0012345678", Time = DateTime.Now.AddMinutes(-5), Direction = Direction.Into, Reason = DefaultReader.Do_Z_Prace, DeviceName = new string('T', 45) });
+            Store.Insert(new Record() { Code = "0012345678", Time = DateTime.Now.AddMinutes(-1), Direction = Direction.Into, Reason = DefaultReader.Do_Z_Prace });
+            Assert.Equal("2", Store.GetRecordsCount());
+            Assert.Equal(-1, Store.GetRecordId("0099999999"));
 
-            int last = store.GetRecordId("0012345678");
-            store.UpdateRecord(last, Direction.OutOf, DefaultReader.Strava);
+            int last = Store.GetRecordId("0012345678");
+            Store.UpdateRecord(last, Direction.OutOf, DefaultReader.Strava);
 
-            RecordCollection records = store.GetRecordCollection("select * from records order by id");
+            RecordCollection records = Store.GetRecordCollection("select * from records order by id");
             Assert.Equal(30, records[0].DeviceName.Length);
             Assert.Equal(Direction.Into, records[0].Direction);
             Assert.Equal(last, records[1].Id);
             Assert.Equal(Direction.OutOf, records[1].Direction);
             Assert.Equal(DefaultReader.Strava, records[1].Reason);
 
-            store.DeleteAllRecords();
-            Assert.Equal("0", store.GetRecordsCount());
+            Store.DeleteAllRecords();
+            Assert.Equal("0", Store.GetRecordsCount());
+        }
+    }
+
+    /// <summary>
+    /// A store of version 1.6.0.0 (no allowed_zone, no device_name) is upgraded when opened; the
+    /// upgrade is traced through Manager, whose class loads beside the WPF shells.
+    /// </summary>
+    public class SqlCEUpgradeTests : SqlCEStore
+    {
+        public SqlCEUpgradeTests() : base(schema => schema.Replace(", allowed_zone int NULL", "").Replace(", device_name nvarchar(30) NULL", "").Replace("'1.6.3.0'", "'1.6.0.0'")) { }
+
+        [Fact]
+        public void OldStoreIsUpgradedToCurrentVersion()
+        {
+            Assert.Equal("1.6.3.0", Store.GetDatabaseVersion());
+            Store.Insert(new Record() { Code = "0012345678", Time = DateTime.Now, Direction = Direction.Into, DeviceName = "Vrátnica" });
+            Assert.Equal("Vrátnica", Store.GetRecordCollection("select * from records")[0].DeviceName);
         }
     }
 }
