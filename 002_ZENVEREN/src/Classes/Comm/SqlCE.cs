@@ -240,9 +240,9 @@ namespace ZENVEREN.Classes.Comm {
         }
 
         /// <summary>
-        /// Returns one Card per card id, with one Ident per joined row. Returns null, not an empty
-        /// list, when there are no rows or on any error. NULL columns keep their defaults, and
-        /// columns not listed below are ignored.
+        /// Returns one Card per card id, with one Ident per joined row; an empty list when there are
+        /// no rows, null on any error. NULL columns keep their defaults, and columns not listed
+        /// below are ignored.
         /// </summary>
         public List<Card> GetCards(string cmdStr) {
             SqlCeCommand myCommand = new SqlCeCommand(cmdStr, con);
@@ -257,7 +257,7 @@ namespace ZENVEREN.Classes.Comm {
                 Ident ident;
 
                 if (!myReader.Read())
-                    return null;
+                    return cards;
 
                 do {
                     card = new Card();

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
+using DataTransfer.Classes;
+using Xunit;
+using ZENVEREN.Classes.Data;
+using ZENVEREN.Classes.IO;
+using ZENVEREN.Classes.Manager;
+using ZENVEREN.ConfigEPTE;
+using ZENVEREN.ConfigEPTE.Readers;
+using ZENVEREN.TerminalEPTE;
+
+namespace EPTE.Tests.ZENVEREN
+{
+    [CollectionDefinition("Attendance", DisableParallelization = true)]
+    public class AttendanceCollection { }
+
+    /// <summary>
+    /// The attendance terminal's state as Manager.Initialize/Start leave it, without WPF: the main
+    /// window is a Window1 whose constructor never ran (WindowStatus EntryPoint; ShowErrorTriangel
+    /// swallows the WPF failure), the local store is a new Terminal.sdf, the settings and
+    /// DataTransfer's DataReader.xml sit in a temporary folder.
+    /// </summary>
+    public abstract class AttendanceTerminal : SqlCEStore, IDisposable
+    {
+        protected readonly string Dir = Path.Combine(Path.GetTempPath(), "epte-att-" + Guid.NewGuid().ToString("N"));
+        protected readonly Config Config;
+        protected readonly List<string> Texts = new List<string>();
+
+        protected AttendanceTerminal() : base(schema => schema)
+        {
+            Directory.CreateDirectory(Dir);
+            Manager.MManS = new MessageManager();
+            Manager.MainWindow = (Window1)FormatterServices.GetUninitializedObject(typeof(Window1));
+            Manager.SqlCe = Store;
+            Config = Config.Load(Path.Combine(Dir, "configEPTE.xml"));
+            Config.AttendanceConfig.InsensitiveTime = 0;
+            Manager.Config = Config;
+            // after Config.Load, whose first ConfigFilePath sets it once per process
+            Transfer.AppDataPath = new DirectoryInfo(Dir);
+            ExternDeviceManager.InitExternExportImport(new ExternImporter(), new ExternExporter());
+            GlobalEP.ShowText += OnText;
+        }
+
+        private void OnText(global::ZENVEREN.Classes.Midelin.ShowTextEventArgs e) { lock (Texts) Texts.Add(e.Message); }
+
+        /// <summary>A reader manager as Manager.Initialize makes it (Manager's constructor needs WPF).</summary>
+        protected static global::ZENVEREN.Classes.Readers.ReaderManager NewReaderManager()
+        {
+            return new global::ZENVEREN.Classes.Readers.ReaderManager((Manager)FormatterServices.GetUninitializedObject(typeof(Manager)));
+        }
+
+        protected void AddCard(int extId, string name, int zone, params string[] codes)
+        {
+            Card card = new Card() { Actived = true, ExtId = extId, Name = name, SaldoDate = DateTime.Today, AllowedZone = zone };
+            foreach (string code in codes)
+                card.IdentCollection.Add(new Ident() { Code = code, Type = IdentType.RFID });
+            Store.Insert(card);
+        }
+
+        protected RecordCollection Records() { return Store.GetRecordCollection("select * from records order by id"); }
+
+        /// <summary>
+        /// Mono opens no serial port here (a pseudo-terminal fails on the DTR ioctl), so the reader
+        /// gets a SerialPort that counts as open over a stream that does nothing.
+        /// </summary>
+        protected static void GiveOpenPort(RFIDReader reader)
+        {
+            BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
+            SerialPort port = new SerialPort();
+            typeof(SerialPort).GetField("stream", f).SetValue(port, new NullStream(typeof(SerialPort).Assembly.GetType("System.IO.Ports.ISerialStream")).GetTransparentProxy());
+            typeof(SerialPort).GetField("is_open", f).SetValue(port, true);
+            typeof(RFIDReader).GetField("serialPort", f).SetValue(reader, port);
+        }
+
+        private class NullStream : RealProxy
+        {
+            public NullStream(Type type) : base(type) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        public new void Dispose()
+        {
+            GlobalEP.ShowText -= OnText;
+            GlobalEP.TMan = null;
+            Manager.SqlCe = null;
+            base.Dispose();
+            Directory.Delete(Dir, true);
+        }
+    }
+}
