@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using DataTransfer.Classes.Global;
 using DataTransfer.Classes.Export;
 using DataTransfer.Classes.Import;
 using DataTransfer.Classes.Service;
@@ -47,7 +49,8 @@ namespace DataTransfer.Classes
         /// </summary>
         public void Import(IExternExporter exporter)
         {
-            throw new NotImplementedException("Import do externého zariadenia ešte nie je implementovaný.");
+            ExternExporter = exporter;
+            RunTasks(task => task.DeviceDestination.DeviceType == DeviceType.ExternDevice);
         }
 
         /// <summary>
@@ -55,7 +58,35 @@ namespace DataTransfer.Classes
         /// </summary>
         public void Export(IExternImporter importer)
         {
-            throw new NotImplementedException("Export z externého zariadenia ešte nie je implementovaný.");
+            ExternImporter = importer;
+            RunTasks(task => task.DeviceSource.DeviceType == DeviceType.ExternDevice);
+        }
+
+        /// <summary>
+        /// Vykoná aktívne úlohy konfigurácie, ktoré vyhovujú podmienke. Úlohy pre vzdialeného klienta
+        /// vykonáva server, keď si klient o dáta povie. Chyby úloh sa ohlásia spolu jednou výnimkou.
+        /// </summary>
+        void RunTasks(Predicate<Task> belongs)
+        {
+            List<string> errors = new List<string>();
+            foreach (Task task in new Transfer().Config.TaskCollection)
+            {
+                if (task == null || !task.Active || task.DeviceSource == null || task.DeviceDestination == null
+                    || task.DeviceSource.WClient || task.DeviceDestination.WClient || !belongs(task))
+                    continue;
+                try
+                {
+                    if (!Transfer.TransferData(task))
+                        errors.Add("Úlohu " + task.Name + " sa nepodarilo vykonať.");
+                }
+                catch (Exception ex)
+                {
+                    GlobalDataTransfer.HandleException(ex, false, "Chyba pri vykonávaní úlohy " + task.Name + ".");
+                    errors.Add("Chyba pri vykonávaní úlohy " + task.Name + ": " + ex.Message);
+                }
+            }
+            if (errors.Count > 0)
+                throw new Exception(GlobalClass.Join(errors, " "));
         }
     }
 }

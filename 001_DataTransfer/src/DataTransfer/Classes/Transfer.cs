@@ -122,7 +122,11 @@ namespace DataTransfer.Classes
         /// </summary>
         public void RunServerTransferTask()
         {
-            throw new NotImplementedException("Úlohy servera ešte nie sú implementované.");
+            foreach (Task task in Config.TaskCollection)
+            {
+                if (task != null && task.Active && task.DeviceSource != null && task.DeviceSource.DeviceType == DeviceType.Bus485)
+                    TransferData(task);
+            }
         }
     }
 }

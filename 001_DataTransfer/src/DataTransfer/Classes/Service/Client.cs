@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ServiceModel;
 using DataTransfer.Classes.Global;
 
@@ -31,6 +32,38 @@ namespace DataTransfer.Classes.Service
         public string TestCommunication()
         {
             return packet.TestCommunication();
+        }
+
+        /// <summary>
+        /// Zistí, či úloha servera má dáta na vyzdvihnutie.
+        /// </summary>
+        public bool IsData(string taskName)
+        {
+            return packet.IsData(taskName);
+        }
+
+        /// <summary>
+        /// Vyzdvihne dáta úlohy servera; po ich spracovaní treba zavolať EndImport s ich Id.
+        /// </summary>
+        public WDataImportEventArgs ImportData(string taskName)
+        {
+            return packet.ImportData(taskName);
+        }
+
+        /// <summary>
+        /// Potvrdí prevzatie dát, server ich potom zmaže u seba.
+        /// </summary>
+        public bool EndImport(string taskName, object id)
+        {
+            return packet.EndImport(taskName, id);
+        }
+
+        /// <summary>
+        /// Spustí na serveri úlohy a aktivity podľa názvov.
+        /// </summary>
+        public bool RunTransfer(List<string> taskNames, List<string> activities)
+        {
+            return packet.RunTransfer(taskNames, activities);
         }
 
         public bool ExportData(string taskName, WDataImportEventArgs e)

@@ -99,7 +99,7 @@ namespace DataTransfer.Classes.Service
                     throw new Exception("Zariadenie '" + tm.Task.DeviceSource.Name + "' nepodporuje vzdialený import.");
 
                 var result = (tm.Importer as IWImport).ImportData(null);
-                result.Id = result.GetId();
+                result.Id = result.Id ?? result.GetId();
                 return result;
             }
             catch (Exception ex)
