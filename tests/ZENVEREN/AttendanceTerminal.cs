@@ -6,8 +6,10 @@ using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
+using System.Threading;
 using DataTransfer.Classes;
 using Xunit;
+using ZENVEREN.Classes.Comm;
 using ZENVEREN.Classes.Data;
 using ZENVEREN.Classes.IO;
 using ZENVEREN.Classes.Manager;
@@ -24,17 +26,24 @@ namespace EPTE.Tests.ZENVEREN
     /// The attendance terminal's state as Manager.Initialize/Start leave it, without WPF: the main
     /// window is a Window1 whose constructor never ran (WindowStatus EntryPoint; ShowErrorTriangel
     /// swallows the WPF failure), the local store is a new Terminal.sdf, the settings and
-    /// DataTransfer's DataReader.xml sit in a temporary folder.
+    /// DataTransfer's DataReader.xml sit in a temporary folder. The store is opened on a thread of
+    /// its own: Mono's net.tcp host and client leave an ambient transaction on the thread that
+    /// opened them, and SQLite's Open on such a thread fails.
     /// </summary>
-    public abstract class AttendanceTerminal : SqlCEStore, IDisposable
+    public abstract class AttendanceTerminal : IDisposable
     {
         protected readonly string Dir = Path.Combine(Path.GetTempPath(), "epte-att-" + Guid.NewGuid().ToString("N"));
+        protected readonly SqlCE Store = new SqlCE();
         protected readonly Config Config;
         protected readonly List<string> Texts = new List<string>();
 
-        protected AttendanceTerminal() : base(schema => schema)
+        protected AttendanceTerminal()
         {
             Directory.CreateDirectory(Dir);
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            File.Copy(Path.Combine(bin, "Data", "Terminal.sql"), Path.Combine(Dir, "Terminal.sql"));
+            File.Copy(Path.Combine(bin, "Data", "Terminal.sdf"), Path.Combine(Dir, "Terminal.sdf"));
+            OnOwnThread(() => Store.Initialize("Data Source =\"" + Path.Combine(Dir, "Terminal.sdf") + "\""));
             Manager.MManS = new MessageManager();
             Manager.MainWindow = (Window1)FormatterServices.GetUninitializedObject(typeof(Window1));
             Manager.SqlCe = Store;
@@ -89,12 +98,19 @@ namespace EPTE.Tests.ZENVEREN
             }
         }
 
-        public new void Dispose()
+        protected static void OnOwnThread(ThreadStart run)
+        {
+            Thread t = new Thread(run);
+            t.Start();
+            t.Join();
+        }
+
+        public void Dispose()
         {
             GlobalEP.ShowText -= OnText;
             GlobalEP.TMan = null;
             Manager.SqlCe = null;
-            base.Dispose();
+            Store.CloseConnection();
             Directory.Delete(Dir, true);
         }
     }
