@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using DataTransfer.Classes.Data;
 using DefaultReader = DataTransfer.Classes.Global.DefaultReader;
+using DataTransfer.Classes;
 using Xunit;
+using ZENVEREN.Classes.IO;
 using ZENVEREN.Classes.Manager;
 using ZENVEREN.ConfigEPTE.Messages;
 using ZENVEREN.ConfigEPTE.Readers;
@@ -79,6 +81,30 @@ namespace EPTE.Tests.ZENVEREN
 
             rm.Stop(reader);
             Assert.False(reader.Started);
+        }
+
+        [Fact]
+        public void ReaderRunsItsTasksForUnknownAndKnownCards()
+        {
+            StartAttendanceSystem();
+            RFIDReader reader = new RFIDReader() { Name = "Príchod", Port = 3, Reason = DefaultReader.Do_Z_Prace, Direction = Direction.Into, Tasks = "odoslat", TasksUnknown = "nacitat" };
+            GiveOpenPort(reader);
+            ReaderManager rm = NewReaderManager();
+            rm.ReaderManagerReadCodeEvent += GlobalEP.OnCodeSubscribe;
+            rm.Start(reader);
+
+            // unknown card: refused, its tasks bring the cards in
+            ExternDeviceManager.InitExternExportImport(Attendance, new ExternExporter());
+            OnOwnThread(() => reader.TestCode("00ab12cd34", true));
+            Assert.Equal("Nemáte prístup", Texts.Last());
+            Assert.Equal("Novák", Store.GetCardByCode("00ab12cd34").Name);
+
+            // known card: stored, its tasks send the record away
+            ExternDeviceManager.InitExternExportImport(new ExternImporter(), Attendance);
+            OnOwnThread(() => reader.TestCode("00ab12cd34", true));
+            Assert.Equal("Novák, Príchod", Texts.Last());
+            Assert.Equal("0", Store.GetRecordsCount());
+            Assert.Equal("00ab12cd34", Attendance.Received.OfType<global::DataTransfer.Classes.Data.Record>().Single().Code);
         }
     }
 }

@@ -2,12 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
 using System.Threading;
 using DataTransfer.Classes;
+using DataTransfer.Classes.Global;
+using DataTransfer.Classes.Service;
 using Xunit;
 using ZENVEREN.Classes.Comm;
 using ZENVEREN.Classes.Data;
@@ -16,6 +21,9 @@ using ZENVEREN.Classes.Manager;
 using ZENVEREN.ConfigEPTE;
 using ZENVEREN.ConfigEPTE.Readers;
 using ZENVEREN.TerminalEPTE;
+using DTConfig = DataTransfer.Classes.Global.Config;
+using Config = ZENVEREN.ConfigEPTE.Config;
+using Task = DataTransfer.Classes.Global.Task;
 
 namespace EPTE.Tests.ZENVEREN
 {
@@ -98,6 +106,65 @@ namespace EPTE.Tests.ZENVEREN
             }
         }
 
+        /// <summary>The attendance system: its store behind a DataReader server on 127.0.0.1.</summary>
+        internal global::EPTE.Tests.DataTransfer.Terminal Attendance;
+
+        protected static Device Add(DTConfig c, DeviceType type, string name)
+        {
+            Device d = c.DeviceCollection.Add(new Device(), true);
+            d.DeviceType = type;
+            d.Name = name;
+            return d;
+        }
+
+        protected static Task AddTask(DTConfig c, string name, TaskType type, Device source, Device destination, string remoteTask)
+        {
+            Task t = c.TaskCollection.Add(new Task(c.DeviceCollection), true);
+            t.Name = name;
+            t.TaskType = type;
+            t.DeviceSource = source;
+            t.DeviceDestination = destination;
+            t.WDeviceNameSource = t.WDeviceNameDestination = remoteTask;
+            return t;
+        }
+
+        /// <summary>
+        /// Starts the attendance system's DataReader server (its ExternDevice is Attendance) and
+        /// writes the terminal's DataReader.xml: "odoslat" sends records there, "nacitat" brings
+        /// cards in. One process plays both ends, so whoever runs a leg registers the far end's
+        /// half of the extern importer/exporter.
+        /// </summary>
+        protected void StartAttendanceSystem()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+
+            DTConfig system = new DTConfig();
+            system.ServerConfig.ServerIP = "127.0.0.1";
+            system.ServerConfig.ServerPort = port;
+            system.ServerConfig.ServerActive = true;
+            Device remote = system.DeviceCollection.Single(d => d.WClient);
+            Device att = Add(system, DeviceType.ExternDevice, "Dochádzka");
+            AddTask(system, "karty_von", TaskType.PersonCards, att, remote, "");
+            AddTask(system, "prijat", TaskType.Records, remote, att, "");
+            Attendance = new global::EPTE.Tests.DataTransfer.Terminal();
+            Server.CurrentServer = new Server { Transfer = new Transfer { Config = system } };
+            OnOwnThread(ExternDeviceManager.RunServer);
+
+            DTConfig terminal = new DTConfig();
+            Device ext = Add(terminal, DeviceType.ExternDevice, "Terminál");
+            Device server = Add(terminal, DeviceType.WDevice, "Server");
+            server.ServerIP = "127.0.0.1";
+            server.ServerPort = port;
+            server.OpenTimeout = server.SendTimeout = server.ReceiveTimeout = server.CloseTimeout = 10;
+            ext.DeviceReaders = server.DeviceReaders = Add(new DTConfig(), DeviceType.RecordsReader, "x").DeviceReaders;
+            AddTask(terminal, "odoslat", TaskType.Records, ext, server, "prijat");
+            AddTask(terminal, "nacitat", TaskType.PersonCards, server, ext, "karty_von");
+            terminal.Save();
+        }
+
         protected static void OnOwnThread(ThreadStart run)
         {
             Thread t = new Thread(run);
@@ -109,6 +176,9 @@ namespace EPTE.Tests.ZENVEREN
         {
             GlobalEP.ShowText -= OnText;
             GlobalEP.TMan = null;
+            Manager.ReaderManager = null;
+            if (Attendance != null)
+                OnOwnThread(Server.CurrentServer.StopServer);
             Manager.SqlCe = null;
             Store.CloseConnection();
             Directory.Delete(Dir, true);

@@ -10,7 +10,12 @@ using DataTransfer.Classes.Global;
 using DataTransfer.Classes.Service;
 using Xunit;
 using ZENVEREN.Classes.Data;
+using ZENVEREN.Classes.IO;
 using ZENVEREN.Classes.Manager;
+using Bus485Reader = ZENVEREN.ConfigEPTE.Readers.Bus485Reader;
+using DTRecords = DataTransfer.Classes.Data.RecordCollection;
+using DataTransfer.Classes.Import;
+using DTRecord = DataTransfer.Classes.Data.Record;
 using DTConfig = DataTransfer.Classes.Global.Config;
 using Record = ZENVEREN.Classes.Data.Record;
 using Task = DataTransfer.Classes.Global.Task;
@@ -25,24 +30,6 @@ namespace EPTE.Tests.ZENVEREN
     [Collection("Attendance")]
     public class AttendanceTransferTests : AttendanceTerminal
     {
-        private static Device Add(DTConfig c, DeviceType type, string name)
-        {
-            Device d = c.DeviceCollection.Add(new Device(), true);
-            d.DeviceType = type;
-            d.Name = name;
-            return d;
-        }
-
-        private static void AddTask(DTConfig c, string name, TaskType type, Device source, Device destination, string remoteTask)
-        {
-            Task t = c.TaskCollection.Add(new Task(c.DeviceCollection), true);
-            t.Name = name;
-            t.TaskType = type;
-            t.DeviceSource = source;
-            t.DeviceDestination = destination;
-            t.WDeviceNameSource = t.WDeviceNameDestination = remoteTask;
-        }
-
         private class Trace : TraceListener
         {
             public readonly ManualResetEvent FirstExportFailure = new ManualResetEvent(false);
@@ -64,39 +51,10 @@ namespace EPTE.Tests.ZENVEREN
         [Fact]
         public void CardsComeInRecordsLeaveAndFailedExportKeepsThemInEmergencyPeriod()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-
-            // the attendance system's DataReader: its ExternDevice is the system itself
-            DTConfig system = new DTConfig();
-            system.ServerConfig.ServerIP = "127.0.0.1";
-            system.ServerConfig.ServerPort = port;
-            system.ServerConfig.ServerActive = true;
-            Device remote = system.DeviceCollection.Single(d => d.WClient);
-            Device att = Add(system, DeviceType.ExternDevice, "Dochádzka");
-            AddTask(system, "karty_von", TaskType.PersonCards, att, remote, "");
-            AddTask(system, "prijat", TaskType.Records, remote, att, "");
-            Server.CurrentServer = new Server { Transfer = new Transfer { Config = system } };
-            OnOwnThread(ExternDeviceManager.RunServer);
-
-            // the terminal's DataReader.xml
-            DTConfig terminal = new DTConfig();
-            Device ext = Add(terminal, DeviceType.ExternDevice, "Terminál");
-            Device server = Add(terminal, DeviceType.WDevice, "Server");
-            server.ServerIP = "127.0.0.1";
-            server.ServerPort = port;
-            server.OpenTimeout = server.SendTimeout = server.ReceiveTimeout = server.CloseTimeout = 10;
-            ext.DeviceReaders = server.DeviceReaders = Add(new DTConfig(), DeviceType.RecordsReader, "x").DeviceReaders;
-            AddTask(terminal, "odoslat", TaskType.Records, ext, server, "prijat");
-            AddTask(terminal, "nacitat", TaskType.PersonCards, server, ext, "karty_von");
-            terminal.Save();
-
-            var attendance = new global::EPTE.Tests.DataTransfer.Terminal();
-            attendance.Persons[0].PersonCodeCollection.Add(new PersonCode { Code = "0012345678" });
-            attendance.Persons[0].VirtualRelay = 5;
-            ExternDeviceManager.InitExternExportImport(attendance, attendance);
+            StartAttendanceSystem();
+            Attendance.Persons[0].PersonCodeCollection.Add(new PersonCode { Code = "0012345678" });
+            Attendance.Persons[0].VirtualRelay = 5;
+            ExternDeviceManager.InitExternExportImport(Attendance, Attendance);
 
             TraceSource traceSource = Manager.TraceSource;
             Trace trace = new Trace();
@@ -119,11 +77,11 @@ namespace EPTE.Tests.ZENVEREN
                 Store.Insert(new Record() { Code = "0012345678", Time = DateTime.Now.AddMinutes(-2), Direction = Direction.Into, Reason = DefaultReader.Do_Z_Prace });
                 Store.Insert(new Record() { Code = "00ab12cd34", Time = DateTime.Now, Direction = Direction.OutOf, Reason = DefaultReader.Do_Z_Prace });
                 // one process plays both ends: the far end's exporter takes the records
-                ExternDeviceManager.ExternExporter = attendance;
+                ExternDeviceManager.ExternExporter = Attendance;
                 TransferManager.StartThrExport(null);
                 Assert.True(Until(() => Config.Style.LastRecordsExport >= start));
                 Assert.Equal("0", Store.GetRecordsCount());
-                Assert.Equal(new[] { "0012345678", "00ab12cd34" }, attendance.Received.OfType<global::DataTransfer.Classes.Data.Record>().Select(r => r.Code));
+                Assert.Equal(new[] { "0012345678", "00ab12cd34" }, Attendance.Received.OfType<global::DataTransfer.Classes.Data.Record>().Select(r => r.Code));
 
                 OnOwnThread(Server.CurrentServer.StopServer);
                 Store.Insert(new Record() { Code = "0012345678", Time = DateTime.Now, Direction = Direction.Into, Reason = DefaultReader.Do_Z_Prace });
@@ -135,8 +93,76 @@ namespace EPTE.Tests.ZENVEREN
             {
                 tman.Stop();
                 Manager.TraceSource = traceSource;
-                OnOwnThread(Server.CurrentServer.StopServer);
             }
+        }
+
+        private static DTRecord Read(string code, int zone)
+        {
+            return new DTRecord(code, DateTime.Now, Direction.Into, DefaultReader.None, "Brána", DeviceType.EECPReader, zone, 0) { FunctionNo = 1 };
+        }
+
+        private static ExternDataImportEventArgs Batch(Task task, params DTRecord[] records)
+        {
+            DTRecords batch = new DTRecords();
+            batch.AddRange(records);
+            return new ExternDataImportEventArgs(batch, typeof(DTRecords), DateTime.Now, new TaskManager((IImport)null, null) { Task = task });
+        }
+
+        private static Task ReadsTask()
+        {
+            DTConfig c = new DTConfig();
+            Device source = Add(c, DeviceType.EECPReader, "Brána");
+            source.DeviceReaders.GetReader(1).DefaultReader = DefaultReader.Strava;
+            Task task = AddTask(c, "citanie", TaskType.Records, source, Add(c, DeviceType.ExternDevice, "Terminál"), "");
+            task.ImportUnknownCards = true;
+            return task;
+        }
+
+        [Fact]
+        public void ExternExporterChecksCardAndZoneTagsAndStoresRecords()
+        {
+            AddCard(17, "Novák", 5, "0012345678");
+            int id = Store.GetCardByCode("0012345678").Id;
+            Config.AttendanceConfig.CheckingCard = true;
+            Task task = ReadsTask();
+            DTRecord inZone = Read("0012345678", 4), outOfZone = Read("0012345678", 2), unknown = Read("0099999999", 1);
+
+            Assert.True(new ExternExporter().Export(Batch(task, inZone, outOfZone, unknown)));
+            Assert.Equal(new[] { "1", "2", "2" }, new[] { inZone, outOfZone, unknown }.Select(r => r.Parameters["SCCResult"]));
+            Assert.Equal(id.ToString(), inZone.Parameters["EmployeeId"]);
+            Assert.Equal("5", inZone.Parameters["EmployeeRelay"]);
+            Assert.Null(unknown.Parameters["EmployeeId"]);
+            var stored = Records();
+            Assert.Equal(new[] { "0012345678", "0099999999" }, stored.Select(r => r.Code));
+            Assert.Equal(DefaultReader.Strava, stored[0].Reason);
+            Assert.Equal("Brána", stored[0].DeviceName);
+
+            task.ImportUnknownCards = false;
+            DTRecord dropped = Read("0099999999", 1);
+            Assert.True(new ExternExporter().Export(Batch(task, dropped)));
+            Assert.Equal("2", dropped.Parameters["SCCResult"]);
+            Assert.Equal(2, Records().Count);
+        }
+
+        [Fact]
+        public void BusReadGoesToItsBus485ReaderAndThroughGlobalEP()
+        {
+            AddCard(17, "Novák", 5, "0012345678");
+            Bus485Reader bus = new Bus485Reader() { Name = "Brána 485", BusDeviceGuid = "g-1", Reason = DefaultReader.Do_Z_Prace, Direction = Direction.OutOf };
+            Config.ConfigReaderCollection.Clear();
+            Config.ConfigReaderCollection.Add(bus);
+            Manager.ReaderManager = NewReaderManager();
+            Manager.ReaderManager.ReaderCollection = Config.ReaderColl;
+            Manager.ReaderManager.ReaderManagerReadCodeEvent += GlobalEP.OnCodeSubscribe;
+            Manager.ReaderManager.Start();
+            DTRecord read = Read("0012345678", 0);
+            read.Parameters.Add("SourceDeviceReaderGuid", "g-1");
+
+            Assert.True(new ExternExporter().Export(Batch(ReadsTask(), read)));
+            Assert.Equal("1", read.Parameters["SCCResult"]);
+            Assert.Equal("5", read.Parameters["EmployeeRelay"]);
+            Assert.Equal("Novák, Brána 485", Texts.Last());
+            Assert.Equal(Direction.OutOf, Records().Single().Direction);
         }
     }
 }
