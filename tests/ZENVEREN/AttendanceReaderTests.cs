@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using DataTransfer.Classes.Data;
 using DefaultReader = DataTransfer.Classes.Global.DefaultReader;
@@ -78,6 +79,15 @@ namespace EPTE.Tests.ZENVEREN
             Assert.Single(Records());
             Assert.Equal(new[] { SubscribeCodeOperationResultType.SubscribeKnownCard, SubscribeCodeOperationResultType.SubscribeKnownCard,
                 SubscribeCodeOperationResultType.SubscribeUnknownCard, SubscribeCodeOperationResultType.SubscribeUnknownCard }, results.ToArray());
+
+            // develop-debug mode's test file: read, deleted, handled the same way
+            Config.AttendanceConfig.DefineZone = false;
+            string file = Path.Combine(Dir, "subscribecode.txt");
+            File.WriteAllText(file, "0012345678");
+            reader.StartTestFileCycle(file);
+            Assert.True(Until(() => { lock (Texts) return Texts.Count(t => t == "Novák, Príchod") == 2; }));
+            Assert.False(File.Exists(file));
+            Assert.Equal(2, Records().Count);
 
             rm.Stop(reader);
             Assert.False(reader.Started);

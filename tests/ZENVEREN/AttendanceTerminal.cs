@@ -165,6 +165,13 @@ namespace EPTE.Tests.ZENVEREN
             terminal.Save();
         }
 
+        protected static bool Until(Func<bool> done)
+        {
+            for (int i = 0; i < 300 && !done(); i++)
+                Thread.Sleep(100);
+            return done();
+        }
+
         protected static void OnOwnThread(ThreadStart run)
         {
             Thread t = new Thread(run);

@@ -41,13 +41,6 @@ namespace EPTE.Tests.ZENVEREN
             }
         }
 
-        private static bool Until(Func<bool> done)
-        {
-            for (int i = 0; i < 300 && !done(); i++)
-                Thread.Sleep(100);
-            return done();
-        }
-
         [Fact]
         public void CardsComeInRecordsLeaveAndFailedExportKeepsThemInEmergencyPeriod()
         {
