@@ -372,7 +372,7 @@ namespace Comm
 
         public void SetTcpIpSettings(int tpcIpPort, string deviceIpAddress)
         {
-            Int16 port = Convert.ToInt16(tpcIpPort.ToString(), 10);
+            UInt16 port = Convert.ToUInt16(tpcIpPort.ToString(), 10);
             IPAddress address = IPAddress.Parse(deviceIpAddress);
             remoteEndPoint = new IPEndPoint(address, port);
         }

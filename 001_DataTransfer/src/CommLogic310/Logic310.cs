@@ -51,7 +51,7 @@ namespace CommLogic310
 
 		public void SetTcpIpSettings(int tpcIpPort, string deviceIpAddress)
 		{
-			int port = Convert.ToInt16(tpcIpPort.ToString(), 10);
+			int port = Convert.ToUInt16(tpcIpPort.ToString(), 10);
 			IPAddress ip = IPAddress.Parse(deviceIpAddress);
 			remoteEndPoint = new IPEndPoint(ip, port);
 		}

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Text;
 using DataTransfer.Classes.Global;
 using DataTransfer.Classes.Service;
 
@@ -87,6 +89,7 @@ namespace DataTransfer.Classes
                     }
                 }
             }
+            RunSolveAtt(errors);
             errors.AddRange(new ActivityManager().RunActivities(Config, activities));
             return errors;
         }
@@ -106,7 +109,31 @@ namespace DataTransfer.Classes
         {
             if (SolveAtt.DataForSolve == null || SolveAtt.DataForSolve.Count == 0)
                 return;
-            throw new NotImplementedException("Spustenie SolveAtt ešte nie je implementované.");
+            DataForSolve dataForSolve = SolveAtt.DataForSolve;
+            SolveAtt.DataForSolve = null;
+            foreach (DataCollection dc in dataForSolve)
+            {
+                // Argumenty: server a databáza dochádzky, potom za každého zamestnanca "id;od;do".
+                StringBuilder args = new StringBuilder();
+                args.AppendFormat("\"{0}\" \"{1}\"", dc.Device.Database.DataSource, dc.Device.Database.InitialCatalog);
+                foreach (Service.Data d in dc)
+                    args.AppendFormat(" {0};{1:yyyy-MM-ddTHH:mm:ss};{2:yyyy-MM-ddTHH:mm:ss}", d.IdEmployeer, d.From, d.To);
+                try
+                {
+                    GlobalDataTransfer.HandleMessage("Spustenie prepočtu dochádzky " + dc.AppPath + ". Počet zamestnancov: " + dc.Count, TraceEventType.Information);
+                    using (Process p = Process.Start(new ProcessStartInfo(dc.AppPath, args.ToString()) { UseShellExecute = false, CreateNoWindow = true }))
+                    {
+                        p.WaitForExit();
+                        if (p.ExitCode != 0)
+                            errors.Add("Prepočet dochádzky " + dc.AppPath + " skončil s chybou " + p.ExitCode + ".");
+                    }
+                }
+                catch (Exception ex)
+                {
+                    GlobalDataTransfer.HandleException(ex, false, "Nepodarilo sa spustiť prepočet dochádzky " + dc.AppPath + ".");
+                    errors.Add("Nepodarilo sa spustiť prepočet dochádzky " + dc.AppPath + ": " + ex.Message);
+                }
+            }
         }
 
         /// <summary>

@@ -64,10 +64,9 @@ namespace DataTransfer.Classes.Export
                     StreamReader reader = new StreamReader(fileName, Encoding.ASCII);
                     doc.LoadXml(reader.ReadToEnd());
                     reader.Close();
-                    // Only the last child of the new document is appended, so when the batch holds
-                    // several records, the earlier ones are not carried into an existing file.
-                    XmlNode node = doc.ImportNode(newDoc.DocumentElement.LastChild, true);
-                    doc.DocumentElement.AppendChild(node);
+                    // Every record of the new batch is appended to the existing file.
+                    foreach (XmlNode node in newDoc.DocumentElement.ChildNodes)
+                        doc.DocumentElement.AppendChild(doc.ImportNode(node, true));
                     doc.Save(fileName);
                 }
                 else

@@ -4,7 +4,7 @@ using DataTransfer.Classes.Global;
 namespace DataTransfer.Classes.Import
 {
     /// <summary>
-    /// Zdroj systémového času pre nastavenie času zariadení.
+    /// Zdroj systémového času pre úlohu nastavenia času.
     /// </summary>
     public class DateTimeGenerator : IImport
     {
@@ -19,9 +19,17 @@ namespace DataTransfer.Classes.Import
         public event DataImportEventHandler ExportData;
         public event DataImportEventHandler EndExport;
 
+        /// <summary>
+        /// Odovzdá exportéru aktuálny systémový čas (dáta typu <see cref="DateTime"/>), ktorý nastaví zariadeniu.
+        /// </summary>
         public bool ImportData()
         {
-            throw new NotImplementedException("Zdroj systémového času pre nastavenie času zariadení ešte nie je implementovaný.");
+            DateTime now = DateTime.Now;
+            DataImportEventArgs e = new DataImportEventArgs(now, typeof(DateTime), taskManager, now);
+            if (!ExportData(e))
+                return false;
+            EndExport(e);
+            return true;
         }
     }
 }

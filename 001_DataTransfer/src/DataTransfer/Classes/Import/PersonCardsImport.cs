@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using DataTransfer.Classes.Data;
 using DataTransfer.Classes.Global;
+using Tools.Xml.Serialization;
 
 namespace DataTransfer.Classes.Import
 {
@@ -19,9 +23,24 @@ namespace DataTransfer.Classes.Import
         public event DataImportEventHandler ExportData;
         public event DataImportEventHandler EndExport;
 
+        /// <summary>
+        /// Súbor kariet je úplný zoznam osôb, preto sa exportuje len najnovší súbor (predvolene *.xml,
+        /// tvar z <see cref="Export.PersonCardsExport"/>) v adresári zariadenia.
+        /// </summary>
         public bool ImportData()
         {
-            throw new NotImplementedException("Import kariet zamestnancov zo súboru XML ešte nie je implementovaný.");
+            List<FileInfo> files = CPT1Reader.GetFiles(taskManager.Task.DeviceSource, "*.xml");
+            if (files.Count == 0)
+                return true;
+            files.Sort((a, b) => a.LastWriteTimeUtc.CompareTo(b.LastWriteTimeUtc));
+            PersonCardCollection persons = (PersonCardCollection)Serialization.Deserialize(files[files.Count - 1].FullName, typeof(PersonCardCollection));
+            DataImportEventArgs e = new DataImportEventArgs(persons, typeof(PersonCardCollection), taskManager, DateTime.Now);
+            if (!SaveDataToStorage(e))
+                throw new Exception("Nepodarilo sa uložiť zálohu (nízkoúrovňovú).");
+            if (!ExportData(e))
+                return false;
+            EndExport(e);
+            return true;
         }
     }
 }
