@@ -34,6 +34,12 @@ namespace System.Data.SqlServerCe
         internal readonly SqliteConnection Inner = new SqliteConnection();
         private string connectionString = "";
 
+        static SqlCeConnection()
+        {
+            SqliteFunction.RegisterFunction(typeof(SqlCeDatePart));
+            SqliteFunction.RegisterFunction(typeof(SqlCeDateAdd));
+        }
+
         public SqlCeConnection() { }
         public SqlCeConnection(string connectionString) { ConnectionString = connectionString; }
 
@@ -156,9 +162,19 @@ namespace System.Data.SqlServerCe
         protected override DbParameterCollection DbParameterCollection { get { return inner.Parameters; } }
         protected override DbParameter CreateDbParameter() { return inner.CreateParameter(); }
 
+        /// <summary>
+        /// DateTime values are stored as text; they are cut to whole milliseconds (SQL CE keeps no
+        /// finer time) and stored without a time zone, so that equal times give equal text.
+        /// </summary>
         private SqliteCommand Prepared()
         {
             inner.CommandText = SqlCeRewriter.Rewrite(CommandText);
+            foreach (SqliteParameter p in inner.Parameters)
+                if (p.Value is DateTime)
+                {
+                    DateTime d = (DateTime)p.Value;
+                    p.Value = new DateTime(d.Ticks - d.Ticks % TimeSpan.TicksPerMillisecond, DateTimeKind.Unspecified);
+                }
             return inner;
         }
 

@@ -1101,6 +1101,8 @@ namespace ZENVEREN.Classes.Midelin
             if (jedalenTools == null) { return; }            
             Manager.Manager.WriterEvent(EventLogEntryType.Information, "Zrušenie COM objektu JedalenTools.", 2);
             jedalenTools.Destroy();
+            // Only a COM object has references to release (the managed stand-in has none).
+            if (System.Runtime.InteropServices.Marshal.IsComObject(jedalenTools))
             while (System.Runtime.InteropServices.Marshal.ReleaseComObject(jedalenTools) != 0);            
             jedalenTools = null;
             isInitializedJedalenTools = false;
@@ -1843,8 +1845,8 @@ namespace ZENVEREN.Classes.Midelin
                     }
                 }
 
-                // The COM queue is emptied only on this success path. A failing addorder or
-                // saveorders leaves earlier queued entries in it until the next clearorders.
+                // The COM queue is emptied here, and also after a failing addorder or saveorders
+                // (catch below), so the next confirm does not send those entries again.
                 Object resp2 = JedalenTools.clearorders();
                 if (resp2 == null) { throw new Exception("Mazanie objednávky zo zásobníka po objednaní zlyhalo. Vratená odpoveď: null"); }
                 if (resp2 != null && resp2.ToString().Length > 0) {
@@ -1901,6 +1903,7 @@ namespace ZENVEREN.Classes.Midelin
 
             } catch (Exception ex) {
             retVal = false;
+            JedalenTools.clearorders();
             Manager.Manager.TraceSource.TraceData(TraceEventType.Error, 0, ex);
             Manager.Manager.MManS.messageCollection.AddMessage(new Message(
             "Pri objednávaní jedál nastala neočakávaná chyba (" + ex.Message +

@@ -246,11 +246,11 @@ namespace ZENVEREN.Classes.Midelin
 			MidelinDataContext midelinDC = new MidelinDataContext();
 
 			// Reads the type of special day for this date. Only types 0 to 2 count, and if several
-			// rows share the date, the highest type wins.
+			// rows share the date, the highest type wins; a date without such a row gives 0.
 			var specDay =
 				(from y in midelinDC.Jed_jedspecdnis
 				 where y.den.Date == date.Date && y.den_typ < 3
-				 select y.den_typ).Max();
+				 select (int?)y.den_typ).Max() ?? 0;
 
 			// A type 2 day blocks ordering whatever the mask says.
 			if (specDay == 2)
@@ -326,10 +326,10 @@ namespace ZENVEREN.Classes.Midelin
 				// strav_id. The total and its cache entry therefore belong to the logged-in user.
 				countStored = midelinDC.Jed_jedvyds.Where(x => x.den == day
 					&& GlobalMidelin.LogedUser.strav_id == x.strav_id
-					&& x.druh_id == kindId).Sum(x => x.mn_obj);
+					&& x.druh_id == kindId).Sum(x => (int?)x.mn_obj);
 
-				// A null sum is neither cached nor stored, so the call returns 0 and queries again
-				// next time.
+				// No orders give a null sum, which is neither cached nor stored, so the call
+				// returns 0 and queries again next time.
 				if (countStored != null) SumOrdersCounts.Add(new SumOrdersCount { Day = day, KindId = kindId, SumCount = (int)countStored });
 			}
 			if (countStored != null) return (int)countStored;
