@@ -37,11 +37,18 @@ namespace DataTransfer.Classes
         }
 
         /// <summary>
-        /// Spustí server DataReader-a (bez okna).
+        /// Spustí server DataReader-a (bez okna), ak je nastavený server alebo úloha, ktorá ho
+        /// vyžaduje; terminál bez nich server nepotrebuje.
         /// </summary>
         public static void RunServer()
         {
-            Server.RunServer(false);
+            try
+            {
+                Server.RunServer(false);
+            }
+            catch (NoServerConfigurationException)
+            {
+            }
         }
 
         /// <summary>
