@@ -39,7 +39,11 @@ namespace ZENVEREN.Classes.Midelin
         Card,
         Normal,
         Free,
-        Payment
+        /// <summary>
+        /// Objednané (platené) jedlo, ktoré sa vydáva aj po zadaní kódu: to isté ako Normal
+        /// (tlačidlo Normal je označené ako klikateľné, klik otvára zadanie kódu pri Payment).
+        /// </summary>
+        Payment = Normal
     }
 
     /// <summary>
