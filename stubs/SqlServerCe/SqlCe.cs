@@ -101,7 +101,7 @@ namespace System.Data.SqlServerCe
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
-            return Inner.BeginTransaction();
+            return new SqlCeTransaction(this, Inner.BeginTransaction());
         }
 
         protected override DbCommand CreateDbCommand() { return new SqlCeCommand() { Connection = this }; }
@@ -113,6 +113,23 @@ namespace System.Data.SqlServerCe
             if (disposing) Inner.Dispose();
             base.Dispose(disposing);
         }
+    }
+
+    /// <summary>
+    /// A transaction of the connection: LINQ to SQL's SubmitChanges requires that it names that
+    /// connection.
+    /// </summary>
+    public class SqlCeTransaction : DbTransaction
+    {
+        internal readonly SqliteTransaction Inner;
+        private readonly SqlCeConnection connection;
+
+        internal SqlCeTransaction(SqlCeConnection connection, SqliteTransaction inner) { this.connection = connection; Inner = inner; }
+
+        protected override DbConnection DbConnection { get { return connection; } }
+        public override IsolationLevel IsolationLevel { get { return Inner.IsolationLevel; } }
+        public override void Commit() { Inner.Commit(); }
+        public override void Rollback() { Inner.Rollback(); }
     }
 
     /// <summary>Parameters as SqlCeCommand.Parameters offers them to the project.</summary>
@@ -129,6 +146,7 @@ namespace System.Data.SqlServerCe
     {
         private readonly SqliteCommand inner = new SqliteCommand();
         private SqlCeConnection connection;
+        private SqlCeTransaction transaction;
 
         public SqlCeCommand() { }
         public SqlCeCommand(string commandText) { CommandText = commandText; }
@@ -154,8 +172,8 @@ namespace System.Data.SqlServerCe
 
         protected override DbTransaction DbTransaction
         {
-            get { return inner.Transaction; }
-            set { inner.Transaction = (SqliteTransaction)value; }
+            get { return transaction; }
+            set { transaction = (SqlCeTransaction)value; inner.Transaction = value == null ? null : transaction.Inner; }
         }
 
         public new SqlCeParameterCollection Parameters { get { return new SqlCeParameterCollection(inner.Parameters); } }
