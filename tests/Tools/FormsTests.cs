@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Tools.ComponentModel.Design;
+using Tools.Security.Cryptography;
+using Tools.Windows.Forms;
+using Xunit;
+
+namespace EPTE.Tests.Tools
+{
+    /// <summary>Collection edited in CollectionPropertyEditorControl; at most two readers are accepted.</summary>
+    public class SampleReaders : List<SampleSettings>, ICollectionPropertyEditor
+    {
+        public string FormText { get { return "Čítačky"; } }
+        public Icon FormIcon { get { return null; } }
+        public bool IsFormIcon { get { return false; } }
+        public bool CanAddItem { get { return true; } }
+        public bool CanRemoveItem { get { return true; } }
+        public object Copy() { SampleReaders copy = new SampleReaders(); copy.AddRange(this); return copy; }
+        public bool ControlNewValue(object newValue) { return ((SampleReaders)newValue).Count <= 2; }
+        public object AddNewItem() { SampleSettings s = new SampleSettings { Name = "Čítačka " + (Count + 1) }; Add(s); return s; }
+        public void DeleteItem(object item) { Remove((SampleSettings)item); }
+        public void PropertyValueChanged(object o, PropertyValueChangedEventArgs e) { }
+    }
+
+    /// <summary>WinForms windows of 003 under Xvfb; in the "WinForms" collection, so no other UI test runs beside them.</summary>
+    [Collection("WinForms")]
+    public class FormsTests
+    {
+        /// <summary>Pumps this thread's messages until the condition holds or the time is up.</summary>
+        private static bool WaitUntil(Func<bool> condition, int ms = 5000)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (condition()) return true;
+            }
+            return condition();
+        }
+
+        private static IEnumerable<GridItem> Items(GridItem item)
+        {
+            return new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(Items));
+        }
+
+        [Fact]
+        public void PropertyGrid_ShowsBrowsableProperties()
+        {
+            SampleSettings s = new SampleSettings { Name = "Vrátnica", Port = 4001, Mode = ReaderMode.OutOf };
+            s.DynamicAttributeManager.SetAttribute(DynamicAttributeType.Browsable, s, "Server", false);
+            using (Form form = new Form())
+            {
+                global::Tools.Windows.Forms.PropertyGrid grid = new global::Tools.Windows.Forms.PropertyGrid { Dock = DockStyle.Fill };
+                form.Controls.Add(grid);
+                form.Show();
+                grid.SelectedObject = s;
+                Assert.True(WaitUntil(() => grid.SelectedGridItem != null));
+                GridItem root = grid.SelectedGridItem;
+                while (root.Parent != null) root = root.Parent;
+                // Mono's grid sorts by name inside a category; the [OrderProperty] order is checked in DynamicAttributeTests
+                List<GridItem> props = Items(root).Where(i => i.GridItemType == GridItemType.Property).OrderBy(i => i.Label).ToList();
+                Assert.Equal(new[] { "Mode", "Name", "Port" }, props.Select(i => i.Label).ToArray());
+                Assert.Equal("Odchod", props[0].PropertyDescriptor.Converter.ConvertToString(props[0].Value));
+                WaitUntil(() => false, 300);  // the grid's 100 ms start timer must tick before the grid is disposed
+            }
+        }
+
+        [Fact]
+        public void CollectionEditor_AddRemoveOk()
+        {
+            SampleReaders original = new SampleReaders { new SampleSettings { Name = "Vchod" } };
+            using (CollectionPropertyEditorControl editor = new CollectionPropertyEditorControl(original, null, null))
+            {
+                editor.Show();
+                Application.DoEvents();
+                SampleReaders edited = (SampleReaders)editor.Tag;
+                Assert.Equal("Čítačky", editor.Text);
+
+                editor.BtnAdd.PerformClick();
+                editor.BtnAdd.PerformClick();
+                Assert.Equal(3, edited.Count);
+                Assert.Equal(3, editor.LstItems.Items.Count);
+                Assert.Same(edited[2], editor.PrgItem.SelectedObject);
+
+                editor.BtnOk.PerformClick();  // three readers are refused
+                Assert.Equal(DialogResult.None, editor.DialogResult);
+
+                editor.BtnRemove.PerformClick();
+                Assert.Equal(2, edited.Count);
+                editor.BtnOk.PerformClick();
+                Assert.Equal(DialogResult.OK, editor.DialogResult);
+                Assert.Same(edited, editor.Tag);
+                Assert.Single(original);
+            }
+        }
+
+        [Fact]
+        public void PasswordEditor_RefusesWrongOldOrRepeat_AcceptsValid()
+        {
+            PasswordValue password = new PasswordValue(CheckPointSecurity.CryptCode, CheckPointSecurity.CryptCode("stare"), true);
+            string[][] inputs = { new[] { "zlé", "1234", "1234" }, new[] { "stare", "1234", "1235" }, new[] { "stare", "1234", "1234" } };
+            List<string> boxes = new List<string>();
+            int step = 0, ticks = 0;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                // drives the modal dialogs: fills the form, clicks OK, and closes each message box it raises
+                timer.Tick += delegate
+                {
+                    Form[] open = Application.OpenForms.Cast<Form>().ToArray();
+                    Form box = open.FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+                    UIPasswordEditor.PasswordForm form = open.OfType<UIPasswordEditor.PasswordForm>().FirstOrDefault();
+                    if (++ticks > 200)
+                        foreach (Form f in open) f.Close();  // safety: never hang
+                    else if (box != null)
+                    {
+                        boxes.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));  // Mono's MessageBoxForm
+                        box.Close();
+                    }
+                    else if (form != null && form.Visible && step == boxes.Count && step < inputs.Length)
+                    {
+                        form.TxtOldPassword.Text = inputs[step][0];
+                        form.TxtNewPassword.Text = inputs[step][1];
+                        form.TxtRepeatPassword.Text = inputs[step++][2];
+                        form.BeginInvoke((MethodInvoker)form.BtnOk.PerformClick);
+                    }
+                };
+                timer.Start();
+                Assert.Same(password, new UIPasswordEditor().EditValue(null, null, password));
+            }
+            Assert.Equal(new[] { "Staré heslo nie je správne.", "Nové heslo a jeho potvrdenie sa nezhodujú." }, boxes);
+            Assert.Equal(3, step);
+            Assert.True(password.VerifiPassword("1234"));
+            Assert.Equal(CheckPointSecurity.CryptCode("1234"), password.Password);
+        }
+
+        [Fact]
+        public void Progress_OpensAndCloses()
+        {
+            Progress progress = new Progress();
+            progress.StartProgress(false);
+            ProgressForm form = Progress.ProgressForm;
+            Assert.True(WaitUntil(() => form.IsShowed), "shown");
+            form.ProgressSet(10, "Export");
+            form.ProgressValue = 4;
+            Assert.Equal(4, form.ProgressValue);
+            progress.StopProgress();
+            Assert.True(WaitUntil(() => form.IsDisposed), "closed");
+        }
+
+        [Fact]
+        public void InnerProgress2_MapsInnerStepsAndCloses()
+        {
+            InnerProgress2 progress = InnerProgress2.Progress.GetNewProgress();
+            progress.StartProgress();
+            InnerProgressForm2 form = progress.ProgressForm;
+            Assert.True(WaitUntil(() => form.IsShowed), "shown");
+
+            progress.ProgressSet(10, "Import");
+            progress.ProgressValue = 5;
+            Assert.Equal(50, progress.ProgressValuePercent);
+            progress.InnerProgressStart(5, 10, "Zamestnanci");  // steps 5..10 of the outer 10
+            progress.ProgressMaximum = 4;
+            progress.ProgressValue = 2;
+            Assert.Equal(75, progress.ProgressValuePercent);
+            progress.InnerProgressStop();
+            progress.ProgressValue = 10;
+            Assert.Equal(100, progress.ProgressValuePercent);
+
+            progress.StopProgress();
+            Assert.True(WaitUntil(() => form.IsDisposed), "closed");
+        }
+
+        [Fact]
+        public void SplashScreen_StartStop()
+        {
+            SplashScreen.Start("Spúšťam aplikáciu...", "Verzia: 1.0.0.0", new Bitmap(40, 20));
+            SplashScreen splash = SplashScreen.SplashScreenForm;
+            Assert.True(WaitUntil(() => splash.IsHandleCreated && splash.Visible));
+            splash.LblTextLeftUpText = "Načítavam nastavenia";  // from another thread: goes through Invoke
+            Assert.Equal("Načítavam nastavenia", splash.LblTextLeftUpText);
+            SplashScreen.Stop();
+            Assert.True(WaitUntil(() => !splash.Visible));
+        }
+    }
+}
