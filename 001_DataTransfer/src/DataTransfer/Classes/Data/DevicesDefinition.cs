@@ -59,12 +59,12 @@ namespace DataTransfer.Classes.Data
         In = Into,
         [Browsable(false), Description("Odchod")]
         Out = OutOf,
-        [Browsable(false), Description("Nedefinovaný")]
-        Both = Undefined,
-        [Browsable(false), Description("Nedefinovaný")]
-        BothDirection = Undefined,
-        [Browsable(false), Description("Nedefinovaný")]
-        InOut = Undefined,
+        [Browsable(false), Description("Volí používateľ")]
+        Both = UserSelect,
+        [Browsable(false), Description("Volí používateľ")]
+        BothDirection = UserSelect,
+        [Browsable(false), Description("Volí používateľ")]
+        InOut = UserSelect,
         [Browsable(false), Description("Nedefinovaný")]
         NotSet = Undefined
     }
