@@ -4,7 +4,6 @@ using System.Configuration.Install;
 using System.IO;
 using System.Threading;
 using Tools.Diagnostics;
-using Tools.IO;
 using System.Text;
 using System.Diagnostics;
 using System.Xml.XPath;

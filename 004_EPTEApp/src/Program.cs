@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.Remoting.Channels.Ipc;
-using ZENVEREN.Classes.Channels;
-using ZENVEREN.Classes.Services;
 using ZENVEREN.Classes.Manager;
 using System.ServiceProcess;
 using System.Diagnostics;

@@ -70,7 +70,8 @@ namespace ZENVEREN.ConfigEPTE
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            using (DataTransfer.Forms.Config.Config form = new DataTransfer.Forms.Config.Config(DataTransfer.Classes.Transfer.ConfigS))
+            // Samostatné nastavenia (-setup) ešte nemajú načítanú konfiguráciu prenosu.
+            using (DataTransfer.Forms.Config.Config form = new DataTransfer.Forms.Config.Config(DataTransfer.Classes.Transfer.ConfigS ?? new DataTransfer.Classes.Transfer().Config))
                 form.ShowDialog();
             return value;
         }

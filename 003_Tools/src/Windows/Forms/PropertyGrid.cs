@@ -22,7 +22,7 @@ namespace Tools.Windows.Forms
 				bool isIn = false;
 				try
 				{
-					isIn = Control != null && m.HWnd == Control.Handle && !Control.IsDisposed && m.HWnd == Control.Handle && MouseUp != null;
+					isIn = Control != null && !Control.IsDisposed && m.HWnd == Control.Handle && MouseUp != null;
 				}
 				catch (Exception ex)
 				{
