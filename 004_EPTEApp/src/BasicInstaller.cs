@@ -61,7 +61,9 @@ namespace EPTEApp
         {
 			// This call is required by the Designer.
 			InitializeComponent();
-
+			// installutil gives the installer its context (parameters, log); Mono's installutil
+			// leaves it null, and AfterInstall reads parameters and logs through it.
+			this.Context = new InstallContext();
         }
 		
 		/// <summary>
