@@ -14,32 +14,57 @@ namespace EPTE.Tests.EPTEApp
     public class ProgramTests
     {
         /// <summary>
-        /// Runs Main on its own STA thread, as the program's main thread, so that its closing
-        /// Application.Exit() ends only that thread's message loops; the watcher answers its boxes.
+        /// Runs Main in an application domain of its own, on its own STA thread as the program's
+        /// main thread: its closing Application.Exit() posts a quit message that would otherwise end
+        /// the next modal loop of this process's WinForms. The watcher answers its boxes; with
+        /// <paramref name="cancelPassword"/> the settings' password prompt is cancelled and the last
+        /// modal form's type is returned in <paramref name="lastForm"/>.
         /// </summary>
-        static List<string> Main(Action<ModalWatcher> arrange, params string[] args)
+        static List<string> Main(bool cancelPassword, out string lastForm, params string[] args)
         {
-            List<string> messages = null;
-            Exception error = null;
-            Thread main = new Thread(() =>
+            AppDomain domain = AppDomain.CreateDomain("EPTEApp", null, AppDomain.CurrentDomain.SetupInformation);
+            Runner runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
+            return new List<string>(runner.Run(cancelPassword, out lastForm, args));
+        }
+
+        sealed class Runner : MarshalByRefObject
+        {
+            public string[] Run(bool cancelPassword, out string lastForm, string[] args)
             {
-                try
+                List<string> messages = null;
+                string last = null;
+                Exception error = null;
+                Thread main = new Thread(() =>
                 {
-                    using (ModalWatcher w = new ModalWatcher())
+                    try
                     {
-                        if (arrange != null) arrange(w);
-                        typeof(global::EPTEApp.BasicInstaller).Assembly.GetType("EPTEApp.Program")
-                            .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
-                        messages = w.Messages;
+                        using (TempConfig config = cancelPassword ? new TempConfig() : null)
+                        using (ModalWatcher w = new ModalWatcher())
+                        {
+                            Action<Form> answer = null;
+                            answer = f =>
+                            {
+                                last = f.GetType().FullName;
+                                if (f is PasswordWin)
+                                    f.DialogResult = DialogResult.Cancel;
+                                else
+                                    w.OnForm = answer;
+                            };
+                            if (cancelPassword) w.OnForm = answer;
+                            typeof(global::EPTEApp.BasicInstaller).Assembly.GetType("EPTEApp.Program")
+                                .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+                            messages = w.Messages;
+                        }
                     }
-                }
-                catch (Exception ex) { error = ex; }
-            });
-            main.SetApartmentState(ApartmentState.STA);
-            main.Start();
-            Assert.True(main.Join(60000));
-            if (error != null) throw error;
-            return messages;
+                    catch (Exception ex) { error = ex; }
+                });
+                main.SetApartmentState(ApartmentState.STA);
+                main.Start();
+                if (!main.Join(60000)) throw new TimeoutException("Main did not end.");
+                if (error != null) throw new Exception(error.ToString());
+                lastForm = last;
+                return messages.ToArray();
+            }
         }
 
         [Theory]
@@ -48,33 +73,18 @@ namespace EPTE.Tests.EPTEApp
         [InlineData("setup", "Neznámy parameter")]
         public void HelpOrUnknownArgumentShowsItsBoxAndEnds(string arg, string text)
         {
-            Assert.StartsWith(text, Assert.Single(Main(null, arg, "-min")));
+            string lastForm;
+            Assert.StartsWith(text, Assert.Single(Main(false, out lastForm, arg, "-min")));
         }
 
         [Fact]
         public void SetupOpensTheSettingsWhichAskTheirPassword()
         {
-            using (new TempConfig())
-            {
-                // The settings window is modal too; it is left open until its password prompt,
-                // which is cancelled, so the window closes itself.
-                List<Type> seen = new List<Type>();
-                List<string> messages = Main(w =>
-                {
-                    Action<Form> answer = null;
-                    answer = f =>
-                    {
-                        seen.Add(f.GetType());
-                        if (f is PasswordWin)
-                            f.DialogResult = DialogResult.Cancel;
-                        else
-                            w.OnForm = answer;
-                    };
-                    w.OnForm = answer;
-                }, "-SETUP");
-                Assert.Empty(messages);
-                Assert.Equal(typeof(PasswordWin), seen[seen.Count - 1]);
-            }
+            // The settings window is modal too; it is left open until its password prompt, which is
+            // cancelled, so the window closes itself.
+            string lastForm;
+            Assert.Empty(Main(true, out lastForm, "-SETUP"));
+            Assert.Equal(typeof(PasswordWin).FullName, lastForm);
         }
     }
 }
