@@ -16,7 +16,7 @@ namespace Stubs.Devices
     /// "yyyyMMddHHmmss function code". Commands other than Login, GetVersion and GetLicence answer
     /// "0" until a Login with <see cref="Password"/> succeeded on that connection.
     /// </summary>
-    public class EecpTerminal : IDisposable
+    public class EecpTerminal : TcpTerminal
     {
         public class Record
         {
@@ -33,8 +33,6 @@ namespace Stubs.Devices
         }
 
         readonly object sync = new object();
-        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        TimeSpan clockOffset;
 
         public string Password = "admin";
         /// <summary>Protocol version answered to "GetVersion 2" (major * 1000 + minor).</summary>
@@ -50,47 +48,13 @@ namespace Stubs.Devices
         public int Restarts;
         public string Relays = "";
 
-        public EecpTerminal()
-        {
-            listener.Start();
-            new Thread(Accept) { IsBackground = true }.Start();
-        }
-
-        public int Port
-        {
-            get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
-        }
-
-        /// <summary>The terminal's clock (set by SetDate / SetTime).</summary>
-        public DateTime Clock
-        {
-            get { return DateTime.Now + clockOffset; }
-            set { clockOffset = value - DateTime.Now; }
-        }
-
         public void AddRecord(int company, DateTime time, int function, string code)
         {
             lock (sync)
                 Records.Add(new Record { Company = company, Time = time, Function = function, Code = code });
         }
 
-        void Accept()
-        {
-            try
-            {
-                while (true)
-                {
-                    Socket s = listener.AcceptSocket();
-                    new Thread(() => Serve(s)) { IsBackground = true }.Start();
-                }
-            }
-            catch (Exception)
-            {
-                // listener stopped
-            }
-        }
-
-        void Serve(Socket s)
+        protected override void Serve(Socket s)
         {
             bool logged = false;
             StringBuilder line = new StringBuilder();
@@ -238,11 +202,6 @@ namespace Stubs.Devices
         List<Record> OfCompany(char company)
         {
             return Records.FindAll(x => x.Company == company - '0');
-        }
-
-        public void Dispose()
-        {
-            listener.Stop();
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Stubs.Devices
     /// cards (0x91 add, 0x95 balance, 0x94 delete all), messages (0x8b), terminal (0x8a), delays
     /// (0x84), access (0x8e) and relay settings (0xa3, 0xa0).
     /// </summary>
-    public class Logic310Terminal : IDisposable
+    public class Logic310Terminal : TcpTerminal
     {
         public class Move
         {
@@ -39,8 +39,6 @@ namespace Stubs.Devices
 
         static readonly Encoding Raw = Encoding.GetEncoding(28591);
         readonly object sync = new object();
-        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        TimeSpan clockOffset;
         Move pending;
 
         public readonly List<Move> Moves = new List<Move>();
@@ -49,43 +47,10 @@ namespace Stubs.Devices
         /// <summary>Last parameters of 0x8a (terminal), 0x84 (delays), 0x8e (access), 0xa3/0xa0 (relays), by command.</summary>
         public readonly Dictionary<int, string> Settings = new Dictionary<int, string>();
 
-        public Logic310Terminal()
-        {
-            listener.Start();
-            new Thread(Accept) { IsBackground = true }.Start();
-        }
-
-        public int Port
-        {
-            get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
-        }
-
-        public DateTime Clock
-        {
-            get { return DateTime.Now + clockOffset; }
-            set { clockOffset = value - DateTime.Now; }
-        }
-
         public void AddMove(string code, char moveCode, char postMove, DateTime time)
         {
             lock (sync)
                 Moves.Add(new Move { Code = code, MoveCode = moveCode, PostMove = postMove, Time = time });
-        }
-
-        void Accept()
-        {
-            try
-            {
-                while (true)
-                {
-                    Socket s = listener.AcceptSocket();
-                    new Thread(() => Serve(s)) { IsBackground = true }.Start();
-                }
-            }
-            catch (Exception)
-            {
-                // listener stopped
-            }
         }
 
         static byte[] Read(Socket s, int n)
@@ -102,7 +67,7 @@ namespace Stubs.Devices
             return buf;
         }
 
-        void Serve(Socket s)
+        protected override void Serve(Socket s)
         {
             try
             {
@@ -199,11 +164,6 @@ namespace Stubs.Devices
                     return Frame(address, 0x81, "");
             }
             return Frame(address, 0x8f, "");
-        }
-
-        public void Dispose()
-        {
-            listener.Stop();
         }
     }
 }
