@@ -5,7 +5,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using EPTE.Tests.DataTransfer;
 using Xunit;
+using Tools.ComponentModel.Design;
 using ZENVEREN.ConfigEPTE;
+using ZENVEREN.ConfigEPTE.Readers;
 using ZENVEREN.Forms;
 using ToolBarButton = ZENVEREN.ConfigEPTE.ToolBarButton;
 using Button = System.Windows.Forms.Button;
@@ -79,16 +81,28 @@ namespace EPTE.Tests.EPTEApp
             return settings;
         }
 
+        static GridItem Item(PropertyGrid g, string label)
+        {
+            GridItem root = g.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            return root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).Single(i => i.Label == label);
+        }
+
         /// <summary>Sets a top-level property through the grid's own descriptor, as the grid does.</summary>
         static void Edit(Form settings, string tab, string grid, string label, object value)
         {
             Find<TabControl>(settings, "InfoTab").SelectedTab = Find<TabPage>(settings, tab);
             PropertyGrid g = Find<PropertyGrid>(settings, grid);
-            GridItem root = g.SelectedGridItem;
-            while (root.Parent != null) root = root.Parent;
-            GridItem item = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).Single(i => i.Label == label);
-            item.PropertyDescriptor.SetValue(g.SelectedObject, value);
+            Item(g, label).PropertyDescriptor.SetValue(g.SelectedObject, value);
             g.Refresh();
+        }
+
+        /// <summary>Chooses a value as the grid's drop-down and text box do (Mono's GridEntry.SetValue), which raises PropertyValueChanged.</summary>
+        static void Choose(PropertyGrid g, string label, object value)
+        {
+            GridItem item = Item(g, label);
+            object[] args = { value, null };
+            Assert.True((bool)item.GetType().GetMethod("SetValue").Invoke(item, args), label + " " + args[1]);
         }
 
         [Fact]
@@ -147,6 +161,37 @@ namespace EPTE.Tests.EPTEApp
                 Find<Button>(settings, "btnCancel").PerformClick();
                 Assert.Equal(before, System.IO.File.ReadAllText(File));
             }
+        }
+
+        [Fact]
+        public void ReadersEditorAddsATypedReaderThatOkSaves()
+        {
+            using (ModalWatcher w = new ModalWatcher())
+            {
+                Login(w, "heslo");
+                Settings settings = Open(w);
+                Find<TabControl>(settings, "InfoTab").SelectedTab = Find<TabPage>(settings, "tabSettings");
+                PropertyGrid g = Find<PropertyGrid>(settings, "propertyGrid1");
+                w.OnForm = f => f.BeginInvoke((Action)(() =>
+                {
+                    CollectionPropertyEditorControl editor = (CollectionPropertyEditorControl)f;
+                    editor.BtnAdd.PerformClick();
+                    Choose(editor.PrgItem, "Typ snímača", ReaderType.Dallas);
+                    editor.LstItems.SelectedItem = editor.LstItems.Items.OfType<DallasReader>().Single();
+                    Choose(editor.PrgItem, "Názov snímača", "Jedáleň");
+                    Choose(editor.PrgItem, "Komunikačný port", 3);
+                    editor.BtnOk.PerformClick();
+                }));
+                // the "…" button of Snímače: Mono's grid entry opens the editor with its grid view as editor service
+                GridItem readers = Item(g, "Snímače");
+                readers.GetType().GetMethod("EditValue").Invoke(readers, new[] { typeof(PropertyGrid).GetField("property_grid_view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g) });
+                Assert.Empty(w.Messages);
+                Find<Button>(settings, "btnOk").PerformClick();
+            }
+
+            DallasReader saved = Config.Load(File).ConfigReaderCollection.OfType<DallasReader>().Single();
+            Assert.Equal("Jedáleň", saved.Name);
+            Assert.Equal(3, saved.Port);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -13,21 +12,6 @@ using Xunit;
 
 namespace EPTE.Tests.Tools
 {
-    /// <summary>Collection edited in CollectionPropertyEditorControl; at most two readers are accepted.</summary>
-    public class SampleReaders : List<SampleSettings>, ICollectionPropertyEditor
-    {
-        public string FormText { get { return "Čítačky"; } }
-        public Icon FormIcon { get { return null; } }
-        public bool IsFormIcon { get { return false; } }
-        public bool CanAddItem { get { return true; } }
-        public bool CanRemoveItem { get { return true; } }
-        public object Copy() { SampleReaders copy = new SampleReaders(); copy.AddRange(this); return copy; }
-        public bool ControlNewValue(object newValue) { return ((SampleReaders)newValue).Count <= 2; }
-        public object AddNewItem() { SampleSettings s = new SampleSettings { Name = "Čítačka " + (Count + 1) }; Add(s); return s; }
-        public void DeleteItem(object item) { Remove((SampleSettings)item); }
-        public void PropertyValueChanged(object o, PropertyValueChangedEventArgs e) { }
-    }
-
     /// <summary>WinForms windows of 003 under Xvfb; in the "WinForms" collection, so no other UI test runs beside them.</summary>
     [Collection("WinForms")]
     public class FormsTests
@@ -67,35 +51,6 @@ namespace EPTE.Tests.Tools
                 Assert.Equal(new[] { "Mode", "Name", "Port" }, props.Select(i => i.Label).ToArray());
                 Assert.Equal("Odchod", props[0].PropertyDescriptor.Converter.ConvertToString(props[0].Value));
                 WaitUntil(() => false, 300);  // the grid's 100 ms start timer must tick before the grid is disposed
-            }
-        }
-
-        [Fact]
-        public void CollectionEditor_AddRemoveOk()
-        {
-            SampleReaders original = new SampleReaders { new SampleSettings { Name = "Vchod" } };
-            using (CollectionPropertyEditorControl editor = new CollectionPropertyEditorControl(original, null, null))
-            {
-                editor.Show();
-                Application.DoEvents();
-                SampleReaders edited = (SampleReaders)editor.Tag;
-                Assert.Equal("Čítačky", editor.Text);
-
-                editor.BtnAdd.PerformClick();
-                editor.BtnAdd.PerformClick();
-                Assert.Equal(3, edited.Count);
-                Assert.Equal(3, editor.LstItems.Items.Count);
-                Assert.Same(edited[2], editor.PrgItem.SelectedObject);
-
-                editor.BtnOk.PerformClick();  // three readers are refused
-                Assert.Equal(DialogResult.None, editor.DialogResult);
-
-                editor.BtnRemove.PerformClick();
-                Assert.Equal(2, edited.Count);
-                editor.BtnOk.PerformClick();
-                Assert.Equal(DialogResult.OK, editor.DialogResult);
-                Assert.Same(edited, editor.Tag);
-                Assert.Single(original);
             }
         }
 

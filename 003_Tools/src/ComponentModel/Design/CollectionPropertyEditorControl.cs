@@ -88,7 +88,7 @@ namespace Tools.ComponentModel.Design
 
         private void PrgItem_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
-            collection.PropertyValueChanged(s, e);
+            collection.PropertyValueChanged(PrgItem.SelectedObject, e);
             FillItems(LstItems.SelectedItem);
         }
 
