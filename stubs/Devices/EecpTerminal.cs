@@ -11,8 +11,8 @@ namespace Stubs.Devices
 {
     /// <summary>
     /// EECP terminal on 127.0.0.1 (free port). Commands are ASCII lines ending with '\r'; answers are
-    /// "1"/"0" or a value line, each ending with '\r'. It keeps records, cards, calendars, settings
-    /// (AddConfig), relays and a clock, and answers from them. A record is sent as
+    /// "1"/"0" or a value line, each ending with '\r'. It keeps records, cards, settings (AddConfig),
+    /// relays and a clock, and answers from them. A record is sent as
     /// "yyyyMMddHHmmss function code". Commands other than Login, GetVersion and GetLicence answer
     /// "0" until a Login with <see cref="Password"/> succeeded on that connection.
     /// </summary>
@@ -41,7 +41,6 @@ namespace Stubs.Devices
         public int Licence = 1;
         public readonly List<Record> Records = new List<Record>();
         public readonly List<Card> Cards = new List<Card>();
-        public readonly List<string> Calendars = new List<string>();
         public readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
         /// <summary>Every command line received, in order.</summary>
         public readonly List<string> Commands = new List<string>();
@@ -161,21 +160,11 @@ namespace Stubs.Devices
                     Cards.RemoveAll(x => x.Code == c.Code);
                     Cards.Add(c);
                     return "1";
-                case "DeleteCard":
-                    return Cards.RemoveAll(x => x.Code == arg) > 0 ? "1" : "0";
                 case "DeleteCards":
                     Cards.RemoveAll(x => x.Company == arg[0] - '0');
                     return "1";
                 case "DeleteAllCards":
                     Cards.Clear();
-                    return "1";
-                case "AddCalendar":
-                    Calendars.Add(arg);
-                    return "1";
-                case "DeleteCalendar":
-                    return Calendars.RemoveAll(x => x.StartsWith(arg.Split(' ')[0] + " ") || x.StartsWith(arg)) > 0 ? "1" : "0";
-                case "DeleteAllCalendars":
-                    Calendars.Clear();
                     return "1";
                 case "AddConfig":
                     int eq = arg.IndexOf('=');
@@ -183,17 +172,8 @@ namespace Stubs.Devices
                         return "0";
                     Settings[arg.Substring(0, eq)] = arg.Substring(eq + 1);
                     return "1";
-                case "DeleteConfig":
-                    Settings.Clear();
-                    return "1";
                 case "SetRelay":
                     Relays = arg;
-                    return "1";
-                case "Init":
-                    Records.Clear();
-                    Cards.Clear();
-                    Calendars.Clear();
-                    Settings.Clear();
                     return "1";
             }
             return "0";

@@ -25,8 +25,6 @@ namespace System.Data.SqlServerCe
     {
         public static readonly SqlCeProviderFactory Instance = new SqlCeProviderFactory();
         public override DbConnection CreateConnection() { return new SqlCeConnection(); }
-        public override DbCommand CreateCommand() { return new SqlCeCommand(); }
-        public override DbParameter CreateParameter() { return new SqliteParameter(); }
     }
 
     public class SqlCeConnection : DbConnection
@@ -106,8 +104,6 @@ namespace System.Data.SqlServerCe
 
         protected override DbCommand CreateDbCommand() { return new SqlCeCommand() { Connection = this }; }
 
-        protected override DbProviderFactory DbProviderFactory { get { return SqlCeProviderFactory.Instance; } }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing) Inner.Dispose();
@@ -139,7 +135,6 @@ namespace System.Data.SqlServerCe
         internal SqlCeParameterCollection(SqliteParameterCollection inner) { this.inner = inner; }
         public DbParameter AddWithValue(string parameterName, object value) { return inner.AddWithValue(parameterName, value); }
         public void Clear() { inner.Clear(); }
-        public int Count { get { return inner.Count; } }
     }
 
     public class SqlCeCommand : DbCommand
@@ -149,8 +144,7 @@ namespace System.Data.SqlServerCe
         private SqlCeTransaction transaction;
 
         public SqlCeCommand() { }
-        public SqlCeCommand(string commandText) { CommandText = commandText; }
-        public SqlCeCommand(string commandText, SqlCeConnection connection) : this(commandText) { Connection = connection; }
+        public SqlCeCommand(string commandText, SqlCeConnection connection) { CommandText = commandText; Connection = connection; }
 
         public override string CommandText { get; set; }
         public override int CommandTimeout { get { return inner.CommandTimeout; } set { inner.CommandTimeout = value; } }
@@ -270,15 +264,7 @@ namespace System.Data.SqlServerCe
 
     public class SqlCeEngine
     {
-        private readonly string connectionString;
-        public SqlCeEngine(string connectionString) { this.connectionString = connectionString; }
-
-        /// <summary>Creates the database file (with its schema script, see SqlCeConnection.Open).</summary>
-        public void CreateDatabase()
-        {
-            using (SqlCeConnection con = new SqlCeConnection(connectionString))
-                con.Open();
-        }
+        public SqlCeEngine(string connectionString) { }
 
         /// <summary>A SQLite file has no older SQL CE format to upgrade from.</summary>
         public void Upgrade() { }

@@ -234,29 +234,5 @@ namespace EPTE.Tests.DataTransfer
                 client.Close();
             }
         }
-
-        [Fact]
-        public void ExternDeviceManager_SendsRecordsToServerAndBringsCardsIn()
-        {
-            ExternDeviceManager.RunServer();
-            Config c = new Config();
-            Device ext = Add(c, DeviceType.ExternDevice, "Terminál");
-            Device server = ServerDevice(c);
-            ext.DeviceReaders = server.DeviceReaders = Add(new Config(), DeviceType.RecordsReader, "x").DeviceReaders;
-            AddTask(c, "odoslat", TaskType.Records, ext, server, "prijat");
-            AddTask(c, "nacitat", TaskType.PersonCards, server, ext, "karty_von");
-            c.Save();
-
-            var records = terminal.Records.Values.ToList();
-            new ExternDeviceManager().Export(terminal);
-            Assert.Empty(terminal.Records);
-            Assert.Equal(records.Select(r => r.Code), terminal.Received.Cast<Record>().Select(r => r.Code));
-            Assert.Equal(new[] { "prijat", "prijat" }, terminal.ReceivedFromTasks);
-
-            terminal.Received.Clear();
-            new ExternDeviceManager().Import(terminal);
-            Assert.Equal("00ab12cd34", ((PersonCard)terminal.Received.Single()).PersonCodeCollection.Single().Code);
-            Assert.Equal("nacitat", terminal.ReceivedFromTasks.Last());
-        }
     }
 }

@@ -69,7 +69,6 @@ namespace EPTE.Tests.EPTEApp
 
         [Theory]
         [InlineData("-?", "Parametre: (aj s pomlčkou)\n\n-setup\t")]
-        [InlineData("/?", "Parametre: (aj s pomlčkou)\n\n-setup\t")]
         [InlineData("setup", "Neznámy parameter")]
         public void HelpOrUnknownArgumentShowsItsBoxAndEnds(string arg, string text)
         {

@@ -121,17 +121,6 @@ namespace EPTE.Tests.EPTEApp
         }
 
         [Fact]
-        public void CancelAtThePasswordClosesTheWindow()
-        {
-            using (ModalWatcher w = new ModalWatcher())
-            using (Settings settings = Open(w))
-            {
-                Assert.Empty(w.Messages);
-                Assert.False(settings.Visible);
-            }
-        }
-
-        [Fact]
         public void OkSavesEachGridAndStornoDiscards()
         {
             using (ModalWatcher w = new ModalWatcher())

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Xml.Serialization;
@@ -70,16 +69,13 @@ namespace EPTE.Tests.Tools
         }
 
         [Fact]
-        public void EnumProperty_ValuesRestrictStandardValues_DescriptionShown()
+        public void EnumProperty_DescriptionShownAndParsed()
         {
             SampleSettings s = new SampleSettings { Mode = ReaderMode.OutOf };
             TypeConverter conv = TypeDescriptor.GetProperties(s)["Mode"].Converter;
             Assert.Equal("Odchod", conv.ConvertToString(s.Mode));
             Assert.Equal(ReaderMode.Lunch, conv.ConvertFromString("Obed"));
             Assert.Equal(3, conv.GetStandardValues().Count);
-
-            s.DynamicAttributeManager.SetAttribute(DynamicAttributeType.Values, s, "Mode", new List<Enum> { ReaderMode.Into, ReaderMode.OutOf });
-            Assert.Equal(new object[] { ReaderMode.Into, ReaderMode.OutOf }, conv.GetStandardValues().Cast<object>().ToArray());
         }
     }
 }

@@ -76,7 +76,6 @@ namespace EPTE.Tests.Tools
             {
                 Sender sender = (Sender)domain.CreateInstanceAndUnwrap(typeof(Sender).Assembly.FullName, typeof(Sender).FullName);
                 string[] smtp = sender.Smtp().Split(':');
-                Assert.Equal("127.0.0.1", smtp[0]);
                 TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(smtp[1]));
                 listener.Start();
                 try

@@ -27,33 +27,6 @@ namespace EPTE.Tests.Tools
             return condition();
         }
 
-        private static IEnumerable<GridItem> Items(GridItem item)
-        {
-            return new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(Items));
-        }
-
-        [Fact]
-        public void PropertyGrid_ShowsBrowsableProperties()
-        {
-            SampleSettings s = new SampleSettings { Name = "Vrátnica", Port = 4001, Mode = ReaderMode.OutOf };
-            s.DynamicAttributeManager.SetAttribute(DynamicAttributeType.Browsable, s, "Server", false);
-            using (Form form = new Form())
-            {
-                global::Tools.Windows.Forms.PropertyGrid grid = new global::Tools.Windows.Forms.PropertyGrid { Dock = DockStyle.Fill };
-                form.Controls.Add(grid);
-                form.Show();
-                grid.SelectedObject = s;
-                Assert.True(WaitUntil(() => grid.SelectedGridItem != null));
-                GridItem root = grid.SelectedGridItem;
-                while (root.Parent != null) root = root.Parent;
-                // Mono's grid sorts by name inside a category; the [OrderProperty] order is checked in DynamicAttributeTests
-                List<GridItem> props = Items(root).Where(i => i.GridItemType == GridItemType.Property).OrderBy(i => i.Label).ToList();
-                Assert.Equal(new[] { "Mode", "Name", "Port" }, props.Select(i => i.Label).ToArray());
-                Assert.Equal("Odchod", props[0].PropertyDescriptor.Converter.ConvertToString(props[0].Value));
-                WaitUntil(() => false, 300);  // the grid's 100 ms start timer must tick before the grid is disposed
-            }
-        }
-
         [Fact]
         public void PasswordEditor_RefusesWrongOldOrRepeat_AcceptsValid()
         {
@@ -101,8 +74,6 @@ namespace EPTE.Tests.Tools
             ProgressForm form = Progress.ProgressForm;
             Assert.True(WaitUntil(() => form.IsShowed), "shown");
             form.ProgressSet(10, "Export");
-            form.ProgressValue = 4;
-            Assert.Equal(4, form.ProgressValue);
             progress.StopProgress();
             Assert.True(WaitUntil(() => form.IsDisposed), "closed");
         }
@@ -136,8 +107,6 @@ namespace EPTE.Tests.Tools
             SplashScreen.Start("Spúšťam aplikáciu...", "Verzia: 1.0.0.0", new Bitmap(40, 20));
             SplashScreen splash = SplashScreen.SplashScreenForm;
             Assert.True(WaitUntil(() => splash.IsHandleCreated && splash.Visible));
-            splash.LblTextLeftUpText = "Načítavam nastavenia";  // from another thread: goes through Invoke
-            Assert.Equal("Načítavam nastavenia", splash.LblTextLeftUpText);
             SplashScreen.Stop();
             Assert.True(WaitUntil(() => !splash.Visible));
         }

@@ -13,7 +13,7 @@ namespace EPTE.Tests.Tools
             public int Port { get; set; }
         }
 
-        /// <summary>Steps: 1.0 -> 1.1 needs a backup, 1.1 -> 2.0 only updates (upper-cases Name).</summary>
+        /// <summary>Steps: 1.0 -> 1.1 updates (upper-cases Name), 1.1 -> 2.0 reports BackUp.</summary>
         public class VersionedConfig : IXmlSerializationUpdate
         {
             public string Version { get; set; }
@@ -27,7 +27,7 @@ namespace EPTE.Tests.Tools
 
             public SerializationUpdateStatus Update(Version newVersion)
             {
-                if (newVersion == new Version(1, 1))
+                if (newVersion == new Version(2, 0))
                     return SerializationUpdateStatus.BackUp;
                 Name = Name.ToUpperInvariant();
                 return SerializationUpdateStatus.Updated;
@@ -61,23 +61,21 @@ namespace EPTE.Tests.Tools
         [Fact]
         public void Deserialize_UpgradesVersionedFile()
         {
-            // 1.1 -> 2.0: Updated, the file is rewritten, no backup
-            string path = Save("1.1");
+            // 1.0 -> 1.1 -> 2.0: a step reported Updated, so the file is rewritten
+            string path = Save("1.0");
             VersionedConfig c = (VersionedConfig)Serialization.Deserialize(path, typeof(VersionedConfig));
             Assert.Equal("2.0", c.Version);
             Assert.Equal("JEDÁLEŇ", c.Name);
             Assert.Contains("<Version>2.0</Version>", File.ReadAllText(path));
-            Assert.False(File.Exists(path + ".bak"));
             File.Delete(path);
 
-            // 1.0 -> 1.1 -> 2.0: a BackUp step keeps the old file as .bak
-            path = Save("1.0");
+            // 1.1 -> 2.0: BackUp alone upgrades the object, the file stays as it was
+            path = Save("1.1");
             c = (VersionedConfig)Serialization.Deserialize(path, typeof(VersionedConfig));
             Assert.Equal("2.0", c.Version);
-            Assert.Contains("<Version>1.0</Version>", File.ReadAllText(path + ".bak"));
-            Assert.Contains("<Version>2.0</Version>", File.ReadAllText(path));
+            Assert.Contains("<Version>1.1</Version>", File.ReadAllText(path));
+            Assert.False(File.Exists(path + ".bak"));
             File.Delete(path);
-            File.Delete(path + ".bak");
 
             // stored version newer than requested
             path = Save("3.0");

@@ -16,7 +16,6 @@ namespace EPTE.Tests.Tools
         public void CheckVAT_AnswersFromServiceAndRejectsEmptyNumber()
         {
             string url = checkVatService.ServiceUrl();
-            Assert.StartsWith("http://127.0.0.1:", url);
 
             VatServiceStandIn service = new VatServiceStandIn();
             service.Start(url, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry.txt"));

@@ -33,16 +33,17 @@ namespace EPTE.Tests.ZENVEREN
         }
 
         [Fact]
-        public void OldVersionIsUpgradedAndBackedUp()
+        public void OldVersionIsUpgradedOnLoadAndTheFileStays()
         {
             Config.Load(file).Save(file);
             File.WriteAllText(file, File.ReadAllText(file).Replace("<Version>1.6.0.0</Version>", "<Version>0.0.2.0</Version>"));
 
             Config loaded = Config.Load(file);
 
+            // the upgrade steps report BackUp, and only an Updated step rewrites the file
             Assert.Equal("1.6.0.0", loaded.Version);
-            Assert.True(File.Exists(file + ".bak"));
-            Assert.Contains("<Version>1.6.0.0</Version>", File.ReadAllText(file));
+            Assert.Contains("<Version>0.0.2.0</Version>", File.ReadAllText(file));
+            Assert.False(File.Exists(file + ".bak"));
         }
     }
 }

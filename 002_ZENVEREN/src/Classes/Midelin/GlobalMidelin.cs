@@ -1103,7 +1103,7 @@ namespace ZENVEREN.Classes.Midelin
             jedalenTools.Destroy();
             // Only a COM object has references to release (the managed stand-in has none).
             if (System.Runtime.InteropServices.Marshal.IsComObject(jedalenTools))
-            while (System.Runtime.InteropServices.Marshal.ReleaseComObject(jedalenTools) != 0);            
+                while (System.Runtime.InteropServices.Marshal.ReleaseComObject(jedalenTools) != 0);            
             jedalenTools = null;
             isInitializedJedalenTools = false;
         }

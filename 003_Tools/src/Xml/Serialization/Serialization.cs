@@ -118,21 +118,16 @@ namespace Tools.Xml.Serialization
                     // Version is advanced after each step, whatever the status, so the loop moves
                     // forward. A step that never raises it loops forever.
                     SerializationUpdateStatus status = ((IXmlSerializationUpdate)result).Update(newVersion);
-                    if (status == SerializationUpdateStatus.BackUp || status == SerializationUpdateStatus.Updated && finalStatus == SerializationUpdateStatus.NoChanges)
+                    if (status == SerializationUpdateStatus.Updated)
                     {
-                        finalStatus = status;
+                        finalStatus = SerializationUpdateStatus.Updated;
                     }
                     ((IXmlSerializationUpdate)result).Version = newVersion.ToString();
                 }
 
-                // The file is rewritten when at least one step reported Updated or BackUp (BackUp
-                // keeps the old file as path.bak first). Steps that only bump the version do not
-                // rewrite it.
-                if (finalStatus == SerializationUpdateStatus.BackUp)
-                {
-                    File.Copy(path, path + ".bak", true);
-                }
-                if (finalStatus != SerializationUpdateStatus.NoChanges)
+                // The file is rewritten only when at least one step reported Updated. Steps that
+                // only bump the version do not rewrite it.
+                if (finalStatus == SerializationUpdateStatus.Updated)
                 {
                     Serialization.Serialize(result, type).Save(path);
                 }

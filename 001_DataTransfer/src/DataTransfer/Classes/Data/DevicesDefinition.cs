@@ -52,21 +52,7 @@ namespace DataTransfer.Classes.Data
         /// Smer zvolí používateľ tlačidlom na termináli (ZENVEREN).
         /// </summary>
         [Description("Volí používateľ")]
-        UserSelect = 4,
-
-        // Mená, ktorými hodnoty volá ZENVEREN.
-        [Browsable(false), Description("Príchod")]
-        In = Into,
-        [Browsable(false), Description("Odchod")]
-        Out = OutOf,
-        [Browsable(false), Description("Volí používateľ")]
-        Both = UserSelect,
-        [Browsable(false), Description("Volí používateľ")]
-        BothDirection = UserSelect,
-        [Browsable(false), Description("Volí používateľ")]
-        InOut = UserSelect,
-        [Browsable(false), Description("Nedefinovaný")]
-        NotSet = Undefined
+        UserSelect = 4
     }
 
     public enum SubscribeCodeOperationResultType

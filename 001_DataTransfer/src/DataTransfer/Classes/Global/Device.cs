@@ -676,7 +676,7 @@ namespace DataTransfer.Classes.Global
 					// One reader per DefaultReader value except 0, named by the enum description.
 					// Prichod and Odchod are merged into Do_Z_Prace, and only Prichod gets
 					// Direction.Into.
-					Array values = Enum.GetValues(typeof(DefaultReader)).Cast<DefaultReader>().Distinct().ToArray();
+					Array values = Enum.GetValues(typeof(DefaultReader));
 					for (int i = 0; i < values.Length; i++)
 					{
 						DefaultReader dReader = (DefaultReader)values.GetValue(i);
@@ -686,7 +686,7 @@ namespace DataTransfer.Classes.Global
 					}
 					break;
 				case DeviceType.Bus485:
-					Array values485 = Enum.GetValues(typeof(DefaultReader)).Cast<DefaultReader>().Distinct().ToArray();
+					Array values485 = Enum.GetValues(typeof(DefaultReader));
 					for (int i = 0; i < values485.Length; i++)
 					{
 						DefaultReader dReader = (DefaultReader)values485.GetValue(i);

@@ -56,25 +56,7 @@ namespace DataTransfer.Classes.Global
         [Description("Sprevádzanie")]
         Sprevadzanie = 18,
         [Description("Spravádzanie ZPS")]
-        SprevadzanieZPS = 19,
-
-        // Mená, ktorými hodnoty volá ZENVEREN.
-        [Browsable(false), Description("Nedefinovaná")]
-        Empty = None,
-        [Browsable(false), Description("Do/Z práce")]
-        Standard = Do_Z_Prace,
-        [Browsable(false), Description("Strava")]
-        EatReading = Strava,
-        [Browsable(false), Description("Služobne")]
-        OnBusiness = Sluzobne,
-        [Browsable(false), Description("Súkromne")]
-        Private = Sukromne,
-        [Browsable(false), Description("Paragraf")]
-        Doctor = Paragraf,
-        [Browsable(false), Description("Dovolenka")]
-        Holiday = Dovolenka,
-        [Browsable(false), Description("Choroba")]
-        Illness = Choroba
+        SprevadzanieZPS = 19
     }
     #endregion
 
