@@ -320,7 +320,8 @@ namespace Comm
                 while (true)
                 {
                     byte[] b = new byte[1];
-                    socClient.Receive(b);
+                    if (socClient.Receive(b) == 0)
+                        throw new Exception("Zariadenie ukončilo spojenie pred prijatím delimitera.");
                     if (b[0] == Delimiter)
                         break;
 
