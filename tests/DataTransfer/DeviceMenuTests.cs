@@ -46,6 +46,7 @@ namespace EPTE.Tests.DataTransfer
                     Assert.Equal("1", eecp.Settings["CATY"]);
                     Assert.Equal("01 Prichod", eecp.Settings["FK01"]);
                     Assert.Equal("1000010000100001", eecp.Settings["VIRE"]);
+                    Assert.Equal("1020", eecp.Settings["RTYP"]);
                     Assert.Contains("Logout", eecp.Commands);
                     Assert.Equal(1, eecp.Restarts);
                     Assert.InRange((eecp.Clock - DateTime.Now).TotalSeconds, -3, 3);

@@ -1576,7 +1576,7 @@ namespace Comm{
         } else if (functionR2 == 0) {
           //snimac typ - opto
           if (readersType.Length <= 4) {
-            readersType = readersType.Substring(0, 3);
+            readersType = readersType.Substring(0, 3) + "0";
           } else {
             readersType = readersType.Substring(0, 3) + "0" + readersType.Substring(4, readersType.Length - 4);
           }
