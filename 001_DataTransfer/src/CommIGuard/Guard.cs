@@ -98,6 +98,11 @@ namespace CommIGuard
                 shift = 1;
             }
 
+            if (index.Length < 10 - shift) // nemá správny formát
+            {
+                return null;
+            }
+
             // Quotes are stripped and the card code is padded to 12 digits: "1234" becomes
             // "000000001234".
             string code = index[1].Replace("\"", "").Trim().PadLeft(12, '0');
