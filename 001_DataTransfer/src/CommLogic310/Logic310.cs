@@ -360,6 +360,7 @@ namespace CommLogic310
 
 						//Ukončenie komunikácie
 						this.SendPacket(new Packet(0x81, "1"));
+						tryNo = 0;
 
 						//Nastavenie indexu ďalšieho volania.
 						if (packet.PostMove != (char)0x0)
@@ -407,6 +408,8 @@ namespace CommLogic310
 							}
 						}
 						catch (Exception ex2) {
+							if (ex2 == ex)
+								throw;
 							DataTransfer.Classes.Global.GlobalDataTransfer.HandleException(ex, false, "Nastala chyba pri odchitení tejto chyby.", ex2);
 							break;
 						}
