@@ -106,11 +106,13 @@ namespace DataTransfer.Classes.Export
         {
             bool retVal = false;
 
-            // The connection is closed only on the normal path; any exception below leaves it
-            // open.
+            // The connection is closed on both the normal path and when an exception is thrown
+            // below.
             string conString = e.TaskManager.Task.DeviceDestination.Database.ConnectionString;
             SqlConnection con = new SqlConnection(conString);
             con.Open();
+            try
+            {
 
 
             RecordCollection records = (RecordCollection)e.Data;
@@ -270,8 +272,12 @@ namespace DataTransfer.Classes.Export
            
 
             retVal = true;
-            con.Close();
             return retVal;
+            }
+            finally
+            {
+                con.Close();
+            }
 
         }
 
