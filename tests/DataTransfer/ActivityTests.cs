@@ -31,6 +31,13 @@ namespace EPTE.Tests.DataTransfer
 
                 Assert.Equal(new[] { "Chyba pri vykonávaní aktivity nic: Aktivita nic neexistuje." }, errors);
                 Assert.Equal("4", terminal.Relays);
+
+                // a relay activity turned into a server activity on a DataReader server
+                Device server = c.DeviceCollection.Add(new Device(), true);
+                server.DeviceType = DeviceType.WDevice;
+                a.ActivityType = ActivityType.ServerTaskOrActivity;
+                a.DeviceDestination = server;
+                Assert.IsType<WDeviceActivity>(a.ActivitySetting);
             }
         }
     }

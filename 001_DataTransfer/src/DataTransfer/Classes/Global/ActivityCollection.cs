@@ -61,8 +61,9 @@ namespace DataTransfer.Classes.Global
 
         public ActivityCollection Copy(DeviceCollection newDeviceCollection)
         {
-            DeviceCollection = newDeviceCollection;
-            return this.Clone() as ActivityCollection;
+            ActivityCollection res = this.Clone() as ActivityCollection;
+            res.DeviceCollection = newDeviceCollection;
+            return res;
         }
 
         internal Activity GetActivity(int id)
@@ -291,6 +292,8 @@ namespace DataTransfer.Classes.Global
             }
             set
             {
+                if (activityType != value)
+                    activity = null;
                 activityType = value;
                 if (activity == null)
                 {
@@ -499,14 +502,14 @@ namespace DataTransfer.Classes.Global
                     {
                         if (DeviceDestination.DeviceType == DeviceType.Bus485)
                         {
-                            if (activity == null)
+                            if (!(activity is Devices.Bus485.Bus485DeviceActivity))
                                 activity = new Devices.Bus485.Bus485DeviceActivity();
                             ((Devices.Bus485.Bus485DeviceActivity)activity).PropertyGrid = propertyGrid;
                             (activity as Devices.Bus485.Bus485DeviceActivity).Config = DeviceDestination.DeviceSettingBus485Config;
                         }
                         else
                         {
-                            if (activity == null)
+                            if (!(activity is Activities.RelayActivity))
                                 activity = new Activities.RelayActivity(DeviceDestination.DeviceType);
                             ((Activities.RelayActivity)activity).PropertyGrid = propertyGrid;
                         }
