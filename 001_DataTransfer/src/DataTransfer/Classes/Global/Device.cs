@@ -999,7 +999,8 @@ namespace DataTransfer.Classes.Global
 						// so the test does not open a second handle on a port already in use.
 						Bus485 bus485 = runningDevices.Where(x => x.DeviceSettings != null && x.DeviceSettings.DeviceGuid ==DeviceGuid).FirstOrDefault();
 						bool removeBus485 = false;
-						if(bus485 == null)
+						int address = GetBus485Address();
+						if(bus485 == null && address > 0)
 						{
 							// Only an instance created here is marked for removal; the flag is
 							// passed to CommunicationTest, so a running instance is kept.
@@ -1008,7 +1009,6 @@ namespace DataTransfer.Classes.Global
 							bus485.Initialize(Rs232.Port, Rs232.BaudRate, 200);
 						}
 
-						int address = GetBus485Address();
 						// GetBus485Address returns -1 when the dialog is cancelled, so the test
 						// counts as not done.
 						if(address > 0)
