@@ -535,7 +535,7 @@ namespace DataTransfer.Classes.Global
                 return false;
             if (subor.direction != this.direction)
                 return false;
-            if (subor.identificator != this.identificator)
+            if (!object.Equals(subor.identificator, this.identificator))
                 return false;
             if (subor.identifikatorReadOnly != this.identifikatorReadOnly)
                 return false;
