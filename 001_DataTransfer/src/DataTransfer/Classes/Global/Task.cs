@@ -269,10 +269,6 @@ namespace DataTransfer.Classes.Global
             if (this.readerJoinCollection == null)
                 this.readerJoinCollection = new ReaderJoinCollection();
 
-            // The cleared collection is replaced on the next line anyway. Code that still holds
-            // the old instance sees it empty, not stale.
-            this.readerJoinCollection.Clear();
-
             this.readerJoinCollection = ReaderJoinCollection.GetReaderJoinCollection(this.DeviceSource, this.DeviceDestination);
         }
 
