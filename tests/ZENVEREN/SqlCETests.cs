@@ -119,6 +119,11 @@ namespace EPTE.Tests.ZENVEREN
             Assert.Equal("1.6.3.0", Store.GetDatabaseVersion());
             Store.Insert(new Record() { Code = "0012345678", Time = DateTime.Now, Direction = Direction.Into, DeviceName = "Vrátnica" });
             Assert.Equal("Vrátnica", Store.GetRecordCollection("select * from records")[0].DeviceName);
+
+            // a version that no upgrade step starts from is refused and stays stored
+            Store.UpdateDatabaseVersion("1.5.0.0");
+            Assert.Contains("1.5.0.0", Assert.ThrowsAny<Exception>(() => Store.ChechVersionDatabase()).Message);
+            Assert.Equal("1.5.0.0", Store.GetDatabaseVersion());
         }
     }
 }

@@ -100,6 +100,9 @@ namespace ZENVEREN.Classes.Comm {
                     newVersion = "1.6.3.0";
                 }
 
+                if (newVersion == "")
+                    throw new Exception("Neznáma verzia databázy " + dbVer + ". Požadovaná verzia je " + RequiredDatabaseVersion.ToString());
+
                 UpdateDatabaseVersion(newVersion);
                 Manager.Manager.TraceSource.TraceData(TraceEventType.Information, 0, "Vykonaný update databázy z verzie " + dbVer + " na verziu " + newVersion);
                 // Advancing dbVer lets the next iteration apply the following step.
