@@ -148,14 +148,16 @@ namespace EPTE.Tests.ZENVEREN
             Manager.ReaderManager.ReaderCollection = Config.ReaderColl;
             Manager.ReaderManager.ReaderManagerReadCodeEvent += GlobalEP.OnCodeSubscribe;
             Manager.ReaderManager.Start();
-            DTRecord read = Read("0012345678", 0);
+            DTRecord read = Read("0012345678", 0), next = Read("0012345678", 0);
             read.Parameters.Add("SourceDeviceReaderGuid", "g-1");
 
-            Assert.True(new ExternExporter().Export(Batch(ReadsTask(), read)));
+            Assert.True(new ExternExporter().Export(Batch(ReadsTask(), read, next)));
             Assert.Equal("1", read.Parameters["SCCResult"]);
             Assert.Equal("5", read.Parameters["EmployeeRelay"]);
             Assert.Equal("Novák, Brána 485", Texts.Last());
-            Assert.Equal(Direction.OutOf, Records().Single().Direction);
+            // the record after the bus read is checked and stored too
+            Assert.Equal("1", next.Parameters["SCCResult"]);
+            Assert.Equal(new[] { Direction.OutOf, Direction.Into }, Records().Select(r => r.Direction).ToArray());
         }
     }
 }

@@ -44,18 +44,24 @@ namespace ZENVEREN.Classes.IO
                 foreach (Record record in recordCollection)
                 {
                     // A reading that names a source bus reader goes to the active reader with that
-                    // bus device guid. That reader handles it, and the export returns at once.
+                    // bus device guid. That reader handles it, and the export moves on to the next record.
                     String sourceDeviceReaderGuid = record.Parameters["SourceDeviceReaderGuid"];
                     if (String.IsNullOrEmpty(sourceDeviceReaderGuid) == false)
                     {
                         var dev = Manager.Manager.ReaderManager.ReaderCollection.Where(x => (x.ReaderType == ConfigEPTE.ReaderType.Bus385Reader) && x.Active).ToList();
+                        bool handledByReader = false;
                         foreach (var item in dev)
                         {
                             if ((item is ZENVEREN.ConfigEPTE.Readers.Bus485Reader) && ((item as ZENVEREN.ConfigEPTE.Readers.Bus485Reader).BusDeviceGuid == sourceDeviceReaderGuid))
                             {
                                 (item as ZENVEREN.ConfigEPTE.Readers.Bus485Reader).OnReadCode(e, record);
-                                return true;
+                                handledByReader = true;
+                                break;
                             }
+                        }
+                        if (handledByReader)
+                        {
+                            continue;
                         }
                     }
 
