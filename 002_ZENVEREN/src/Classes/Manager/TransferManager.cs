@@ -125,11 +125,12 @@ namespace ZENVEREN.Classes.Manager
         }
 
         /// <summary>
-        /// Zastaví časovače a vlákna a znovu spustí časovače.
+        /// Zastaví časovače a vlákna a znovu spustí vlákna a časovače.
         /// </summary>
         public void Restart()
         {
             Stop();
+            Initialize();
             StartTimers(mMan);
         }
 
