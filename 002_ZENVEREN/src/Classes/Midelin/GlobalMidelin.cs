@@ -703,7 +703,7 @@ namespace ZENVEREN.Classes.Midelin
         }
 
         public static Decimal? ToDecimal(this String val, Int32? defaultValue) {
-            return (Decimal?)GlobalMidelin.ConvertType(val, typeof(Decimal), defaultValue);
+            return (Decimal?)GlobalMidelin.ConvertType(val, typeof(Decimal), (Decimal?)defaultValue);
         }
 
         #endregion
