@@ -182,8 +182,8 @@ namespace ZENVEREN.Classes.Midelin
             // 10.0;SERVER=srv;DATABASE=att;APP=...;".
             string connection = string.Format(@"DRIVER={0};SERVER={1};DATABASE={2};APP=lorviTo Jedalen;", Driver, DataSource, InitialCatalog);
             // Integrated security leaves out UID and PWD entirely; otherwise the decrypted
-            // password is placed in the string.
-            connection += IntegratedSecurity ? "Trusted_Connection=Yes;" : string.Format("UID={0};PWD={1};", UserId, EncryptPassword);
+            // password, or for display only the encrypted text, is placed in the string.
+            connection += IntegratedSecurity ? "Trusted_Connection=Yes;" : string.Format("UID={0};PWD={1};", UserId, encryptPassword ? EncryptPassword : Password);
             // The encryption keys are added only if at least one flag is set. With both flags off,
             // the driver's own defaults apply. For example, Encrypt off and TrustServerCertificate
             // on gives "Encrypt=no;TrustServerCertificate=yes;".
