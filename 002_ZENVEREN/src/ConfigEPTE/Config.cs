@@ -1598,7 +1598,8 @@ namespace ZENVEREN.ConfigEPTE
 						if (params0.EmergencyImportExportTime != null) AttendanceConfig.EmergencyImportExportTime = (int)params0.EmergencyImportExportTime;
 
 						// Prenesú sa nastavenia Toolbarov.
-						AttendanceConfig.ToolBarCollection = this.ToolBarCollection;
+						if (this.ToolBarCollection != null && this.ToolBarCollection.Count > 0)
+							AttendanceConfig.ToolBarCollection = this.ToolBarCollection;
 						// Clearing the top-level collection leaves AttendanceConfig as the only
 						// owner of the tool bar settings.
 						ToolBarCollection = null;
