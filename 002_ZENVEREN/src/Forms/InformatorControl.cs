@@ -48,7 +48,8 @@ namespace ZENVEREN.Forms
                 string url = "";
                 // Adds the scheme to addresses like "//serverName/dochadzka/"; text shorter than
                 // five characters throws here and is reported below.
-                if (this.txtInformatorAdress.Text.Substring(0, 5) != "http:")
+                if (this.txtInformatorAdress.Text.Substring(0, 5) != "http:"
+                    && !this.txtInformatorAdress.Text.StartsWith("https:", StringComparison.Ordinal))
                     url = "http:";
                 // The address must end with "/", since the page name is appended directly.
                 url = url + this.txtInformatorAdress.Text + "Login.aspx";
