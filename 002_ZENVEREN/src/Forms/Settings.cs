@@ -217,7 +217,7 @@ namespace ZENVEREN.Forms
             this.config.AttendanceConfig.Refresh();
 
             // Only a standalone window asks for the password. Cancel closes the window. Any other
-            // result besides OK returns before the grids are bound.
+            // result besides OK also closes the window before the grids are bound.
             if (this.manager == null)
             {
                 PasswordWin passwordDialog = new PasswordWin(this.config);
@@ -230,6 +230,7 @@ namespace ZENVEREN.Forms
                 }
                 else if (dr != DialogResult.OK)
                 {
+                    this.Close();
                     return;
                 }
             }
