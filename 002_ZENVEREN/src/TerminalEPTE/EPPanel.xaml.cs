@@ -239,6 +239,14 @@ namespace ZENVEREN.TerminalEPTE
                         newKey = (System.Windows.Forms.Keys)converter.ConvertFromString(e.SystemKey.ToString());
                     }
                 }
+                else if (NotSystemKey == Key.LeftShift || NotSystemKey == Key.RightShift)
+                {
+                    newKey = Keys.Shift;
+                }
+                else if (NotSystemKey == Key.LeftCtrl || NotSystemKey == Key.RightCtrl)
+                {
+                    newKey = Keys.Control;
+                }
                 else
                 {
                     System.Windows.Forms.KeysConverter converter = new System.Windows.Forms.KeysConverter();
