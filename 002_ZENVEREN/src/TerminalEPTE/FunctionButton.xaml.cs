@@ -45,9 +45,7 @@ namespace ZENVEREN.TerminalEPTE
         /// </summary>
         public void Reset()
         {
-            // Text is set after Type because switching Type to Text writes the Text getter's
-            // result, with spaces and any test-mode suffix, back into the label; the empty Text
-            // then overwrites it.
+            // Text is set after Type so that the label ends up empty whatever Type leaves in it.
             this.Type = ButtonType.Text;
             this.Text = "";
             this.ImageFile = "";
@@ -273,9 +271,9 @@ namespace ZENVEREN.TerminalEPTE
                 {
                     FunctionButton1.Image.Visibility = Visibility.Collapsed;
                     FunctionButton1.Label.Visibility = Visibility.Visible;
-                    // Copies the Text getter's result back into the label, so line breaks become
-                    // spaces and in test mode the suffix becomes part of the content.
-                    FunctionButton1.Label.Content = this.Text;
+                    // Keeps the label's current content, with its line breaks and without any
+                    // test-mode suffix.
+                    FunctionButton1.Label.Content = FunctionButton1.Label.Content ?? "";
                 }
             }
         }
