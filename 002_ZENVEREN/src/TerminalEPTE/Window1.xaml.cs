@@ -1166,8 +1166,8 @@ namespace ZENVEREN.TerminalEPTE
 
                 if (eat != null && warningWin != null && eat.foodDetail.Visibility == Visibility.Visible)
                 {
-                    eat.Visibility = Visibility.Hidden;
-                    warningWin.Visibility = Visibility.Hidden;
+                    eat.foodDetail.Visibility = Visibility.Hidden;
+                    eat.warningBackground.Visibility = Visibility.Hidden;
                 }
 
                 WarningWindowGrid.Visibility = show && (WindowStatus == WindowStatus.EatOrdering || WindowStatus == WindowStatus.EatReleasing) ?
