@@ -76,7 +76,7 @@ namespace ZENVEREN.TerminalEat
             #region Kontrola ci zobrazit tlacidlo na zrusenie celej kategorie -> a nastavovanie vidITeL-nosti podľa toho či sme prihlásený a nastavení v configu
             // Cancel-all shows only when the category is unlocked and either empty days may be
             // deordered or the first meal already has a jedlist_id.
-            btnCancelFood.Visibility = (!Locked && (Manager.Config.EatConfig.AllowDeorderingEmptyDays || (JedJedla.FirstOrDefault() != null && JedJedla.FirstOrDefault().jedlist_id.HasValue))) ? Visibility.Visible : Visibility.Hidden;
+            btnCancelFood.Visibility = (!Locked && (Manager.Config.EatConfig.AllowDeorderingEmptyDays || (JedJedla != null && JedJedla.FirstOrDefault() != null && JedJedla.FirstOrDefault().jedlist_id.HasValue))) ? Visibility.Visible : Visibility.Hidden;
 
             // Without a logged user this replaces the rule above, so only the lock and the
             // anonymous-order setting count.
@@ -95,7 +95,7 @@ namespace ZENVEREN.TerminalEat
             {
                 // A change counts if it is not orderable and matches any meal of this category by
                 // day and kind.
-                btnCancelChange.Visibility = GlobalMidelin.EatChanges.Any(x => x.CanOrderThis == false && JedJedla.Any(y => x.Day == y.den && x.KindId == y.druh_id)) ? Visibility.Visible : Visibility.Hidden;
+                btnCancelChange.Visibility = JedJedla != null && GlobalMidelin.EatChanges.Any(x => x.CanOrderThis == false && JedJedla.Any(y => x.Day == y.den && x.KindId == y.druh_id)) ? Visibility.Visible : Visibility.Hidden;
             }
         }
 
