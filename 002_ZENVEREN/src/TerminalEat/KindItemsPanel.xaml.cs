@@ -74,6 +74,10 @@ namespace ZENVEREN.TerminalEat
             {
                 KindItemsBtns.Visibility = Visibility.Collapsed;
             }
+            else
+            {
+                KindItemsBtns.Visibility = Visibility.Visible;
+            }
 
             foreach (object child in KindItemsBtns.Children)
             {
