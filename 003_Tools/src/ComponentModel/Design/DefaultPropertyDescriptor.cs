@@ -132,7 +132,7 @@ namespace Tools.ComponentModel.Design
 
             object convertedValue;
             //if value is not the same as Property -> convert value
-            if (prop.PropertyType != value.GetType())
+            if (value != null && !prop.PropertyType.IsInstanceOfType(value))
             {
                 try
                 {
@@ -142,7 +142,7 @@ namespace Tools.ComponentModel.Design
                 catch (Exception)
                 { }
             }
-            if (prop.PropertyType == value.GetType())
+            if (value == null || prop.PropertyType.IsInstanceOfType(value))
             {
                 prop.SetValue(component, value, null);
                 OnValueChanged(component, EventArgs.Empty);
@@ -179,8 +179,8 @@ namespace Tools.ComponentModel.Design
             if (!ExistDefaultValue)
                 return true;
             object dest = GetValue(component);
-            bool ret =dest.GetHashCode() == DefaultValue.GetHashCode();
-            ret = dest.Equals(DefaultValue);
+            bool ret = dest != null && dest.GetHashCode() == DefaultValue.GetHashCode();
+            ret = object.Equals(dest, DefaultValue);
             if (dest is IDynamicAttributeManager)
                 ret = ((dest as IDynamicAttributeManager).DynamicAttributeManager.AreAllPropertyEqualDefaultValue(dest));
             return ret;
