@@ -29,8 +29,10 @@ namespace Tools.ComponentModel.Design
         /// Runtime attribute values for one property, with at most one value per
         /// DynamicAttributeType.
         /// </summary>
+        [Serializable]
         private class PropertyAttributeValues
         {
+            [Serializable]
             private class AttributeValues
             {
                 private DynamicAttributeType attributeType;
