@@ -235,7 +235,7 @@ namespace Tools.ComponentModel.Design
                         globalizedProps.Add(dynProp);
                     }
                     else
-                        globalizedProps.Add(new DefaultPropertyDescriptor(oldProp.PropertyType.GetProperty(oldProp.Name), this));
+                        globalizedProps.Add(new DefaultPropertyDescriptor(oldProp.ComponentType.GetProperty(oldProp.Name), this));
                 }
             }
 
