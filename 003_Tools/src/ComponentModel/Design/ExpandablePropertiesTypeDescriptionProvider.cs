@@ -23,11 +23,11 @@ namespace Tools.ComponentModel.Design
 	    private TypeDescriptionProvider _baseProvider;
 	    private PropertyDescriptorCollection _propCache;
 	    /// <summary>
-	    /// Property and filter caches live on the provider, not on the descriptor, so every
-	    /// instance described by this provider shares one property collection and one filtered
-	    /// result.
+	    /// Property and filter caches live on the provider, not on the descriptor, and hold one
+	    /// property collection and one filtered result for the instance in _cacheInstance.
 	    /// </summary>
 	    private FilterCache _filterCache;
+	    private object _cacheInstance;
 
 		/// <summary>
 		/// Contructor
@@ -584,9 +584,16 @@ namespace Tools.ComponentModel.Design
 	            FilterCache filterCache = _provider._filterCache;
 	            PropertyDescriptorCollection properties = _provider._propCache;
 
-	            // A cached result is returned even when it was built for a different instance,
-	            // since the cache is shared on the provider; the descriptors inside remain bound
-	            // to the instance they were created for.
+	            // A cached result is returned only when it was built for this same instance,
+	            // since the descriptors inside remain bound to the instance they were created for.
+	            if (!object.ReferenceEquals(_provider._cacheInstance, instance)) {
+	                filterCache = null;
+	                properties = null;
+	                _provider._filterCache = null;
+	                _provider._propCache = null;
+	                _provider._cacheInstance = instance;
+	            }
+
 	            if (filtering &&
 	                (filterCache != null) && filterCache.IsValid(attributes)) {
 	                return filterCache.FilteredProperties;
