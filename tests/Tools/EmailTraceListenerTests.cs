@@ -36,6 +36,8 @@ namespace EPTE.Tests.Tools
                 source.Listeners.Clear();
                 source.Listeners.Add(new EmailTraceListener("ToAddress='admin@localhost;;ops@localhost' FromAddress='terminal@localhost' SubjectPrefix='[EPTE]'"));
                 source.TraceEvent(TraceEventType.Error, 5, message);
+                // the form GlobalDataTransfer.HandleMessage traces in
+                source.TraceEvent(TraceEventType.Error, 6, "{0} ({1})", message, "C:");
             }
         }
 
@@ -80,8 +82,8 @@ namespace EPTE.Tests.Tools
                 listener.Start();
                 try
                 {
-                    string mail = null;
-                    Thread receiver = new Thread(() => mail = ReceiveMail(listener)) { IsBackground = true };
+                    string mail = null, formatted = null;
+                    Thread receiver = new Thread(() => { mail = ReceiveMail(listener); formatted = ReceiveMail(listener); }) { IsBackground = true };
                     receiver.Start();
 
                     sender.Trace("Disk full");
@@ -96,6 +98,7 @@ namespace EPTE.Tests.Tools
                     string body = Encoding.UTF8.GetString(Convert.FromBase64String(string.Concat(lines.Skip(bodyStart).TakeWhile(l => l != "QUIT"))));
                     Assert.StartsWith("Disk full\nId = 5", body);
                     Assert.Contains("TraceInfo", body);
+                    Assert.Contains("Subject: [EPTE] Error Disk full (C:)", formatted);
                 }
                 finally
                 {

@@ -249,8 +249,9 @@ namespace Tools.Diagnostics
             string format,
             params object[] args)
         {
-            // The subject and body start with the event type, and the args are listed in the body.
-            SendMail(eventCache, source, eventType, "Udalosť: " + eventType.ToString(), id, args);
+            // The subject and body carry the formatted message, and the args are listed in the body.
+            string message = (args == null || args.Length == 0) ? format : string.Format(format, args);
+            SendMail(eventCache, source, eventType, message, id, args);
         }
 
         /// <summary>
@@ -337,7 +338,7 @@ namespace Tools.Diagnostics
                 }
                 catch { }
             }
-            else if (o != null && o.Length > 0)
+            else if (o != null && o.Length > 0 && o[0] != null)
             {
                 subject += o[0].ToString();
                 msg += o[0].ToString();
