@@ -53,18 +53,12 @@ namespace Tools.Net.Sockets
         }
 
         /// <summary>
-        /// Only this overload swallows SocketException. A failed connect to every address leaves
-        /// the socket unconnected and raises no error.
+        /// A failed connect to every address leaves the socket unconnected and raises the error
+        /// to the caller.
         /// </summary>
         public new void Connect(IPAddress[] ipAddresses, int port)
         {
-            try
-            {
-                base.Connect(ipAddresses, port);
-            }
-            catch (SocketException)
-            {
-            }
+            base.Connect(ipAddresses, port);
         }
 
         #endregion
