@@ -37,13 +37,14 @@ namespace Tools.Sys
                             continue;
                         }
 
-                        // Items that are neither null nor ICloneable are skipped, so the copy can
-                        // end up shorter than the source.
+                        // Items that are neither null nor ICloneable are added as they are, so the
+                        // copy shares them with the source.
                         if (item.GetType().GetInterface(typeof(ICloneable).FullName) != null)
                         {
                             (cmemberwiseClon as IList).Add((item as ICloneable).Clone());
                             continue;
                         }
+                        (cmemberwiseClon as IList).Add(item);
                     }
                     catch (Exception exep)
                     {
@@ -146,11 +147,14 @@ namespace Tools.Sys
             //foreach property
             foreach (PropertyInfo lProp in retType.GetProperties(BindingFlags.Instance | BindingFlags.Public))
             {
-                object o = lProp.GetValue(obj, null);
-                // Non-cloneable values, including value types and strings, are set to null rather
-                // than copied. Each target property is read from the source, so a property missing
-                // on the source type throws.
-                lProp.SetValue(obj2, (o is ICloneable) ? (o as ICloneable).Clone() : null, null);
+                PropertyInfo sProp = obj.GetType().GetProperty(lProp.Name, BindingFlags.Instance | BindingFlags.Public);
+                if (sProp == null)
+                    continue;
+                object o = sProp.GetValue(obj, null);
+                // Non-cloneable values, including value types, are copied as they are. Each target
+                // property is read from the source property of the same name; a property missing
+                // on the source type is skipped.
+                lProp.SetValue(obj2, (o is ICloneable) ? (o as ICloneable).Clone() : o, null);
             }
 
             return obj2;
