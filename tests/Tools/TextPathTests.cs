@@ -16,6 +16,7 @@ namespace EPTE.Tests.Tools
             Assert.Equal("Zltucky kon upel dabelske ody, LSCTZYAIEAUONDRLO",
                 global::Tools.Text.Text.ConvertNationalToBasic("Žltučký kôň úpel ďábelské ódy, ĽŠČŤŽÝÁÍÉÄÚÔŇĎŔĹÓ"));
             Assert.Equal("ľscťzy", global::Tools.Text.Text.ConvertNationalToBasic("ľščťžý", new List<char> { 'ľ', 'ť' }));
+            Assert.Equal("Lukasz Paclawa, Timisoara", global::Tools.Text.Text.ConvertNationalToBasic("Łukasz Pącława, Timişoara"));
         }
 
         [Fact]

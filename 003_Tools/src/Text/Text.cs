@@ -10,7 +10,7 @@ namespace Tools.Text
         /// Same length as NationalChars, matched by position: each national character is replaced
         /// by the basic character at its index. Some positions are spaces or dashes.
         /// </summary>
-        public const String BasicChars = " S STZZ     -- s stzz   L A    S  - Z            L lzRAAAALCCCEEEEIIDDNNOOOO RUUUUYTbraaaalccceeeeiiddnnoooo ruuuuyt ";
+        public const String BasicChars = " S STZZ     -- s stzz   L A    S  - Z   l     as L lzRAAAALCCCEEEEIIDDNNOOOO RUUUUYTbraaaalccceeeeiiddnnoooo ruuuuyt ";
 
         public const String NationalChars = "‰Š‹ŚŤŽŹ‘’“”•–—™š›śťžź ˇ˘Ł¤Ą¦§¨©Ş«¬-®Ż°±˛ł´µ¶•¸ąş»Ľ˝ľżŔÁÂĂÄĹĆÇČÉĘËĚÍÎĎĐŃŇÓÔŐÖ×ŘŮÚŰÜÝŢßŕáâăäĺćçčéęëěíîďđńňóôőö÷řůúűüýţ˙";
 
