@@ -49,6 +49,7 @@ namespace Tools.Windows.Forms
 		}
 
 		private Timer t;
+		private PropertyGridMessageFilter filter;
 		public PropertyGrid()
 		{
 			PropertySortChanged+=new EventHandler(PropertyGrid_PropertySortChanged);
@@ -75,11 +76,25 @@ namespace Tools.Windows.Forms
 			// The grid may be closed before the first tick (the timer is never disposed).
 			if (IsDisposed)
 				return;
-			Application.AddMessageFilter(new PropertyGridMessageFilter(GetChildAtPoint(new Point(40, 40)), new MouseEventHandler(prgProperty_MouseUp)));
+			filter = new PropertyGridMessageFilter(GetChildAtPoint(new Point(40, 40)), new MouseEventHandler(prgProperty_MouseUp));
+			Application.AddMessageFilter(filter);
 			Refresh();
 		}
 		private void PropertyGrid_Enter(object sender, EventArgs e)
 		{}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				t.Stop();
+				if (filter != null)
+				{
+					Application.RemoveMessageFilter(filter);
+					filter = null;
+				}
+			}
+			base.Dispose(disposing);
+		}
 		public event MouseEventHandler MouseUp;
 		private void prgProperty_MouseUp(object sender, MouseEventArgs e)
 		{
