@@ -18,6 +18,7 @@ namespace Tools.Windows.Forms
         private Label label1;
         private System.Timers.Timer timerT;
         private bool runDots = true;
+        private volatile bool closeRequested;
 
         protected override void Dispose(bool disposing)
         {
@@ -303,6 +304,9 @@ namespace Tools.Windows.Forms
         }
         new public void Close()
 		{
+            closeRequested = true;
+            if (!IsHandleCreated)
+                return;
             if(InvokeRequired==false)
 			{
                 base.Close();
@@ -314,6 +318,8 @@ namespace Tools.Windows.Forms
         private void SplashScreen_Load(object sender, EventArgs e)
         {
             StartDotsProgress();
+            if (closeRequested)
+                BeginInvoke(new MethodInvoker(Close));
         }
     }
 }
