@@ -38,10 +38,24 @@ namespace Tools.Xml
         #endregion
         public static XslCompiledTransform GetXslCompiledTransform(string xslFilePath)
         {
-            StreamReader sr;
-            XmlReader r;
+            StreamReader sr = null;
+            XmlReader r = null;
 
-            return GetXslCompiledTransform(xslFilePath, out sr, out r);
+            try
+            {
+                return GetXslCompiledTransform(xslFilePath, out sr, out r);
+            }
+            finally
+            {
+                if (r != null)
+                {
+                    r.Close();
+                }
+                if (sr != null)
+                {
+                    sr.Close();
+                }
+            }
         }
         /// <summary>
         /// The caller owns sr and r and must close them. The compiled transform no longer needs
