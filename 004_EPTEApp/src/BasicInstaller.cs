@@ -321,9 +321,13 @@ namespace EPTEApp
 								}
 							}
 						}
+						catch (EventLogControlOverflowException)
+						{
+							throw;
+						}
 						catch (Exception ex)
 						{ 
-							// Any failure in the size step, including a failed size change, is
+							// Any other failure in the size step, including a failed size change, is
 							// only written as a warning, and the overflow-policy check still runs.
 							ret = string.Format("EventLog (Zobrazovač udalostí) '{0}' - nepodarilo sa správne nastaviť maximálnu veľkosť logu na {1}KB. Odporúčame Vám nastaviť maximálnu veľkosť logu ručne.", eventLogName, recommendedSizeKB);
 							if (writeInfoThroughEventStream) new EventStream().WriteEvent(sourceForInfo, ret + statecomment, EventLogEntryType.Warning, 0, 0, ex.Message + " in " + ex.StackTrace.ToString());
