@@ -295,6 +295,7 @@ namespace ZENVEREN.ConfigEPTE.Readers
                 serialPort.ReadExisting();
                 //data sa mozu zacat citat asynchronovo
                 serialPort.DataReceived += new SerialDataReceivedEventHandler(sp_DataReceived);
+                timer.Tick += new EventHandler(timer_Tick);
             }
         }
 
