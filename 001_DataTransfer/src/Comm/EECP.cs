@@ -926,8 +926,8 @@ namespace Comm
             try
             {
                 bool success;
-                var relaysInt = CheckPointSecurity.ConvertToHexString(automaticRelayInt);
-                WriteData("SetRelay " + relaysInt[1].ToString());
+                var relaysHex = CheckPointSecurity.ConvertToHexString(automaticRelayInt);
+                WriteData("SetRelay " + relaysHex[1].ToString());
                 success = ReadBoolAnswer();
                 return success;
             }

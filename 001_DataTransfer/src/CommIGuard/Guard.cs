@@ -84,31 +84,31 @@ namespace CommIGuard
         /// </summary>
         private Record ConvertRecord(string txt)
         {
-            string[] index = txt.Split(new char[] { ',' });
+            string[] fields = txt.Split(new char[] { ',' });
 
-            if (index.Length < 5) // nemá správny formát
+            if (fields.Length < 5) // nemá správny formát
             {
                 return null;
             }
             int shift = 0;
             // Alarm lines carry "---" in the third field and one field fewer after it, so date,
             // time and function are read one position earlier.
-            if (index[2].Trim() == "\"---\"") // ide o poplach a index sa posunie o jedno miesto doprava
+            if (fields[2].Trim() == "\"---\"") // ide o poplach a index sa posunie o jedno miesto doprava
             {
                 shift = 1;
             }
 
-            if (index.Length < 10 - shift) // nemá správny formát
+            if (fields.Length < 10 - shift) // nemá správny formát
             {
                 return null;
             }
 
             // Quotes are stripped and the card code is padded to 12 digits: "1234" becomes
             // "000000001234".
-            string code = index[1].Replace("\"", "").Trim().PadLeft(12, '0');
-            string dt = index[6 - shift].Replace("\"", "").Trim();
-            string t = index[7 - shift].Replace("\"", "").Trim();
-            string func = index[9 - shift].Replace("\"", "").Trim();
+            string code = fields[1].Replace("\"", "").Trim().PadLeft(12, '0');
+            string dt = fields[6 - shift].Replace("\"", "").Trim();
+            string t = fields[7 - shift].Replace("\"", "").Trim();
+            string func = fields[9 - shift].Replace("\"", "").Trim();
             Record record = null;
             // Parsed with the invariant culture so the result does not depend on machine settings;
             // a malformed date throws and aborts the whole read.

@@ -239,21 +239,21 @@ namespace CommLogic310
 
         private void SendReaders(Object sender, EventArgs e)
         {
-            if ( cp  != null)
+            if ( sendReadersSettings  != null)
             {
-                cp(this, EventArgs.Empty);
+                sendReadersSettings(this, EventArgs.Empty);
                 dynamicAttributeManager.SetDefaultValueAttribute("Readers", this, propertyGrid);
             }
         }
 
-        private EventHandler cp;
+        private EventHandler sendReadersSettings;
         /// <summary>
         /// Nastavenie snímača(zobrazený text, smer pohybu).
         /// </summary>
         public event EventHandler SendReadersSettings
         {
-            add { cp+= value; }
-            remove { cp -= value; }
+            add { sendReadersSettings+= value; }
+            remove { sendReadersSettings -= value; }
         }
 
         /// <summary>
@@ -284,10 +284,10 @@ namespace CommLogic310
         /// </summary>
         public void Refresh()
         {
-            bool uvitName = showDefaultMsg;
+            bool showWelcome = showDefaultMsg;
             string caption = "Odoslať";
 
-            dynamicAttributeManager.SetAttribute(DynamicAttributeType.Readonly, this, "DefaultMessage", !uvitName);
+            dynamicAttributeManager.SetAttribute(DynamicAttributeType.Readonly, this, "DefaultMessage", !showWelcome);
             dynamicAttributeManager.SetAttribute(DynamicAttributeType.ContextMenu, this, nameof(Readers),
                 this.Connected ? 
                 new ContextMenu(new[] { new MenuItem(caption, SendReaders) }) : null );

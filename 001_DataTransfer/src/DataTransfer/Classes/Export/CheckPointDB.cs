@@ -412,8 +412,8 @@ namespace DataTransfer.Classes.Export
             sc.Parameters.Add("@ivalid", SqlDbType.Int).Value = Ivalid;
             sc.Parameters.Add("@attached", SqlDbType.Int).Value = attached;
             AddParameter(sc, "@attach", timeOfImport.ToString(TimeFormat));
-            int vai = sc.ExecuteNonQuery();
-            if (vai > 0)
+            int rowsAffected = sc.ExecuteNonQuery();
+            if (rowsAffected > 0)
             {
                 return true;
             }
@@ -473,8 +473,8 @@ namespace DataTransfer.Classes.Export
             AddParameter(sc, "@itime", time.ToString(TimeFormat));
             sc.Parameters.Add("@ivalid", SqlDbType.Int).Value = Ivalid;
             AddParameter(sc, "@imported", timeOfImport.ToString(TimeFormat));
-            int vai = sc.ExecuteNonQuery();
-            if (vai > 0)
+            int rowsAffected = sc.ExecuteNonQuery();
+            if (rowsAffected > 0)
             {
                 return true;
             }

@@ -526,20 +526,20 @@ namespace DataTransfer.Classes.Global
             if (!(obj is Reader))
                 return base.Equals(obj);           
 
-            Reader subor = obj as Reader;
-            if (subor.active != this.active)
+            Reader other = obj as Reader;
+            if (other.active != this.active)
                 return false;
-            if (subor.activeIsReadOnly != activeIsReadOnly)
+            if (other.activeIsReadOnly != activeIsReadOnly)
                 return false;
-            if (subor.defaultReader != this.defaultReader)
+            if (other.defaultReader != this.defaultReader)
                 return false;
-            if (subor.direction != this.direction)
+            if (other.direction != this.direction)
                 return false;
-            if (!object.Equals(subor.identificator, this.identificator))
+            if (!object.Equals(other.identificator, this.identificator))
                 return false;
-            if (subor.identifikatorReadOnly != this.identifikatorReadOnly)
+            if (other.identifikatorReadOnly != this.identifikatorReadOnly)
                 return false;
-            if (subor.text != this.text)
+            if (other.text != this.text)
                 return false;
             
             return true;

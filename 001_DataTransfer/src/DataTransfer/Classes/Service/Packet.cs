@@ -117,7 +117,7 @@ namespace DataTransfer.Classes.Service
         private TaskManager GetTaskManager(string taskName)
         {
             Transfer tf = Server.CurrentServer.Transfer;
-            Storage cmSource = new Storage();
+            Storage storage = new Storage();
 
             TaskManager tm = null;
             foreach (Task task in tf.Config.TaskCollection)
@@ -125,7 +125,7 @@ namespace DataTransfer.Classes.Service
                 if (task != null)
                     if (task.Name == taskName)
                     {
-                        tm = new TaskManager(task, cmSource);
+                        tm = new TaskManager(task, storage);
                         break;
                     }
             }

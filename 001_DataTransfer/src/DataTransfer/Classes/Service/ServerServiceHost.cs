@@ -102,14 +102,14 @@ namespace DataTransfer.Classes.Service
         /// <summary>
         /// Spustenie servera.
         /// </summary>
-        /// <param name="posServerUrl">Url adresa servera.</param>
-        public static void Start(string posServerUrl)
+        /// <param name="serverUrl">Url adresa servera.</param>
+        public static void Start(string serverUrl)
         {
-            if (serverService != null && serverService.InitAddress != posServerUrl)
+            if (serverService != null && serverService.InitAddress != serverUrl)
                 DestroyService();
 
             if (ServerService == null)
-                ServerService = new ServerServiceHost(posServerUrl, true);
+                ServerService = new ServerServiceHost(serverUrl, true);
             else
                 if (ServerService.State != CommunicationState.Opened
                 && ServerService.State != CommunicationState.Opening)

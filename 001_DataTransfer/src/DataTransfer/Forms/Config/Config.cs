@@ -451,10 +451,10 @@ namespace DataTransfer.Forms.Config
                 {
                     //zapnutie nastaveni aktivity
                     int nId = Int32.Parse(e.Node.Name);
-                    Activity ta = ConfigSettings.ActivityCollection.GetActivity(nId);
-                    ta.PropertyGrid = prgProperty;
-                    ta.Refresh();
-                    prgProperty.SelectedObject = ta;
+                    Activity activity = ConfigSettings.ActivityCollection.GetActivity(nId);
+                    activity.PropertyGrid = prgProperty;
+                    activity.Refresh();
+                    prgProperty.SelectedObject = activity;
                 }
                 else if (e.Node == nodeServer)
                 {

@@ -339,12 +339,12 @@ namespace DataTransfer.Classes.Devices.Bus485
         /// <summary>
         /// Čakať na odpoveď zariadenia
         /// </summary>
-        AutoResetEvent ars = new AutoResetEvent(false);
+        AutoResetEvent answerReceived = new AutoResetEvent(false);
 
-        public AutoResetEvent Ars
+        public AutoResetEvent AnswerReceived
         {
-            get { return ars; }
-            set { ars = value; }
+            get { return answerReceived; }
+            set { answerReceived = value; }
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace DataTransfer.Classes.Devices.Bus485
 
         /// <summary>
         /// This blocks for up to ReadTimeout until Bus485_ReadCommand stores an answer and signals
-        /// ars. The answer is taken and cleared under LockAnswer so a late response cannot be
+        /// answerReceived. The answer is taken and cleared under LockAnswer so a late response cannot be
         /// handed to the next command. The result is null on timeout.
         /// </summary>
         ReadCommandEventArgs ReceiveAnswer()
@@ -385,7 +385,7 @@ namespace DataTransfer.Classes.Devices.Bus485
             {
                 DriverWaitForAnswer = true;
                 int timeout = serialPort.ReadTimeout;
-                ars.WaitOne(timeout);
+                answerReceived.WaitOne(timeout);
 
                 ReadCommandEventArgs tmp = null;
                 lock (LockAnswer)
@@ -434,7 +434,7 @@ namespace DataTransfer.Classes.Devices.Bus485
                         GlobalDataTransfer.HandleMessage(string.Format("Prisla odpoved cmd={0}, adr:{1}, status:{3}, data: {2}", e.Command, e.Address, GlobalClass.Join(e.Data.Select(x => x.ToString()).ToList(), ","), e.Status), System.Diagnostics.TraceEventType.Information);
 
                     this.DeviceAnswer = e;
-                    ars.Set();
+                    answerReceived.Set();
                 }
             }
             else
@@ -570,8 +570,8 @@ namespace DataTransfer.Classes.Devices.Bus485
                             if (waitStarted == null)
                                 waitStarted = DateTime.Now;
 
-                            DateTime con = DateTime.Now;
-                            if ((con - waitStarted.Value).TotalSeconds > 20)
+                            DateTime now = DateTime.Now;
+                            if ((now - waitStarted.Value).TotalSeconds > 20)
                                 ThrowException(ret);
                             Thread.Sleep(1000);
                             i = 1;

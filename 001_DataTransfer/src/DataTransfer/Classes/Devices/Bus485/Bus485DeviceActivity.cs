@@ -273,12 +273,12 @@ namespace DataTransfer.Classes.Devices.Bus485
 
             // Ak beží klient ktorý pracuje s rovnakým zariadením spustíme ho.
             Bus485 bus485 = Bus485Server.RunningDevices.Where(x => { return x.DeviceSettings != null && x.DeviceSettings.DeviceGuid == activity.DeviceDestination.DeviceGuid; }).FirstOrDefault();
-            // The flag's meaning is inverted. It stays true when a running instance is found and
-            // becomes false when a temporary instance is created here.
-            bool newBus485 = true;
+            // Stays true when a running instance is found and becomes false when a temporary
+            // instance is created here.
+            bool runningBusFound = true;
             if (bus485 == null)
             {
-                newBus485 = false;
+                runningBusFound = false;
                 // A temporary connection that exists only for this activity.
                 bus485 = new Bus485(activity.DeviceDestination.DeviceSettingBus485Config);
                 bus485.Initialize(activity.DeviceDestination);
@@ -314,7 +314,7 @@ namespace DataTransfer.Classes.Devices.Bus485
             {
                 // Closes the port only for the temporary instance created above. A running
                 // server's port is left open, because closing it would cut that server off.
-                if (!newBus485)
+                if (!runningBusFound)
                 {
                     bus485.SerialPort.ClosePort();
                 }

@@ -72,12 +72,12 @@ namespace DataTransfer.Classes.Devices.Bus485
 
         public bool ControlNewValue(object newValue)
         {
-            // The list takes the edited items themselves, not copies. Assigning Config to call
+            // The list takes the edited items themselves, not copies. Assigning Config to edited
             // afterwards also sets it on each of those items, which now belong to this list.
-            Bus485TaskDevices call = (Bus485TaskDevices)newValue;
+            Bus485TaskDevices edited = (Bus485TaskDevices)newValue;
             this.Clear();
-            this.AddRange(call);
-            call.Config = this.Config;
+            this.AddRange(edited);
+            edited.Config = this.Config;
             return true;
         }
 
@@ -93,12 +93,12 @@ namespace DataTransfer.Classes.Devices.Bus485
 
         public object AddNewItem()
         {
-            Bus485TaskDevice call = new Bus485TaskDevice();
+            Bus485TaskDevice newItem = new Bus485TaskDevice();
             // The config is set before the item is added, so the new item can offer its device
             // choices right away.
-            call.Config = this.Config;
-            this.Add(call);
-            return call;
+            newItem.Config = this.Config;
+            this.Add(newItem);
+            return newItem;
         }
 
         public void DeleteItem(object item)
