@@ -26,7 +26,7 @@ namespace EPTEApp
         /// This same string is registered as an event-log source, so renaming it leaves any earlier
         /// source registered under the old name.
         /// </summary>
-        public const string PublicDRAJName = "lorviTo DataReader";
+        public const string DataReaderEventSourceName = "lorviTo DataReader";
 
         private System.ComponentModel.IContainer components;
 
@@ -88,8 +88,8 @@ namespace EPTEApp
 
 			try
 			{
-				new EventStream().CreateSource(BasicInstaller.PublicDRAJName, "", true);
-				new EventStream().WriteEvent(BasicInstaller.PublicDRAJName, string.Format("Registrácia zdroja '{0}'", BasicInstaller.PublicDRAJName), EventLogEntryType.Information, 0, 0);
+				new EventStream().CreateSource(BasicInstaller.DataReaderEventSourceName, "", true);
+				new EventStream().WriteEvent(BasicInstaller.DataReaderEventSourceName, string.Format("Registrácia zdroja '{0}'", BasicInstaller.DataReaderEventSourceName), EventLogEntryType.Information, 0, 0);
 			}
 			catch(Exception ex)
 			{
@@ -154,11 +154,11 @@ namespace EPTEApp
 					System.IO.Directory.CreateDirectory(targetDirectory);
 
 				// Set the ACL rule
-				System.IO.DirectoryInfo SetSubFolderDirInfo = new System.IO.DirectoryInfo(targetDirectory);
+				System.IO.DirectoryInfo directoryInfo = new System.IO.DirectoryInfo(targetDirectory);
 				// A well-known SID is used instead of a group name, so the rule still works on
 				// Windows versions with localized group names.
 				SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
-				DirectorySecurity dirACL = SetSubFolderDirInfo.GetAccessControl();
+				DirectorySecurity dirACL = directoryInfo.GetAccessControl();
 				dirACL.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.Read, 
 					InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, 
 					PropagationFlags.None, AccessControlType.Allow));
@@ -170,7 +170,7 @@ namespace EPTEApp
 					PropagationFlags.None, AccessControlType.Allow));
 				
 				// Set Access Control
-				SetSubFolderDirInfo.SetAccessControl(dirACL);
+				directoryInfo.SetAccessControl(dirACL);
 			}
 			catch(Exception ex)
 			{

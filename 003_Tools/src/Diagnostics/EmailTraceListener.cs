@@ -44,8 +44,8 @@ namespace Tools.Diagnostics
             // from the string. initialize must not be null.
             System.Reflection.PropertyInfo[] propArr = this.GetType().GetProperties();
             int i;
-            int inH;
-            int inV;
+            int openQuote;
+            int closeQuote;
             string value;
             foreach (System.Reflection.PropertyInfo prop in propArr)
             {
@@ -58,9 +58,9 @@ namespace Tools.Diagnostics
                     // it cannot itself hold a quote. E.g. "ToAddress='a@x;b@x'" gives "a@x;b@x". A
                     // name with no quoted value after it makes Substring throw, and construction
                     // fails.
-                    inH = initialize.IndexOf('\'', i);
-                    inV = initialize.IndexOf('\'', inH+1);
-                    value = initialize.Substring(inH+1, inV - inH-1);
+                    openQuote = initialize.IndexOf('\'', i);
+                    closeQuote = initialize.IndexOf('\'', openQuote+1);
+                    value = initialize.Substring(openQuote+1, closeQuote - openQuote-1);
                     // The value is always assigned as a string, so only string-typed properties
                     // accept it. MailPriority must be set through its property, not through the
                     // string.

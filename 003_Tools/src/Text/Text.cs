@@ -42,13 +42,13 @@ namespace Tools.Text
             string replaceIn = searchIn;
             for (int i = 0; i < searchIn.Length; i++)
             {
-                int replaceChar = searchFor.IndexOf(searchIn[i]);
+                int charIndex = searchFor.IndexOf(searchIn[i]);
                 // Skips a match when the national character is in charsToIgnore. Each match
                 // replaces every occurrence in the whole string, so repeated characters are simply
                 // handled again.
-                if (replaceChar >= 0)
-                    if (charsToIgnore == null || charsToIgnore.Count <= 0 || !charsToIgnore.Contains(searchFor[replaceChar]))
-                        replaceIn = replaceIn.Replace(searchFor[replaceChar], replaceWith[replaceChar]);
+                if (charIndex >= 0)
+                    if (charsToIgnore == null || charsToIgnore.Count <= 0 || !charsToIgnore.Contains(searchFor[charIndex]))
+                        replaceIn = replaceIn.Replace(searchFor[charIndex], replaceWith[charIndex]);
             }
             return replaceIn;
         }

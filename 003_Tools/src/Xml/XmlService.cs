@@ -152,7 +152,7 @@ namespace Tools.Xml
             // A plain StringWriter reports UTF-16, so an XML declaration written by the transform
             // would name UTF-16. With this writer it names UTF-8. The returned string is still an
             // ordinary .NET string.
-            MyStringWriter w = new MyStringWriter(Encoding.UTF8);
+            EncodingStringWriter w = new EncodingStringWriter(Encoding.UTF8);
 
             xsl.Transform(doc, args, w);
 
@@ -163,11 +163,11 @@ namespace Tools.Xml
         /// <summary>
         /// Zaisti, aby vo vysledku na konci bolo nastavene kodovanie UTF8
         /// </summary>
-        private class MyStringWriter : System.IO.StringWriter
+        private class EncodingStringWriter : System.IO.StringWriter
         {
             private System.Text.Encoding _enc;
 
-            public MyStringWriter(System.Text.Encoding newEncoding)
+            public EncodingStringWriter(System.Text.Encoding newEncoding)
                 : base()
             {
                 _enc = newEncoding;

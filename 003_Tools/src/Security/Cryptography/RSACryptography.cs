@@ -52,8 +52,8 @@ namespace Tools.Security.Cryptography
         /// </summary>
         public String GeneratePrivateKey()
         {
-            RSACryptoServiceProvider RSA = new RSACryptoServiceProvider();
-            return RSA.ToXmlString(true);
+            RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
+            return rsa.ToXmlString(true);
         }
 
         /// <summary>
@@ -62,9 +62,9 @@ namespace Tools.Security.Cryptography
         /// </summary>
         public String GeneratePublicKey(String privateKey)
         {
-            RSACryptoServiceProvider RSA = new RSACryptoServiceProvider();
-            RSA.FromXmlString(privateKey);
-            return RSA.ToXmlString(false);
+            RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
+            rsa.FromXmlString(privateKey);
+            return rsa.ToXmlString(false);
         }
 
         #endregion
@@ -108,14 +108,14 @@ namespace Tools.Security.Cryptography
 
                 // Both branches give a provider whose key is then replaced from XML. With the
                 // container on, that key is tied to the named container.
-                RSACryptoServiceProvider RSA = (UserCSPContainer) ? 
+                RSACryptoServiceProvider rsa = (UserCSPContainer) ? 
                     new RSACryptoServiceProvider(cspParams) :
                     new RSACryptoServiceProvider();
 
-                RSA.FromXmlString(privateOrPublicXmlKey);
+                rsa.FromXmlString(privateOrPublicXmlKey);
                 // Passing false selects PKCS#1 v1.5 padding. With a 1024-bit key the input can be
                 // at most 117 bytes (128 - 11); longer input throws.
-                return RSA.Encrypt(data, false);
+                return rsa.Encrypt(data, false);
             }
             catch (Exception ex)
             {
@@ -170,14 +170,14 @@ namespace Tools.Security.Cryptography
                 CspParameters cspParams = new CspParameters();
                 cspParams.KeyContainerName = CSPKeyContainerName;
 
-                RSACryptoServiceProvider RSA = (UserCSPContainer) ? 
+                RSACryptoServiceProvider rsa = (UserCSPContainer) ? 
                     new RSACryptoServiceProvider(cspParams) :
                     new RSACryptoServiceProvider();
 
                 // Decryption needs the private parameters; a public-only key throws here.
-                RSA.FromXmlString(privateXmlKey);
+                rsa.FromXmlString(privateXmlKey);
                 // The padding flag must match Encrypt (false, PKCS#1 v1.5).
-                return RSA.Decrypt(data, false);
+                return rsa.Decrypt(data, false);
             }
             catch (Exception ex)
             {

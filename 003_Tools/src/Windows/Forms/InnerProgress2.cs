@@ -628,7 +628,7 @@ namespace Tools.Windows.Forms
                 // Only these change-notification types may be collapsed, because a later one of
                 // the same kind carries the newer state; each log line and each start/stop must
                 // reach subscribers.
-                List<ProrgressThreadDataType> skipType = new List<ProrgressThreadDataType>()
+                List<ProrgressThreadDataType> foldableTypes = new List<ProrgressThreadDataType>()
                 {   ProrgressThreadDataType.MaximumChanged, 
                     ProrgressThreadDataType.ProgressRefresh,
                     ProrgressThreadDataType.TextChanged,
@@ -653,7 +653,7 @@ namespace Tools.Windows.Forms
                             // Stops folding as soon as the next entry is of another type or the
                             // current type is not foldable, so the relative order of different
                             // event kinds is kept.
-                            if (ProrgressThreadDataQueue.Peek().Type != ptd.Type || !skipType.Contains(ptd.Type))
+                            if (ProrgressThreadDataQueue.Peek().Type != ptd.Type || !foldableTypes.Contains(ptd.Type))
                                 break;
 
                             ptd = ProrgressThreadDataQueue.Dequeue();

@@ -104,7 +104,7 @@ namespace Tools.Windows.Forms
         /// Raised by the stop button after the user confirms. The subscribers set
         /// ProgressRequestToClose.
         /// </summary>
-        internal static void ReguestCloseBarc()
+        internal static void RaiseRequestClose()
         {
             RequestClose(null, null);
         }

@@ -129,7 +129,7 @@ namespace Tools.Windows.Forms
                 return;
             }
 
-            Progress.ReguestCloseBarc();
+            Progress.RaiseRequestClose();
         }
 
         private void btnLog_Click(object sender, EventArgs e)

@@ -76,7 +76,7 @@ namespace Tools.Windows.Forms
 			// The grid may be closed before the first tick (the timer is never disposed).
 			if (IsDisposed)
 				return;
-			filter = new PropertyGridMessageFilter(GetChildAtPoint(new Point(40, 40)), new MouseEventHandler(prgProperty_MouseUp));
+			filter = new PropertyGridMessageFilter(GetChildAtPoint(new Point(40, 40)), new MouseEventHandler(GridView_MouseUp));
 			Application.AddMessageFilter(filter);
 			Refresh();
 		}
@@ -96,7 +96,7 @@ namespace Tools.Windows.Forms
 			base.Dispose(disposing);
 		}
 		public event MouseEventHandler MouseUp;
-		private void prgProperty_MouseUp(object sender, MouseEventArgs e)
+		private void GridView_MouseUp(object sender, MouseEventArgs e)
 		{
 			if (MouseUp != null)
 				MouseUp(sender, e);

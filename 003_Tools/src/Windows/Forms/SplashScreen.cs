@@ -16,7 +16,7 @@ namespace Tools.Windows.Forms
         private Label lblTextLeftUp;
         private Label lblDots;
         private Label label1;
-        private System.Timers.Timer timerT;
+        private System.Timers.Timer dotsTimer;
         private bool runDots = true;
         private volatile bool closeRequested;
 
@@ -157,12 +157,12 @@ namespace Tools.Windows.Forms
 
         public System.Timers.Timer DotsTimer
         {
-            get { return timerT; }
+            get { return dotsTimer; }
             set
             {
                 if (InvokeRequired == false)
                 {
-                    timerT = value;
+                    dotsTimer = value;
                 }
                 else
                 {
@@ -241,20 +241,20 @@ namespace Tools.Windows.Forms
         public void StartDotsProgress()
         {
             lblDots.Text = " . . .";
-            timerT = new System.Timers.Timer();
-            timerT.Elapsed += timerm_Elapsed;
-            timerT.Interval = 40;
-            timerT.AutoReset = true;
-            timerT.Start();
+            dotsTimer = new System.Timers.Timer();
+            dotsTimer.Elapsed += dotsTimer_Elapsed;
+            dotsTimer.Interval = 40;
+            dotsTimer.AutoReset = true;
+            dotsTimer.Start();
         }
 
         private void SplashScreen_FormClosing(object sender, FormClosingEventArgs e)
         {
-            timerT.Stop();
+            dotsTimer.Stop();
         }
 
         // in thread
-        private void timerm_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        private void dotsTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             Elapsed(sender);
         }

@@ -129,7 +129,7 @@ namespace Tools.Windows.Forms
 			add { beforeShowProgress+=value; }
 			remove { beforeShowProgress-=value; }
 		}
-		internal static void ReguestCloseBarc()
+		internal static void RaiseRequestClose()
 		{
 			requestClose(null,null);
 		}
