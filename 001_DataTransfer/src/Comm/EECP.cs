@@ -310,9 +310,7 @@ namespace Comm
         {
             if (this.communicationType == CommunicationType.SerialPort)
             {
-                string s = port.ReadLine();
-
-                return s;
+                return port.ReadLine();
             }
             else if (this.communicationType == CommunicationType.TcpIp)
             {
@@ -548,8 +546,7 @@ namespace Comm
             try
             {
                 WriteData(string.Format(Version > EECPVersion.V1_3 ? "GetAllRecordsCount" : "GetRecordsCount"));
-                int count = int.Parse(ReadLineAnswer());
-                return count;
+                return int.Parse(ReadLineAnswer());
             }
             finally
             {
@@ -567,8 +564,7 @@ namespace Comm
             try
             {
                 WriteData("GetVersion 2");
-                string line = ReadLineAnswer();
-                return line;
+                return ReadLineAnswer();
             }
             finally
             {
@@ -587,8 +583,7 @@ namespace Comm
             try
             {
                 WriteData("GetLicence");
-                string line = ReadLineAnswer();
-                return line;
+                return ReadLineAnswer();
             }
             finally
             {
@@ -616,8 +611,7 @@ namespace Comm
                 if (ReceiveRecord != null && !ReceiveRecord(stringRecord, time))
                     throw new Exception("Nepodarilo sa uložiť zálohu (nízkoúrovňovú).");
 
-                Record record = Record.ConvertStringToRecord(stringRecord, version);
-                return record;
+                return Record.ConvertStringToRecord(stringRecord, version);
             }
             finally
             {
@@ -925,11 +919,9 @@ namespace Comm
         {
             try
             {
-                bool success;
                 var relaysHex = CheckPointSecurity.ConvertToHexString(automaticRelayInt);
                 WriteData("SetRelay " + relaysHex[1].ToString());
-                success = ReadBoolAnswer();
-                return success;
+                return ReadBoolAnswer();
             }
             finally
             {

@@ -49,8 +49,7 @@ namespace CommIGuard
                 // Trim drops leading and trailing blank lines so they do not become empty records.
                 string text = streamReader.ReadToEnd().Trim();
                 stream.Flush();
-                List<Record> records = ConvertRecords(text);
-                return records;
+                return ConvertRecords(text);
             }
             else if (resp.ContentType != "text/plain")
             {

@@ -332,7 +332,7 @@ namespace CommLogic310
 						PacketMove packet = this.ReceivePacketMove(time);
 						// Records with PostMove '0', a free buffer, denied access or a violation
 						// are acknowledged but not passed on.
-						if ((packet.PostMove != '0') && (packet.CodeOfMove != (PacketMove.CodeMove)0) &&
+						if ((packet.PostMove != '0') && (packet.CodeOfMove != PacketMove.CodeMove.FreeBuffer) &&
 							(packet.CodeOfMove != PacketMove.CodeMove.DeniedAccess) &&
 							(packet.CodeOfMove != PacketMove.CodeMove.Violation))
 						{
@@ -370,7 +370,7 @@ namespace CommLogic310
 								this.EndReadRecord(recNo, time);
 							recNo++;
 						}
-						if (packet.CodeOfMove == (PacketMove.CodeMove)0)
+						if (packet.CodeOfMove == PacketMove.CodeMove.FreeBuffer)
 							break;
 
 						//Malé oneskorenie (inak to vypadalo že dělalo problémy)
@@ -437,14 +437,13 @@ namespace CommLogic310
 			try
 			{
 				string call = ((char)1).ToString();
-				bool res = true;
 				for (int i = 0; i < count; i++)
 				{
 					this.SendPacket(new Packet(0x82, call));
 					this.ReceivePacketMove(DateTime.Now);
 					this.SendPacket(new Packet(0x81, "1"));
 				}
-				return res;
+				return true;
 			}
 			finally
 			{
@@ -515,8 +514,7 @@ namespace CommLogic310
 				Packet p = new Packet(0x8b, ((char)msgNo).ToString(), ConvertData(msg.PadRight(16, (char)32)));
 				p.IsCRC = false;
 				this.SendPacket(p);
-				bool res = this.ReadBoolAnswer();
-				return res;
+				return this.ReadBoolAnswer();
 			}
 			finally
 			{
@@ -534,8 +532,7 @@ namespace CommLogic310
 					day = 1;
 
 				this.SendPacket(new Packet(0x89, dateTime.ToString("HHmmssddMMyyyy") + day));
-				bool res = this.ReadBoolAnswer();
-				return res;
+				return this.ReadBoolAnswer();
 			}
 			finally
 			{
@@ -567,8 +564,7 @@ namespace CommLogic310
 					total += ((char)number).ToString();
 
 				this.SendPacket(new Packet(0x84, total));
-				bool res = this.ReadBoolAnswer();
-				return res;
+				return this.ReadBoolAnswer();
 			}
 			finally
 			{
@@ -601,8 +597,7 @@ namespace CommLogic310
 					total += ((char)number).ToString();
 
 				this.SendPacket(new Packet(cmd, total));
-				bool res = this.ReadBoolAnswer();
-				return res;
+				return this.ReadBoolAnswer();
 			}
 			finally
 			{
@@ -618,8 +613,7 @@ namespace CommLogic310
 				// digit: Latin2 = "0", Win1250 = "1".
 				Packet p = new Packet(0x8a, ((char)0).ToString(), (showName ? "1" : "0"), (showDefaultMsg ? "1" : "0"), (automaticMove ? "1" : "0"), (relayInto ? "1" : "0"), (relayOut ? "1" : "0"), ((int)codePage).ToString(), (summerWinterTimeAutomatic ? "1" : "0"));
 				this.SendPacket(p);
-				bool res = this.ReadBoolAnswer();
-				return res;
+				return this.ReadBoolAnswer();
 			}
 			finally
 			{
@@ -639,8 +633,7 @@ namespace CommLogic310
 		{
 			this.SendPacket(new Packet(0x88, ((char)2).ToString()));
 			Packet p = this.ReceivePacketData(timeOfRead, false);
-			int number = p.Parameters[0][20] + (p.Parameters[0][21]) * 256;
-			return number;
+			return p.Parameters[0][20] + (p.Parameters[0][21]) * 256;
 		}
 
 		public struct AccessSettings
@@ -698,8 +691,7 @@ namespace CommLogic310
 				AccessSettings.GetDeviceChar(accessSetings.AccessWithoutLogin).ToString(),
 				AccessSettings.GetDeviceChar(accessSetings.DelayClose).ToString(),
 				((char)0xf0).ToString()));
-			bool res = this.ReadBoolAnswer();
-			return res;
+			return this.ReadBoolAnswer();
 		}
 
 		public void AddCards(CardCollection cards)
@@ -953,9 +945,7 @@ namespace CommLogic310
 					if (c.Length == 12)
 						c = c.Remove(0, 2);
 
-					string r = c + this.actualization.ToString("ddMM") + (char)personal + (char)finance + (char)this.showAtt.ToInt();
-
-					return r;
+					return c + this.actualization.ToString("ddMM") + (char)personal + (char)finance + (char)this.showAtt.ToInt();
 				}
 			}
 
@@ -1005,8 +995,7 @@ namespace CommLogic310
 				/// </summary>
 				internal int ToInt()
 				{
-					int r = this.separatorPosition + this.separator * 4 + this.postfix * 16 + this.msg * 64 + (this.negativeMark ? 1 : 0) * 128;
-					return r;
+					return this.separatorPosition + this.separator * 4 + this.postfix * 16 + this.msg * 64 + (this.negativeMark ? 1 : 0) * 128;
 				}
 			}
 		}

@@ -104,8 +104,6 @@ namespace DataTransfer.Classes.Export
         /// <returns></returns>
         public bool Export(DataImportEventArgs e)
         {
-            bool retVal = false;
-
             // The connection is closed on both the normal path and when an exception is thrown
             // below.
             string conString = e.TaskManager.Task.DeviceDestination.Database.ConnectionString;
@@ -271,8 +269,7 @@ namespace DataTransfer.Classes.Export
 
            
 
-            retVal = true;
-            return retVal;
+            return true;
             }
             finally
             {

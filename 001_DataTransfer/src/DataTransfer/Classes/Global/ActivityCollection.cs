@@ -593,7 +593,7 @@ namespace DataTransfer.Classes.Global
                 {
                     if (BelongInComboItem(device.DeviceType, "DeviceDestination", device))
                     {
-                        deviceDestination.Add((ExpandableComboBoxItem)device);
+                        deviceDestination.Add(device);
                     }
                 }
             }

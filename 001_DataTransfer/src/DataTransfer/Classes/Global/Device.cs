@@ -279,7 +279,7 @@ namespace DataTransfer.Classes.Global
 				serverPort = value;  
 			}
 		}
-		private int serverPort = 21209;
+		private int serverPort = ServerConfig.DefaultPort;
 		
 		[Browsable(true)]
 		[DisplayName("Max. čas otvorenia (s)")]
@@ -681,7 +681,7 @@ namespace DataTransfer.Classes.Global
 					{
 						DefaultReader dReader = (DefaultReader)values.GetValue(i);
 						int val = (int)dReader;
-						if ((int)dReader != 0)
+						if (dReader != DefaultReader.None)
 							dr.Add(new Reader(EnumTypeConverter.GetDescription(dReader), val, EnumTypeConverter.GetDescription(dReader),true,(dReader == DefaultReader.Prichod || dReader == DefaultReader.Odchod)?DefaultReader.Do_Z_Prace:dReader,(dReader == DefaultReader.Prichod)?Direction.Into:Direction.OutOf,true,true));
 					}
 					break;
@@ -691,7 +691,7 @@ namespace DataTransfer.Classes.Global
 					{
 						DefaultReader dReader = (DefaultReader)values485.GetValue(i);
                     	int val = (int)dReader;
-                    	if ((int)dReader != 0)
+                    	if (dReader != DefaultReader.None)
 							dr.Add(new Reader(EnumTypeConverter.GetDescription(dReader), val, EnumTypeConverter.GetDescription(dReader),true,(dReader == DefaultReader.Prichod || dReader == DefaultReader.Odchod)?DefaultReader.Do_Z_Prace:dReader,(dReader == DefaultReader.Prichod)?Direction.Into:Direction.OutOf,true,true));
 					}
 					break;
@@ -877,9 +877,9 @@ namespace DataTransfer.Classes.Global
 						// 21209 for EECP, 10001 for Logic310. Other port values are left as they
 						// are.
 						if (deviceType == DeviceType.EECPReader && tcpIp != null && tcpIp.TcpIpPort == 1)
-							tcpIp.TcpIpPort = 21209;
+							tcpIp.TcpIpPort = EECP.TpcIpPort;
 						else if (deviceType == DeviceType.Logic310 && tcpIp != null && tcpIp.TcpIpPort == 1)
-							tcpIp.TcpIpPort =10001;
+							tcpIp.TcpIpPort =Logic310.TpcIpPort;
 						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Rs232",true);
 						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"TcpIp",false);
 						dynamicAttributeManager.SetAttribute(DynamicAttributeType.ReadOnly, this,"Database",true);
@@ -1349,8 +1349,7 @@ namespace DataTransfer.Classes.Global
 		}
 		internal DialogResult ControlReaders()
 		{
-			DialogResult ret = DialogResult.None;
-			return ret;
+			return DialogResult.None;
 		}
 		/// <summary>
 		/// Returns No when no restart is needed. On Yes the restart runs at once; Cancel lets the

@@ -1353,7 +1353,7 @@ namespace DataTransfer.Classes.Global
             // Example: a Records source with 4 readers, where reader 2 is inactive, shows
             // Reader00, Reader01 and Reader03. Each of these is labelled "Name (Text)" from the
             // source reader, and all other rows up to Reader18 are hidden.
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < ReaderJoinCollection.MaxReaders; i++)
             {
                 if (taskType == TaskType.Records && DeviceSource != null && DeviceDestination != null && i < DeviceSource.DeviceReaders.Count && DeviceSource.DeviceReaders[i].Active)
                 {

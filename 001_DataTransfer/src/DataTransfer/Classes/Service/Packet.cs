@@ -210,7 +210,6 @@ namespace DataTransfer.Classes.Service
             try
             {
                 Transfer tr = Server.CurrentServer.Transfer;
-                Storage cmSource = new Storage();
                 var processErrList = tr.TransferData(tasks, activities);
 
                 if ((processErrList == null) || (processErrList.Count == 0))

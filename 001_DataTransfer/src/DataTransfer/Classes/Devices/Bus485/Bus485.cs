@@ -513,8 +513,8 @@ namespace DataTransfer.Classes.Devices.Bus485
                 throw new Exception("Bad CRC length.");
 
             // The CRC goes out high byte first, matching how received frames are checked.
-            sendData.Add((byte)crc[1]);
-            sendData.Add((byte)crc[0]);
+            sendData.Add(crc[1]);
+            sendData.Add(crc[0]);
 
             ReadCommandEventArgs ret = null;
             int oldPortTimeout = serialPort.ReadTimeout;
@@ -530,7 +530,7 @@ namespace DataTransfer.Classes.Devices.Bus485
                 // The number of send attempts fills about 1500 ms of waiting, with at least 3
                 // attempts. For example, ReadTimeout 500 gives 3 attempts and 100 gives 15.
                 // ReadTimeout must be above zero here.
-                int count = (int)(1500 / serialPort.ReadTimeout);
+                int count = 1500 / serialPort.ReadTimeout;
 
                 if (count < 3)
                 {
@@ -549,7 +549,7 @@ namespace DataTransfer.Classes.Devices.Bus485
                         // Status 9 means a login is needed. The driver logs in again with
                         // LastPassword and resends, and this uses up one attempt. Login itself
                         // (178) is excluded so it cannot recurse.
-                        if (ret.Status == 9 && command != 178)
+                        if (ret.Status == 9 && command != LoginCommandNo)
                         {
                             LoginStatus = false;
                             if (Login(address, LastPassword))
@@ -557,7 +557,7 @@ namespace DataTransfer.Classes.Devices.Bus485
                             else
                                 ThrowException(ret);
                         }
-                        else if (ret.Status == 5 && command == 34 && parameters.Count() <= 2)
+                        else if (ret.Status == 5 && command == ClearAllCardsCommand && parameters.Count() <= 2)
                         {
                             ret.Status = 255;
                             return ret;
@@ -732,7 +732,7 @@ namespace DataTransfer.Classes.Devices.Bus485
             }
             pass.Add(0);
 
-            if (SendBoolCommand(address, 178, pass.ToArray()))
+            if (SendBoolCommand(address, LoginCommandNo, pass.ToArray()))
             {
                 this.LoginStatus = true;
                 this.LastPassword = password;
