@@ -55,9 +55,9 @@ namespace ZENVEREN.Classes.Midelin
                 sum(food_gained - food_plan) as FoodPlanCorrection
                 from doch_dayinfo as UserFoodCounter where id_emp = @empId and day_date >= '{1}' and day_date <= '{2}' FOR XML auto, ELEMENTS
             ", userNo,
-            new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).ToString("yyyy-MM-ddT00:00:00"),
-            toDate.ToString("yyyy-MM-ddT00:00:00"),
-            new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)).ToString("yyyy-MM-ddT00:00:00")),
+            new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).ToString(GlobalMidelin.DateFormat),
+            toDate.ToString(GlobalMidelin.DateFormat),
+            new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)).ToString(GlobalMidelin.DateFormat)),
             new SqlParameter("@pNum", userNo ?? ""));
             GlobalMidelin.EventStopwatch.AddEvent("GetUserFoodCounter 3");
             // An SqlException or an empty result returns null and leaves the cache untouched.
@@ -94,8 +94,7 @@ namespace ZENVEREN.Classes.Midelin
 " + xml;
             System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(type);
             System.IO.StringReader reader = new System.IO.StringReader(xml);
-            System.Xml.XmlReader reader1 = System.Xml.XmlReader.Create(reader);
-            return serializer.Deserialize(reader1);
+            return serializer.Deserialize(System.Xml.XmlReader.Create(reader));
         }
         /// <summary>
         /// Vrací hodnotu z DB Naris

@@ -141,7 +141,7 @@ namespace ZENVEREN.Classes.Midelin
                         // folder throws, which is caught below.
                         var filePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), String.Format(@"lorviTo\Terminal\coverage_{0}.html", DateTime.Now.ToString("yyMMdd")));
                         System.IO.StreamWriter sw = new System.IO.StreamWriter(filePath, true, Encoding.GetEncoding(1250));
-                        sw.WriteLine(DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss.fff"));
+                        sw.WriteLine(DateTime.Now.ToString(GlobalMidelin.ShowDateTimeFormatMiliseconds));
                         sw.Write(GetEventListString(true));
                         sw.Close();
                         sw.Dispose();

@@ -516,11 +516,11 @@ namespace ZENVEREN.Classes.Midelin
                 if (String.IsNullOrEmpty(orderAtributeName)) {
                     // Whitespace-only values pass the empty check and come back as "" after
                     // trimming.
-                    return element.Elements(name).Where(x => x != null && !String.IsNullOrEmpty(x.Value)).Select(x => Trim((String)x.Value)).ToList();
+                    return element.Elements(name).Where(x => x != null && !String.IsNullOrEmpty(x.Value)).Select(x => Trim(x.Value)).ToList();
                 } else {
                     // Sorted by the attribute text, not its number, so "10" comes before "9".
                     // Elements without the attribute sort first.
-                    return element.Elements(name).Where(x => x != null && !String.IsNullOrEmpty(x.Value)).OrderBy(x => x.AttributeValue(orderAtributeName)).Select(x => Trim((String)x.Value)).ToList();
+                    return element.Elements(name).Where(x => x != null && !String.IsNullOrEmpty(x.Value)).OrderBy(x => x.AttributeValue(orderAtributeName)).Select(x => Trim(x.Value)).ToList();
                 }
             }
             return new List<string>();
@@ -1048,9 +1048,9 @@ namespace ZENVEREN.Classes.Midelin
 
                 EventStopwatch.AddEvent("Initialize 9");
 
-                Nullable<TimeSpan> milisecondsToMidnight = GetTimeToMidnight(true);
-                if (milisecondsToMidnight != null) {
-                    timerRefreshActualDay.Interval = (int)milisecondsToMidnight.Value.TotalMilliseconds;
+                Nullable<TimeSpan> timeToMidnight = GetTimeToMidnight(true);
+                if (timeToMidnight != null) {
+                    timerRefreshActualDay.Interval = (int)timeToMidnight.Value.TotalMilliseconds;
                     timerRefreshActualDay.Start();
                 } else {
                     Manager.Manager.TraceSource.TraceData(TraceEventType.Error, 0, "Nepodarilo sa nastaviť časovač pre aktualizovanie dňa v objednávacom jedálenskom termináli.");
@@ -1083,8 +1083,8 @@ namespace ZENVEREN.Classes.Midelin
         /// </summary>
         /// <returns></returns>
         public static Nullable<TimeSpan> GetTimeToMidnight(Boolean includeOffsetReleasing) {
-            DateTime retDate = DateTime.Now.AddDays(1).Date;
-            TimeSpan val = retDate - DateTime.Now;
+            DateTime nextMidnight = DateTime.Now.AddDays(1).Date;
+            TimeSpan val = nextMidnight - DateTime.Now;
             // Exactly at midnight the remaining time is 0, so a full day is used instead.
             if (val.TotalMilliseconds < 1) { val = new TimeSpan(1, 0, 0, 0); }
             // pridame aj offset pre odosielanie
@@ -1101,7 +1101,7 @@ namespace ZENVEREN.Classes.Midelin
             if (jedalenTools == null) { return; }            
             Manager.Manager.WriterEvent(EventLogEntryType.Information, "Zrušenie COM objektu JedalenTools.", 2);
             jedalenTools.Destroy();
-            // Only a COM object has references to release (the managed stand-in has none).
+            // Only a COM object has references to release; a managed implementation has none.
             if (System.Runtime.InteropServices.Marshal.IsComObject(jedalenTools))
                 while (System.Runtime.InteropServices.Marshal.ReleaseComObject(jedalenTools) != 0);            
             jedalenTools = null;
@@ -1178,7 +1178,7 @@ namespace ZENVEREN.Classes.Midelin
                 Boolean sendIt = GlobalMidelin.GlobalSettings.GetValueBoolean("Terminal." + TerminalId + ".Druh." + k.druh_id + ".Poslat", true);
             if (sendIt)
             {
-                Int32? numberOfKinds = GlobalMidelin.GlobalSettings.GetValueInt("Druh." + k.druh_id + ".PocJedla", 1).Value;
+                Int32? foodsPerKind = GlobalMidelin.GlobalSettings.GetValueInt("Druh." + k.druh_id + ".PocJedla", 1).Value;
 
                 String val = GlobalMidelin.GlobalSettings.GetValue("Terminal." + TerminalId + ".Druh." + k.druh_id + ".Jedla");
 
@@ -1197,8 +1197,8 @@ namespace ZENVEREN.Classes.Midelin
                         frd.Add(new FoodReleasableDetail() { FoodNo = convVal });
                         } }
                     }                    
-                } else if ( numberOfKinds.HasValue && numberOfKinds > 0) {
-                for (Int32 i = 1; i <= numberOfKinds; i++) {
+                } else if ( foodsPerKind.HasValue && foodsPerKind > 0) {
+                for (Int32 i = 1; i <= foodsPerKind; i++) {
                 frd.Add(new FoodReleasableDetail() { FoodNo = i,  FoodType = ReleasableFoodType.Normal }); } }
 
                 GlobalMidelin.ReleasableKinds.Add(new ReleasableKind() { 
@@ -2218,9 +2218,9 @@ namespace ZENVEREN.Classes.Midelin
             if (countG <= LogedUser.mn_max) {
                 foreach (EatChange itemWarning in EatChanges) {
                 if (itemWarning.CanOrderThis == false) {
-                Boolean ccanOrdered = itemWarning.CanOrderThis;
+                Boolean couldOrderBefore = itemWarning.CanOrderThis;
                 CheckEatChange(itemWarning);
-                if (ccanOrdered != itemWarning.CanOrderThis) {
+                if (couldOrderBefore != itemWarning.CanOrderThis) {
                     ChangeFoodOrder(sender, itemWarning, itemWarning.JedJedlo);
                 } } } }
             } }
@@ -2430,20 +2430,20 @@ namespace ZENVEREN.Classes.Midelin
         /// </summary>
         public static Boolean IsDayLocked(DateTime dateTime, MidelinDataContext d) {
             try {
-                CachedClossetDay cez = CachedClossetDays.Where(x => x.DayDate != null && x.Answer != null && x.DayDate.Value.Date == dateTime.Date && ((x.UserId != null && LogedUser != null && x.UserId.Value == LogedUser.strav_id) ||
+                CachedClossetDay cachedDay = CachedClossetDays.Where(x => x.DayDate != null && x.Answer != null && x.DayDate.Value.Date == dateTime.Date && ((x.UserId != null && LogedUser != null && x.UserId.Value == LogedUser.strav_id) ||
                     (LogedUser == null && x.UserId == null))).FirstOrDefault();
 
                 // A cached "locked" answer is returned at once. A cached "open" answer is reused
                 // until its cutoff, then dropped and recomputed below. For example, with a cutoff
                 // of 10:00, a check at 09:59 reuses "open" and a check at 10:01 recomputes it,
                 // which gives "locked".
-                if (cez != null) {
-                    if (cez.Answer.Value == true) {
-                        return cez.Answer.Value;
-                    } else if (cez.FinishDateTime < DateTime.Now) {
-                        CachedClossetDays.Remove(cez);
+                if (cachedDay != null) {
+                    if (cachedDay.Answer.Value == true) {
+                        return cachedDay.Answer.Value;
+                    } else if (cachedDay.FinishDateTime < DateTime.Now) {
+                        CachedClossetDays.Remove(cachedDay);
                     } else {
-                        return cez.Answer.Value;
+                        return cachedDay.Answer.Value;
                     }
                 }
 
@@ -2524,8 +2524,7 @@ namespace ZENVEREN.Classes.Midelin
             // an offset of 1 and a time of "14:00" give 14:00 on the previous day. The time must
             // be exactly HH:mm. A value such as "9:30", or an empty or null time, fails the exact
             // parse and yields null, which locks the day.
-            DateTime? finishDateTime = ConvertToDateTime(date.AddDays(-finishBefore.Value).ToString("yyyy-MM-ddT") + finishOrderTime + ":00", "yyyy-MM-ddTHH:mm:ss", null);
-            return finishDateTime;
+            return ConvertToDateTime(date.AddDays(-finishBefore.Value).ToString("yyyy-MM-ddT") + finishOrderTime + ":00", DateTimeFormat, null);
         }
 
         #endregion

@@ -74,8 +74,8 @@ namespace ZENVEREN.Classes.Midelin
         partial void Onjedlo_idChanged();
         partial void Onjedlist_idChanging(System.Nullable<int> value);
         partial void Onjedlist_idChanged();
-        partial void Onj_druhChanging(int value);
-        partial void Onj_druhChanged();
+        partial void Ondruh_idChanging(int value);
+        partial void Ondruh_idChanged();
         partial void OndenChanging(System.DateTime value);
         partial void OndenChanged();
         partial void OnporadieChanging(int value);
@@ -159,11 +159,11 @@ namespace ZENVEREN.Classes.Midelin
 					{
 						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
 					}
-					this.Onj_druhChanging(value);
+					this.Ondruh_idChanging(value);
 					this.SendPropertyChanging();
 					this._druh_id = value;
 					this.SendPropertyChanged("druh_id");
-					this.Onj_druhChanged();
+					this.Ondruh_idChanged();
 				}
 			}
 		}

@@ -106,8 +106,8 @@ namespace ZENVEREN.Classes.Midelin
         partial void OnCreated();
         partial void OnNorm_idChanging(int value);
         partial void OnNorm_idChanged();
-        partial void Onj_druhChanging(int value);
-        partial void Onj_druhChanged();
+        partial void Ondruh_idChanging(int value);
+        partial void Ondruh_idChanged();
         partial void OncenaChanging(decimal value);
         partial void OncenaChanged();
         partial void OnaktChanging(bool value);
@@ -116,8 +116,8 @@ namespace ZENVEREN.Classes.Midelin
         partial void Ondat_odChanged();
         partial void Ondat_doChanging(System.DateTime value);
         partial void Ondat_doChanged();
-        partial void Onj_skupChanging(int value);
-        partial void Onj_skupChanged();
+        partial void Onskup_idChanging(int value);
+        partial void Onskup_idChanged();
         partial void OnreziaChanging(decimal value);
         partial void OnreziaChanged();
         partial void Onsoc_prispChanging(decimal value);
@@ -169,11 +169,11 @@ namespace ZENVEREN.Classes.Midelin
 					{
 						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
 					}
-					this.Onj_druhChanging(value);
+					this.Ondruh_idChanging(value);
 					this.SendPropertyChanging();
 					this._druh_id = value;
 					this.SendPropertyChanged("druh_id");
-					this.Onj_druhChanged();
+					this.Ondruh_idChanged();
 				}
 			}
 		}
@@ -273,11 +273,11 @@ namespace ZENVEREN.Classes.Midelin
 					{
 						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
 					}
-					this.Onj_skupChanging(value);
+					this.Onskup_idChanging(value);
 					this.SendPropertyChanging();
 					this._skup_id = value;
 					this.SendPropertyChanged("skup_id");
-					this.Onj_skupChanged();
+					this.Onskup_idChanged();
 				}
 			}
 		}

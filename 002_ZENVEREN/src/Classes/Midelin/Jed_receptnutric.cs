@@ -118,8 +118,8 @@ namespace ZENVEREN.Classes.Midelin
 		partial void OnhporcieChanged();
 		partial void OnhmasaChanging(global::System.Nullable<decimal> value);
 		partial void OnhmasaChanged();
-		partial void OnhstaviChanging(global::System.Nullable<decimal> value);
-		partial void OnhstaviChanged();
+		partial void OnhstavyChanging(global::System.Nullable<decimal> value);
+		partial void OnhstavyChanged();
 		#endregion
 
 		public Jed_receptnutric()
@@ -576,11 +576,11 @@ namespace ZENVEREN.Classes.Midelin
 			{
 				if ((this._hstavy != value))
 				{
-					this.OnhstaviChanging(value);
+					this.OnhstavyChanging(value);
 					this.SendPropertyChanging();
 					this._hstavy = value;
 					this.SendPropertyChanged("hstavy");
-					this.OnhstaviChanged();
+					this.OnhstavyChanged();
 				}
 			}
 		}

@@ -77,10 +77,10 @@ namespace ZENVEREN.Classes.Midelin
 		partial void OnhrubcChanged();
 		partial void OncistcChanging(decimal value);
 		partial void OncistcChanged();
-		partial void OnhruboChanging(decimal value);
-		partial void OnhruboChanged();
-		partial void OncistoChanging(decimal value);
-		partial void OncistoChanged();
+		partial void OnhrubdChanging(decimal value);
+		partial void OnhrubdChanged();
+		partial void OncistdChanging(decimal value);
+		partial void OncistdChanged();
 		#endregion
 
 		public Jed_receptpotrav()
@@ -301,11 +301,11 @@ namespace ZENVEREN.Classes.Midelin
 			{
 				if ((this._hrubd != value))
 				{
-					this.OnhruboChanging(value);
+					this.OnhrubdChanging(value);
 					this.SendPropertyChanging();
 					this._hrubd = value;
 					this.SendPropertyChanged("hrubd");
-					this.OnhruboChanged();
+					this.OnhrubdChanged();
 				}
 			}
 		}
@@ -321,11 +321,11 @@ namespace ZENVEREN.Classes.Midelin
 			{
 				if ((this._cistd != value))
 				{
-					this.OncistoChanging(value);
+					this.OncistdChanging(value);
 					this.SendPropertyChanging();
 					this._cistd = value;
 					this.SendPropertyChanged("cistd");
-					this.OncistoChanged();
+					this.OncistdChanged();
 				}
 			}
 		}

@@ -196,7 +196,7 @@ namespace ZENVEREN.Classes.Midelin
 				}
 
 				var total = uhrad_kred + uhrad_neuh - uhrad_neuc;
-				creditLeft = (decimal)GlobalMidelin.ConvertType(total, typeof(decimal), null);
+				creditLeft = total;
 			}
 			catch (Exception e)
 			{
@@ -303,8 +303,7 @@ namespace ZENVEREN.Classes.Midelin
 																		where (x.hodnota == code && x.prop_typ == 1)
 																		select x.strav_id, u.strav_id));
 			}
-			var userRecord = query.FirstOrDefault();
-			return userRecord;
+			return query.FirstOrDefault();
 		}
 
 
@@ -330,7 +329,7 @@ namespace ZENVEREN.Classes.Midelin
 
 				// No orders give a null sum, which is neither cached nor stored, so the call
 				// returns 0 and queries again next time.
-				if (countStored != null) SumOrdersCounts.Add(new SumOrdersCount { Day = day, KindId = kindId, SumCount = (int)countStored });
+				if (countStored != null) SumOrdersCounts.Add(new SumOrdersCount { Day = day, KindId = kindId, SumCount = countStored });
 			}
 			if (countStored != null) return (int)countStored;
 			return 0;

@@ -68,9 +68,9 @@ namespace ZENVEREN.Classes.Midelin
                 // Comparing the count before and after removing the connection-failure messages
                 // shows whether an earlier failure had been recorded. The message list is shown
                 // again only in that case, not on every successful creation.
-                int cc = ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.Count;
+                int messageCountBefore = ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.Count;
                 ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.DeleteMessages(ZENVEREN.ConfigEPTE.Messages.ErrorType.ConnectionFail);
-                if (cc != ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.Count)
+                if (messageCountBefore != ZENVEREN.Classes.Manager.Manager.MManS.messageCollection.Count)
                 {
                     Manager.Manager.MManS.ShowErrorMessages();
                 }
@@ -812,9 +812,8 @@ namespace ZENVEREN.Classes.Midelin
             // @@TRANCOUNT counts the open transactions on this connection. It is 0 with none, 1
             // inside one BEGIN TRAN and 2 when nested once. The query always returns exactly one
             // row, so FirstOrDefault never falls back to its default.
-            int i = (from t in this.ExecuteQuery<int>("select @@TRANCOUNT", "")
-                     select t).FirstOrDefault();
-            return i;
+            return (from t in this.ExecuteQuery<int>("select @@TRANCOUNT", "")
+                    select t).FirstOrDefault();
         }
 
         /// <summary>
@@ -891,7 +890,6 @@ namespace ZENVEREN.Classes.Midelin
 
 namespace ZENVEREN.Classes.Midelin
 {
-	using MyType = System.Int32;
 	 
 
 	public partial class MidelinDataContext : DalretixDataContextBase
@@ -1350,10 +1348,10 @@ namespace ZENVEREN.Classes.Midelin
 		/// returned is the procedure's RETURN value, not a row count.
 		/// </summary>
 		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.SetOrder")]
-		public MyType SetOrder([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> user_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> menu_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> kind_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="DateTime")] System.Nullable<System.DateTime> day, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> quantity, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> viewer_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> menu_no, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Bit")] System.Nullable<bool> return_xml, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Bit")] System.Nullable<bool> mas_order)
+		public int SetOrder([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> user_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> menu_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> kind_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="DateTime")] System.Nullable<System.DateTime> day, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> quantity, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> viewer_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> menu_no, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Bit")] System.Nullable<bool> return_xml, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Bit")] System.Nullable<bool> mas_order)
 		{
 			IExecuteResult result = ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), user_id, menu_id, kind_id, day, quantity, viewer_id, menu_no, return_xml, mas_order);
-			return ((MyType)(result.ReturnValue));
+			return ((int)(result.ReturnValue));
 		}
 
 		/// <summary>
@@ -1362,10 +1360,10 @@ namespace ZENVEREN.Classes.Midelin
 		/// SQL NULL, and the result is the RETURN value.
 		/// </summary>
 		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.SetOrders")]
-		public MyType SetOrders([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> user_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="DateTime")] System.Nullable<System.DateTime> day_from, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="DateTime")] System.Nullable<System.DateTime> day_to, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> quantity, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> viewer_id)
+		public int SetOrders([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> user_id, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="DateTime")] System.Nullable<System.DateTime> day_from, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="DateTime")] System.Nullable<System.DateTime> day_to, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> quantity, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> viewer_id)
 		{
 			IExecuteResult result = ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), user_id, day_from, day_to, quantity, viewer_id);
-		    return ((MyType)(result.ReturnValue));
+		    return ((int)(result.ReturnValue));
 		}
 
 

@@ -235,11 +235,11 @@ namespace ZENVEREN.Classes.Midelin
         /// </summary>
         public object Clone()
         {
-            ParamsSQLDataContext key = MemberwiseClone() as ParamsSQLDataContext;
-            key.passwordValue = new PasswordValue();
-            key.passwordValue.RequireOldPassword = passwordValue.RequireOldPassword;
-            key.passwordValue.Password = passwordValue.Password;
-            return key;
+            ParamsSQLDataContext clone = MemberwiseClone() as ParamsSQLDataContext;
+            clone.passwordValue = new PasswordValue();
+            clone.passwordValue.RequireOldPassword = passwordValue.RequireOldPassword;
+            clone.passwordValue.Password = passwordValue.Password;
+            return clone;
         }
 
         #endregion
