@@ -265,13 +265,13 @@ namespace ZENVEREN.TerminalEat
                             foodCounts.Foods = new List<btnFoodCount>();
 
                             // Buttons within a kind are ordered by FoodType.
-                            foreach (FoodReleasableDetail foodCount in releaseKind.FoodReleasableDetails.OrderBy(x => x.FoodType))
+                            foreach (FoodReleasableDetail foodDetail in releaseKind.FoodReleasableDetails.OrderBy(x => x.FoodType))
                             {
                                 btnFoodCount btn = new btnFoodCount();
                                 // Every button in the group gets its kind's id, which the code
                                 // panel later reads from the first button.
                                 btn.KindId = releaseKind.KindId;
-                                btn.SetDetail(foodCount);
+                                btn.SetDetail(foodDetail);
                                 btn.MouseUp += new MouseButtonEventHandler(btn_MouseUp);
 
                                 
