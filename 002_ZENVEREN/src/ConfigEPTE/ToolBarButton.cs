@@ -80,7 +80,7 @@ namespace ZENVEREN.ConfigEPTE
 
         /// <summary>
         /// Ak je na zdielanom zariadeli da sa nastavit automaticke zatvorenie a nastavenie 
-        /// na default, kolko sekud od uzivatelskej akcie to bude trvat (tiketka 988)
+        /// na default, kolko sekud od uzivatelskej akcie to bude trvat
         /// </summary>
         public int SessionTime
         {

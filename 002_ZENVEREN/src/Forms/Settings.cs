@@ -246,10 +246,10 @@ namespace ZENVEREN.Forms
             this.txtIdentifier.Text = this.config.EatConfig.TerminalIdentifier;
             this.txtControlSettingsTime.Text = this.config.EatConfig.ControlSettingsTime.ToString();
 
-            ((Config)((Tools.Windows.Forms.PropertyGrid)this.propertyGrid1).SelectedObject).PropertyGrid = this.propertyGrid1;
-            ((EatConfig)((Tools.Windows.Forms.PropertyGrid)this.propertyGridEat).SelectedObject).PropertyGrid = this.propertyGridEat;
-            ((EatReleasingConfig)((Tools.Windows.Forms.PropertyGrid)this.propertyGridEatReleasing).SelectedObject).PropertyGrid = this.propertyGridEatReleasing;
-            ((AttendanceConfig)((Tools.Windows.Forms.PropertyGrid)this.propertyGridAttendance).SelectedObject).PropertyGrid = this.propertyGridAttendance;
+            ((Config)this.propertyGrid1.SelectedObject).PropertyGrid = this.propertyGrid1;
+            ((EatConfig)this.propertyGridEat.SelectedObject).PropertyGrid = this.propertyGridEat;
+            ((EatReleasingConfig)this.propertyGridEatReleasing.SelectedObject).PropertyGrid = this.propertyGridEatReleasing;
+            ((AttendanceConfig)this.propertyGridAttendance.SelectedObject).PropertyGrid = this.propertyGridAttendance;
 
             this.RefreshInformation();
 
@@ -445,7 +445,7 @@ namespace ZENVEREN.Forms
                     this.Location   != this.config.ConfigFormLocation ||
                     this.Size       != this.config.ConfigFormSize)
                 {
-                    this.config = ((Config)((Tools.Windows.Forms.PropertyGrid)this.propertyGrid1).SelectedObject);
+                    this.config = ((Config)this.propertyGrid1.SelectedObject);
                     this.config.ConfigFormSize = this.Size;
                     this.config.ConfigFormLocation = this.Location;
                     // The tab collection is sorted before it is saved.

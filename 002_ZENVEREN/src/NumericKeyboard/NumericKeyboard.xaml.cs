@@ -121,11 +121,11 @@ namespace ZENVEREN.NumericKeyboard
         /// </summary>
         public String GetInsertedValue()
         {
-            String retorno = "";
+            String value = "";
             if (txtDisplay.Text.Length > 0)
-                retorno = txtDisplay.Text;
+                value = txtDisplay.Text;
 
-            return retorno;
+            return value;
         }
 
 

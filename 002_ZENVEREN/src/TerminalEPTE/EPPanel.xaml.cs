@@ -290,7 +290,7 @@ namespace ZENVEREN.TerminalEPTE
                     }
                 }
 
-                int selectedIndexCB = 0;
+                int selectedIndexFB = 0;
                 int maxIndexFB = 0;
 
                 // Arrows move over the 4x2 grid: indices 0 to 3 are the top row and 4 to 7 the
@@ -298,11 +298,11 @@ namespace ZENVEREN.TerminalEPTE
                 // enabled range.
                 if (NotSystemKey == Key.Right || NotSystemKey == Key.Left || NotSystemKey == Key.Up || NotSystemKey == Key.Down)
                 {
-                    // The range ends at the first disabled button. selectedIndexCB stays 0 if no
+                    // The range ends at the first disabled button. selectedIndexFB stays 0 if no
                     // button before it is selected.
                     for (int i = 0; i < GlobalEP.FunctionButtons.Count; i++)
                     {
-                        if (GlobalEP.FunctionButtons[i].Selected) selectedIndexCB = i;
+                        if (GlobalEP.FunctionButtons[i].Selected) selectedIndexFB = i;
                         if (!GlobalEP.FunctionButtons[i].Enabled)
                         {
                             maxIndexFB = i;
@@ -313,7 +313,7 @@ namespace ZENVEREN.TerminalEPTE
 
                     // Nothing to move between: the first button is disabled, or it is the only one
                     // in range.
-                    if (selectedIndexCB == 0 && maxIndexFB == 0) return;
+                    if (selectedIndexFB == 0 && maxIndexFB == 0) return;
                     // When all eight are enabled the loop leaves 7, the last index. It is raised
                     // to 8 so it works as a count, the way a first disabled index does: disabled
                     // at 5 means buttons 0 to 4.
@@ -321,42 +321,42 @@ namespace ZENVEREN.TerminalEPTE
 
                     if (NotSystemKey == Key.Right)
                     {
-                        selectedIndexCB++;
-                        if (selectedIndexCB == maxIndexFB) selectedIndexCB = 0;
+                        selectedIndexFB++;
+                        if (selectedIndexFB == maxIndexFB) selectedIndexFB = 0;
                     }
                     else if (NotSystemKey == Key.Left)
                     {
-                        selectedIndexCB--;
-                        if (selectedIndexCB == -1) selectedIndexCB = maxIndexFB - 1;
+                        selectedIndexFB--;
+                        if (selectedIndexFB == -1) selectedIndexFB = maxIndexFB - 1;
                     }
                     else if (NotSystemKey == Key.Up)
                     {
-                        if (selectedIndexCB - 4 >= 0)
+                        if (selectedIndexFB - 4 >= 0)
                         {
-                            selectedIndexCB = selectedIndexCB - 4;
+                            selectedIndexFB = selectedIndexFB - 4;
                         }
-                        else if (selectedIndexCB + 4 < maxIndexFB)
+                        else if (selectedIndexFB + 4 < maxIndexFB)
                         {
-                            selectedIndexCB = selectedIndexCB + 4;
+                            selectedIndexFB = selectedIndexFB + 4;
                         }
                     }
                     else if (NotSystemKey == Key.Down)
                     {
-                        if (selectedIndexCB + 4 < maxIndexFB)
+                        if (selectedIndexFB + 4 < maxIndexFB)
                         {
-                            selectedIndexCB = selectedIndexCB + 4;
+                            selectedIndexFB = selectedIndexFB + 4;
                         }
-                        else if (selectedIndexCB - 4 >= 0)
+                        else if (selectedIndexFB - 4 >= 0)
                         {
-                            selectedIndexCB = selectedIndexCB - 4;
+                            selectedIndexFB = selectedIndexFB - 4;
                         }
                     }
 
-                    if (GlobalEP.FunctionButtons[selectedIndexCB].Enabled)
+                    if (GlobalEP.FunctionButtons[selectedIndexFB].Enabled)
                     {
                         GlobalEP.FunctionButtons.DeselectAll();
-                        GlobalEP.FunctionButtons[selectedIndexCB].Selected = true;
-                        FunctionButtons_Click(GlobalEP.FunctionButtons[selectedIndexCB]);
+                        GlobalEP.FunctionButtons[selectedIndexFB].Selected = true;
+                        FunctionButtons_Click(GlobalEP.FunctionButtons[selectedIndexFB]);
                     }
                 }
             }
@@ -1114,14 +1114,14 @@ namespace ZENVEREN.TerminalEPTE
 
                         // A new host is made each time, and the one webBrowser moves into it.
                         // ClearWebGrid above removes the old host first.
-                        System.Windows.Forms.Integration.WindowsFormsHost host2 = new System.Windows.Forms.Integration.WindowsFormsHost();
+                        System.Windows.Forms.Integration.WindowsFormsHost host = new System.Windows.Forms.Integration.WindowsFormsHost();
                         webBrowser.IsWebBrowserContextMenuEnabled = false;
-                        host2.Child = webBrowser;
+                        host.Child = webBrowser;
                         // Spans the whole 3x3 WebGrid, covering boxIdentified in the centre cell.
-                        Grid.SetColumnSpan(host2, 3);
-                        Grid.SetRowSpan(host2, 3);
+                        Grid.SetColumnSpan(host, 3);
+                        Grid.SetRowSpan(host, 3);
 
-                        this.WebGrid.Children.Add(host2);
+                        this.WebGrid.Children.Add(host);
                         Manager.Manager.MainWindow.WindowStatus = WindowStatus.Attendance;
                     }
                     catch (Exception er)
@@ -1148,13 +1148,13 @@ namespace ZENVEREN.TerminalEPTE
                     {
                         this.ClearWebGrid();
 
-                        System.Windows.Forms.Integration.WindowsFormsHost host2 = new System.Windows.Forms.Integration.WindowsFormsHost();
+                        System.Windows.Forms.Integration.WindowsFormsHost host = new System.Windows.Forms.Integration.WindowsFormsHost();
                         webBrowser.IsWebBrowserContextMenuEnabled = false;
-                        host2.Child = webBrowser;
-                        Grid.SetColumnSpan(host2, 3);
-                        Grid.SetRowSpan(host2, 3);
+                        host.Child = webBrowser;
+                        Grid.SetColumnSpan(host, 3);
+                        Grid.SetRowSpan(host, 3);
 
-                        this.WebGrid.Children.Add(host2);
+                        this.WebGrid.Children.Add(host);
                     }
                     catch (Exception er)
                     {

@@ -169,11 +169,11 @@ namespace ZENVEREN.TerminalEat {
 				} else if (GlobalMidelin.EatChanges.Count > 0){
 					// The second OrderBy becomes the primary key. Because OrderBy is stable, the
 					// result is the earliest Day, and within that day the lowest MenuNo.
-					EatChange eatChanges = GlobalMidelin.EatChanges.Where(x => x.CanOrderThis == false).OrderBy(x => x.MenuNo).OrderBy(x => x.Day).FirstOrDefault();
-					if(eatChanges != null) {
+					EatChange unorderableChange = GlobalMidelin.EatChanges.Where(x => x.CanOrderThis == false).OrderBy(x => x.MenuNo).OrderBy(x => x.Day).FirstOrDefault();
+					if(unorderableChange != null) {
 						// Time -1 keeps this warning on the strip with no timer until the next
 						// ShowText replaces it.
-						this.ShowText(new ShowTextEventArgs() { Message = "Jedlo: " + eatChanges.JedJedlo.Jed_druhy.nazov.Trim() + " č." + eatChanges.MenuNo + " na deň " + eatChanges.Day.ToString("dd.MM.yyyy") + " nie je možné objednať!", TextType = TraceEventType.Warning, Time = -1 });
+						this.ShowText(new ShowTextEventArgs() { Message = "Jedlo: " + unorderableChange.JedJedlo.Jed_druhy.nazov.Trim() + " č." + unorderableChange.MenuNo + " na deň " + unorderableChange.Day.ToString("dd.MM.yyyy") + " nie je možné objednať!", TextType = TraceEventType.Warning, Time = -1 });
 					//Nie je mozne objednat jedla kredit by klesol pod minimum
 					} else if(GlobalMidelin.CheckMinUserCredit()) {
 						this.ShowText(new ShowTextEventArgs() { Message = "Nie je možné objednať jedlá. Kredit by klesol pod minimálnu hodnotu.", TextType = TraceEventType.Warning, IsDefault = true });

@@ -226,15 +226,15 @@ namespace ZENVEREN.TerminalEat
         {
             // Only a change that carries a quantity counts. With none, txtNewOrdered keeps
             // whatever text it already had.
-            var EatChange = GlobalMidelin.EatChanges.Where(
+            var change = GlobalMidelin.EatChanges.Where(
                 a => a.Day.Date == this.JedJedla.den.Date && 
                     a.KindId == this.JedJedla.druh_id && 
                     a.MenuNo == this.JedJedla.poradie &&
                     a.Quantity !=null).FirstOrDefault();
           
-            if (EatChange != null)
+            if (change != null)
             {
-                this.txtNewOrdered.Text = EatChange.Quantity.Value.ToString();
+                this.txtNewOrdered.Text = change.Quantity.Value.ToString();
             }
 
             // A null OldQuantity means nothing was ordered before, so the old count is hidden and

@@ -44,7 +44,7 @@ namespace ZENVEREN.TerminalEat
             }
         }
 
-        private ShowMessageWindowEventHandler cw;
+        private ShowMessageWindowEventHandler showMessageWindow;
 
         public WarningWindow()
         {
@@ -61,8 +61,8 @@ namespace ZENVEREN.TerminalEat
             {
                 // Subscribers hear true before the new message fills the overlay; a message
                 // arriving while one is shown replaces it.
-                if (cw != null)
-                    cw(true);
+                if (showMessageWindow != null)
+                    showMessageWindow(true);
 
                 // Icon types not listed here keep whatever image the previous message set.
                 if (e.MsgType == MessageBoxIcon.Exclamation)
@@ -175,8 +175,8 @@ namespace ZENVEREN.TerminalEat
 
            // Subscribers hear false before the answer runs, so an answer that shows a new message
            // gets true afterwards.
-           if (cw != null)
-               cw(false);
+           if (showMessageWindow != null)
+               showMessageWindow(false);
 
             if (MessageEventArgs != null && MessageEventArgs.AnswerMethod != null)
                 MessageEventArgs.AnswerMethod.Invoke(dr);
@@ -215,8 +215,8 @@ namespace ZENVEREN.TerminalEat
         public delegate void ShowMessageWindowEventHandler(bool show);
         public event ShowMessageWindowEventHandler ShowMessageWindow
         {
-            add { cw += value; }
-            remove { cw -= value; }
+            add { showMessageWindow += value; }
+            remove { showMessageWindow -= value; }
         }
     }
 }

@@ -94,11 +94,11 @@ namespace ZENVEREN.TerminalEat
             {
                 imageSource = value;
 
-                BitmapImage SprinBackIcon = new BitmapImage();
-                SprinBackIcon.BeginInit();
-                SprinBackIcon.UriSource = new Uri(this.imageSource, UriKind.Relative);
-                SprinBackIcon.EndInit();
-                this.btnControlInternalImage.Source = SprinBackIcon;
+                BitmapImage image = new BitmapImage();
+                image.BeginInit();
+                image.UriSource = new Uri(this.imageSource, UriKind.Relative);
+                image.EndInit();
+                this.btnControlInternalImage.Source = image;
             }
         }
     }

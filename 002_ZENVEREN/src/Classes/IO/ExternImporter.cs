@@ -59,7 +59,7 @@ namespace ZENVEREN.Classes.IO
                 Classes.Data.RecordCollection recordCollections = Manager.Manager.SqlCe.GetRecordCollection("select * from records");
 
                 // pre archiváciu
-                DataTransfer.Classes.Data.RecordCollection personCardColls = new DataTransfer.Classes.Data.RecordCollection();
+                DataTransfer.Classes.Data.RecordCollection archivedRecords = new DataTransfer.Classes.Data.RecordCollection();
                 // One start time is shared by every event of this run, so all per-record events
                 // and the final one carry the same value.
                 DateTime startTime = DateTime.Now;
@@ -83,7 +83,7 @@ namespace ZENVEREN.Classes.IO
                     oneRecordColl.Add(oneRecord);
 
                     // pre archiváciu
-                    personCardColls.Add(oneRecord);
+                    archivedRecords.Add(oneRecord);
 
                     // data pre event uloženia do úložiska
                     DataTransfer.Classes.Import.ExternDataImportEventArgs e = new DataTransfer.Classes.Import.ExternDataImportEventArgs(oneRecordColl, typeof(DataTransfer.Classes.Data.RecordCollection), startTime, null);
@@ -116,7 +116,7 @@ namespace ZENVEREN.Classes.IO
                 }
 
                 // data pre event exportu dát
-                DataTransfer.Classes.Import.ExternDataImportEventArgs e1 = new DataTransfer.Classes.Import.ExternDataImportEventArgs(personCardColls, typeof(DataTransfer.Classes.Data.RecordCollection), startTime, null);
+                DataTransfer.Classes.Import.ExternDataImportEventArgs e1 = new DataTransfer.Classes.Import.ExternDataImportEventArgs(archivedRecords, typeof(DataTransfer.Classes.Data.RecordCollection), startTime, null);
 
                 // nastane event po exportu dát
                 if (EndExport != null)
@@ -262,7 +262,7 @@ namespace ZENVEREN.Classes.IO
                 Classes.Data.RecordCollection recs = Manager.Manager.SqlCe.GetRecordCollection("select * from records");
 
                 // pre archiváciu
-                DataTransfer.Classes.Data.RecordCollection personCardColls = new DataTransfer.Classes.Data.RecordCollection();
+                DataTransfer.Classes.Data.RecordCollection archivedRecords = new DataTransfer.Classes.Data.RecordCollection();
             
                 foreach (Classes.Data.Record rec in recs)
                 {
@@ -280,7 +280,7 @@ namespace ZENVEREN.Classes.IO
                     oneRecordColl.Add(oneRecord);
 
                     // pre archiváciu
-                    personCardColls.Add(oneRecord);
+                    archivedRecords.Add(oneRecord);
 
                     // event args
                     return new DataTransfer.Classes.Service.WDataImportEventArgs(oneRecordColl, typeof(DataTransfer.Classes.Data.RecordCollection), DateTime.Now) { Id = rec.Id };

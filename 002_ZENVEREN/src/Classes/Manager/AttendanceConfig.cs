@@ -181,10 +181,8 @@ namespace ZENVEREN.Classes.Manager
             set
             {
                 // Zistíme cestu pre exe a prepočítame cestu pre db.
-                var exezip = new DirectoryInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).Parent.FullName;
-                var mdf = IOService.EvaluateRelativePath(exezip, value, false);
-
-                database = mdf;
+                var exeFolder = new DirectoryInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).Parent.FullName;
+                database = IOService.EvaluateRelativePath(exeFolder, value, false);
             }
         }              
 

@@ -220,7 +220,6 @@ namespace ZENVEREN.Classes.Manager
             {
                 Manager.MManS.messageCollection.DeleteMessages(Messages.ErrorType.InitializeGlobalEP);
 
-                bool setReading = false;
                 // The first visible toolbar of the three types, in collection order, decides the
                 // setup. If there is none, false is returned.
                 ToolBarButton toolbar = Manager.Config.AttendanceConfig.ToolBarCollection.Where(
@@ -229,8 +228,7 @@ namespace ZENVEREN.Classes.Manager
                         || x.ToolBarType== ToolBarButton.Type.Attendance) && x.Visible).FirstOrDefault();
                 if (toolbar == null)
                 {
-                    setReading = false;
-                    return setReading;
+                    return false;
                 }
 
                 if (toolbar.ToolBarType == ToolBarButton.Type.Reading)
@@ -400,7 +398,7 @@ namespace ZENVEREN.Classes.Manager
                 e.Card = card;
                 e.SubscribeResult = SubscribeCodeOperationResultType.SubscribeKnownCard;
 
-                if (e.Reader.Reason == 0)//DefaultReader
+                if (e.Reader.Reason == DataTransfer.Classes.Global.DefaultReader.None)
                 {
                     btn = GetFunction();
                     rc.Reason = btn.Reason;

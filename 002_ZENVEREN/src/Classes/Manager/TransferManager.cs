@@ -24,15 +24,15 @@ namespace ZENVEREN.Classes.Manager
         private Thread thrExportRecords;
 
         /// <summary>
-        /// A due time and period of -1 keep each timer idle until Change arms it. Config periods
-        /// are in seconds, hence the ×1000.
+        /// A due time and period of Timeout.Infinite keep each timer idle until Change arms it.
+        /// Config periods are in seconds, hence the ×1000.
         /// </summary>
-        private Timer timerImportCards = new System.Threading.Timer(new TimerCallback(StartThrImport), null, -1, -1);
-        private Timer timerExportRecords = new System.Threading.Timer(new TimerCallback(StartThrExport), null, -1, -1);
+        private Timer timerImportCards = new System.Threading.Timer(new TimerCallback(StartThrImport), null, Timeout.Infinite, Timeout.Infinite);
+        private Timer timerExportRecords = new System.Threading.Timer(new TimerCallback(StartThrExport), null, Timeout.Infinite, Timeout.Infinite);
         /// <summary>
         /// StartEarlyExport arms this as a one-shot, and StartEmergencyExport cancels it.
         /// </summary>
-        private Timer earlyTimerExportRecords = new System.Threading.Timer(new TimerCallback(StartThrExport), null, -1, -1);
+        private Timer earlyTimerExportRecords = new System.Threading.Timer(new TimerCallback(StartThrExport), null, Timeout.Infinite, Timeout.Infinite);
 
         MessageManager mMan = Epte.Manager.MManS;
 
@@ -139,9 +139,9 @@ namespace ZENVEREN.Classes.Manager
         /// </summary>
         public void StopTimers()
         {
-            timerImportCards.Change(-1, -1);
-            timerExportRecords.Change(-1, -1);
-            earlyTimerExportRecords.Change(-1, -1);
+            timerImportCards.Change(Timeout.Infinite, Timeout.Infinite);
+            timerExportRecords.Change(Timeout.Infinite, Timeout.Infinite);
+            earlyTimerExportRecords.Change(Timeout.Infinite, Timeout.Infinite);
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace ZENVEREN.Classes.Manager
                     // its period is not positive, StartImport leaves the timer stopped.
                     if (importIsDown || importFirstDown)
                     {
-                        timerImportCards.Change(-1, -1);
+                        timerImportCards.Change(Timeout.Infinite, Timeout.Infinite);
                         StartImport();
                         timeWhenImportDowned = DateTime.MinValue;
 
@@ -305,8 +305,8 @@ namespace ZENVEREN.Classes.Manager
             int period = Epte.Manager.Config.AttendanceConfig.TimeEarlyExport;
             if (Epte.Manager.Config.AttendanceConfig.SetEarlyExport && period > 0)
             {
-                // A period of -1 makes this fire once after the configured seconds.
-                earlyTimerExportRecords.Change(period * 1000, -1);
+                // A period of Timeout.Infinite makes this fire once after the configured seconds.
+                earlyTimerExportRecords.Change(period * 1000, Timeout.Infinite);
             }
         }
 
@@ -326,7 +326,7 @@ namespace ZENVEREN.Classes.Manager
                     mMan.messageCollection.DeleteMessages(ErrorType.ExportRecords);
                     if (exportIsDown || exportFirstDown)
                     {
-                        timerExportRecords.Change(-1, -1);
+                        timerExportRecords.Change(Timeout.Infinite, Timeout.Infinite);
                         StartExport();
                         timeWhenExportDowned = DateTime.MinValue;
 
@@ -405,7 +405,7 @@ namespace ZENVEREN.Classes.Manager
         public void StartEmergencyExport()
         {
             // Cancelled so the early one-shot cannot add a round on top of the emergency schedule.
-            earlyTimerExportRecords.Change(-1, -1);
+            earlyTimerExportRecords.Change(Timeout.Infinite, Timeout.Infinite);
             if (emergencyTimeExport >= 3600)
             {
                 emergencyIntervalExport = emergencyTimeExport / 6;

@@ -119,12 +119,12 @@ namespace ZENVEREN.ConfigEPTE.Readers
         /// </summary>
         public object Clone()
         {
-            ConfigReaderCollection cap = new ConfigReaderCollection();
+            ConfigReaderCollection copy = new ConfigReaderCollection();
             foreach (object o in this)
             {
-                cap.Add(((ICloneable)o).Clone());
+                copy.Add(((ICloneable)o).Clone());
             }
-            return cap;
+            return copy;
         }
 
         #endregion

@@ -317,12 +317,12 @@ namespace ZENVEREN.ConfigEPTE.Readers
 				// For the trace, each character is written as its decimal code in brackets, e.g.
 				// "AB" gives "(65)(66)".
 				int[] ints = Array.ConvertAll<char, int>(code.ToCharArray(), new Converter<char, int>(Convert.ToInt32));
-				string hexString = "";
+				string charCodes = "";
 				for (int i = 0; i < ints.Length; i++)
 				{
-					hexString += "(" + ints[i].ToString() + ")";
+					charCodes += "(" + ints[i].ToString() + ")";
 				}
-				TraceSource.TraceData(TraceEventType.Information, 0, "Nacitane data z portu " + port.ToString(), code, hexString, " Nazov snimaca: " + Name);
+				TraceSource.TraceData(TraceEventType.Information, 0, "Nacitane data z portu " + port.ToString(), code, charCodes, " Nazov snimaca: " + Name);
 				// With no success subscriber, nothing is reported at all, neither success nor
 				// failure. The line is still consumed and traced.
 				if (_readHandler != null)

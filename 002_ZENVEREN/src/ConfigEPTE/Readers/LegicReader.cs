@@ -263,12 +263,12 @@ namespace ZENVEREN.ConfigEPTE.Readers
 				// The trace covers the whole raw frame, header and trailer included, with each
 				// byte as its decimal value in brackets.
 				int[] ints = Array.ConvertAll<char, int>(codeLine.ToCharArray(), new Converter<char, int>(Convert.ToInt32));
-				string hexString = "";
+				string charCodes = "";
 				for (int i = 0; i < ints.Length; i++)
 				{
-					hexString += "(" + ints[i].ToString() + ")";
+					charCodes += "(" + ints[i].ToString() + ")";
 				}
-				TraceSource.TraceData(TraceEventType.Information, 0, string.Format("Nacitane data z portu {0}, kod: '{1}', hrube prijate data v ASCII: '{2}'", port.ToString(), code, hexString));
+				TraceSource.TraceData(TraceEventType.Information, 0, string.Format("Nacitane data z portu {0}, kod: '{1}', hrube prijate data v ASCII: '{2}'", port.ToString(), code, charCodes));
 				// No length check is made here. Every parsed code goes to the success handler, and
 				// the failure event is never raised by this reader.
 				if (_readHandler != null)

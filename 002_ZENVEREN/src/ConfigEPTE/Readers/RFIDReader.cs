@@ -40,7 +40,7 @@ namespace ZENVEREN.ConfigEPTE.Readers
         XmlIgnore()]
         private System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 
-        internal System.Timers.Timer testT; 
+        internal System.Timers.Timer testCodeTimer; 
 				
 		 internal string testCodeFileName;
 
@@ -274,12 +274,12 @@ namespace ZENVEREN.ConfigEPTE.Readers
                 // burst is lost.
                 serialPort.DiscardInBuffer();
                 // The trace lists character codes, e.g. "AB" becomes "(65)(66)".
-                int[] a = Array.ConvertAll(readedValue.ToCharArray(), Convert.ToInt32);
+                int[] charCodes = Array.ConvertAll(readedValue.ToCharArray(), Convert.ToInt32);
 
                 string result = "";
-                for (int i = 0; i < a.Length; i++)
+                for (int i = 0; i < charCodes.Length; i++)
                 {
-                    result += "(" + a[i].ToString() + ")";
+                    result += "(" + charCodes[i].ToString() + ")";
                 }
                 RFIDReader.TraceSource.TraceData(TraceEventType.Information, 0, "Nacitane data z portu " + this.port.ToString(), readedValue, result," Nazov snimaca: "+this.Name);
                 // With no ReadCodeEvent subscriber the frame is only traced, and failures are not
@@ -320,11 +320,11 @@ namespace ZENVEREN.ConfigEPTE.Readers
         public void StartTestFileCycle(string path)
         {
             testCodeFileName = path;
-            if (testT == null)
+            if (testCodeTimer == null)
             {
-                testT = new System.Timers.Timer(2000);
-                testT.Elapsed += new ElapsedEventHandler(testT_Elapsed);
-                testT.Start();
+                testCodeTimer = new System.Timers.Timer(2000);
+                testCodeTimer.Elapsed += new ElapsedEventHandler(testCodeTimer_Elapsed);
+                testCodeTimer.Start();
             }
         }
         /// <summary>
@@ -332,7 +332,7 @@ namespace ZENVEREN.ConfigEPTE.Readers
         /// after reading, so each written code is delivered once. Its whole text is passed as the
         /// code without frame parsing.
         /// </summary>
-        public void testT_Elapsed(object sender, ElapsedEventArgs e)
+        public void testCodeTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             if (String.IsNullOrEmpty(testCodeFileName))
                 testCodeFileName = System.IO.Path.Combine(

@@ -284,7 +284,7 @@ namespace ZENVEREN.ConfigEPTE.Readers
 
                 RFIDReaderCTU232M.TraceSource.TraceData(TraceEventType.Information, 0, "Nacitane data z portu " + this.port.ToString(), readedValue, result, " Nazov snimaca: " + this.Name);
                 readedValue = "";
-                string b = "";
+                string hexByte = "";
                 // Valid frames are 11 bytes with byte 1 equal to 11. Bytes 3 to 7 each become two
                 // hex digits, zero-padded. Bytes 0A 1B 2C 3D 4E give "0A1B2C3D4E", then
                 // "000A1B2C3D4E".
@@ -292,10 +292,10 @@ namespace ZENVEREN.ConfigEPTE.Readers
                 {
                     for (int i = 3; i < 8; i++)
                     {
-                        b = Convert.ToString(bytes[i], 16);
-                        if (b.Length == 1)
-                            b = "0" + b;
-                        readedValue += b;
+                        hexByte = Convert.ToString(bytes[i], 16);
+                        if (hexByte.Length == 1)
+                            hexByte = "0" + hexByte;
+                        readedValue += hexByte;
                     }
                 }
 
