@@ -236,8 +236,7 @@ namespace EPTEApp
 
 				w.Write(o);
 
-				string s = sb.ToString();
-				return s;
+				return sb.ToString();
 			}
 			catch(Exception ex)
 			{

@@ -418,9 +418,7 @@ namespace Tools.Diagnostics
         /// <param name="o"></param>
         private void SendMail(string msg, string subject, object o)
         {
-            string logString = GetAllObjectProperties(o);
-
-            SendMail(msg + logString, subject);
+            SendMail(msg + GetAllObjectProperties(o), subject);
         }
 
         /// <summary>
@@ -500,8 +498,7 @@ namespace Tools.Diagnostics
                 StringBuilder sb = new StringBuilder();
                 twtl.Writer = new System.IO.StringWriter(sb);
                 twtl.Write(o);
-                string ret = sb.ToString();
-                return ret;
+                return sb.ToString();
             }
             catch (Exception e)
             {

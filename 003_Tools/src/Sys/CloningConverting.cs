@@ -107,10 +107,9 @@ namespace Tools.Sys
                 return list;
 
             //no interface implemented
-            object collection = Activator.CreateInstance(retTypeOfCollection);
             // The target type must implement IList and have a parameterless constructor; the
             // source must also be an IList.
-            IList retCollection = (IList)collection;
+            IList retCollection = (IList)Activator.CreateInstance(retTypeOfCollection);
             foreach (object item in (IList)list)
             {
                 // Null items are dropped, so the result can be shorter than the source.

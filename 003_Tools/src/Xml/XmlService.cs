@@ -156,8 +156,7 @@ namespace Tools.Xml
 
             xsl.Transform(doc, args, w);
 
-            string ret = w.GetStringBuilder().ToString();
-            return ret;
+            return w.GetStringBuilder().ToString();
         }
 
         /// <summary>

@@ -100,8 +100,7 @@ namespace Tools.ComponentModel.Design
         {
             if (component == null)
                 return null;
-            object ret = prop.GetValue(component, null);
-            return ret;
+            return prop.GetValue(component, null);
         }
 
         /// <summary>
@@ -130,14 +129,12 @@ namespace Tools.ComponentModel.Design
                     }
 #endif
 
-            object convertedValue;
             //if value is not the same as Property -> convert value
             if (value != null && !prop.PropertyType.IsInstanceOfType(value))
             {
                 try
                 {
-                    convertedValue = Convert.ChangeType(value, prop.PropertyType);
-                    value = convertedValue;
+                    value = Convert.ChangeType(value, prop.PropertyType);
                 }
                 catch (Exception)
                 { }

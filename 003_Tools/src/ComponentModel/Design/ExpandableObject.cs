@@ -231,8 +231,7 @@ namespace Tools.ComponentModel.Design
                 {
                     if (oldProp is DefaultPropertyDescriptor)
                     {
-                        DefaultPropertyDescriptor dynProp = oldProp as DefaultPropertyDescriptor;
-                        globalizedProps.Add(dynProp);
+                        globalizedProps.Add(oldProp);
                     }
                     else
                         globalizedProps.Add(new DefaultPropertyDescriptor(oldProp.ComponentType.GetProperty(oldProp.Name), this));
@@ -262,8 +261,7 @@ namespace Tools.ComponentModel.Design
                         ret.Add(new DefaultPropertyDescriptor(customProperty.Prop, customProperty.PropOwner));
                 }
             }
-            ret = SortProperty(ret);
-            return ret;
+            return SortProperty(ret);
         }
 
         /// <summary>

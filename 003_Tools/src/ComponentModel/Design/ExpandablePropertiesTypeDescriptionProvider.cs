@@ -48,11 +48,9 @@ namespace Tools.ComponentModel.Design
 	    {
 	        // A new descriptor is built on every call; only the property caches are shared across
 	        // calls.
-	        ICustomTypeDescriptor c = new ExpandablePropertiesTypeDescriptor(
+	        return new ExpandablePropertiesTypeDescriptor(
 	            this,
 	            _baseProvider.GetTypeDescriptor(objectType, instance), objectType, instance);
-
-	        return c;
 	    }
 
 			
@@ -106,37 +104,27 @@ namespace Tools.ComponentModel.Design
 
 	        public override object CreateInstance(System.ComponentModel.ITypeDescriptorContext context, IDictionary propertyValues)
 	        {
-	            object o = base.CreateInstance(context, propertyValues);
-
-	            return o;
+	            return base.CreateInstance(context, propertyValues);
 	        }
 
 	        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
 	        {
-	            object o = base.ConvertTo(context, culture, value, destinationType);
-
-	            return o;
+	            return base.ConvertTo(context, culture, value, destinationType);
 	        }
 
 	        public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType)
 	        {          
-	            bool b = base.CanConvertFrom(context, sourceType);
-
-	            return b;
+	            return base.CanConvertFrom(context, sourceType);
 	        }
 
 	        public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, Type destinationType)
 	        {           
-	            bool b = base.CanConvertTo(context, destinationType);
-
-	            return b;
+	            return base.CanConvertTo(context, destinationType);
 	        }
 
 	        public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
 	        {	            
-	            object o = base.ConvertFrom(context, culture, value);
-
-	            return o;
+	            return base.ConvertFrom(context, culture, value);
 	        }
 
 	        /// <summary>
@@ -226,8 +214,7 @@ namespace Tools.ComponentModel.Design
 	                return new  StandardValuesCollection(v);
 	            }
 
-	            StandardValuesCollection sv = base.GetStandardValues(context);
-	            return sv;
+	            return base.GetStandardValues(context);
 	        }
 	    }
 
@@ -252,9 +239,7 @@ namespace Tools.ComponentModel.Design
 
 	        public override object CreateInstance(System.ComponentModel.ITypeDescriptorContext context, IDictionary propertyValues)
 	        {
-	            object o = base.CreateInstance(context, propertyValues);
-
-	            return o;
+	            return base.CreateInstance(context, propertyValues);
 	        }
 
 	        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
@@ -286,9 +271,7 @@ namespace Tools.ComponentModel.Design
                     else return "";
                 }
 
-	            object o = base.ConvertTo(context, culture, value, destinationType);
-
-	            return o;
+	            return base.ConvertTo(context, culture, value, destinationType);
 	        }
 
 	        public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType)
@@ -296,16 +279,12 @@ namespace Tools.ComponentModel.Design
 	            // For a list-bound property, conversion from any source type is claimed, because
 	            // ConvertFrom resolves the value against the list.
 	            if (IsListAttribute()) return true;
-	            bool b = base.CanConvertFrom(context, sourceType);
-
-	            return b;
+	            return base.CanConvertFrom(context, sourceType);
 	        }
 
 	        public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, Type destinationType)
 	        {	           
-	            bool b = base.CanConvertTo(context, destinationType);
-
-	            return b;
+	            return base.CanConvertTo(context, destinationType);
 	        }
 
 	        public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
@@ -388,8 +367,7 @@ namespace Tools.ComponentModel.Design
 	                return new StandardValuesCollection(elist);
 	            }
 
-	            StandardValuesCollection sv = base.GetStandardValues(context);
-	            return sv;
+	            return base.GetStandardValues(context);
 	        }
 	    }
 
@@ -414,9 +392,7 @@ namespace Tools.ComponentModel.Design
 
             public override object CreateInstance(System.ComponentModel.ITypeDescriptorContext context, IDictionary propertyValues)
             {
-                object o = base.CreateInstance(context, propertyValues);
-
-                return o;
+                return base.CreateInstance(context, propertyValues);
             }
 
             public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
@@ -443,26 +419,20 @@ namespace Tools.ComponentModel.Design
                     else return "";
                 }
 
-                object o = base.ConvertTo(context, culture, value, destinationType);
-
-                return o;
+                return base.ConvertTo(context, culture, value, destinationType);
             }
 
             public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType)
             {	        
                 if (IsListAttribute()) return true;
 
-                bool b = base.CanConvertFrom(context, sourceType);
-
-                return b;
+                return base.CanConvertFrom(context, sourceType);
             }
 
             public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, Type destinationType)
             {	           
 
-                bool b = base.CanConvertTo(context, destinationType);
-
-                return b;
+                return base.CanConvertTo(context, destinationType);
             }
 
             public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
@@ -534,8 +504,7 @@ namespace Tools.ComponentModel.Design
                     return new StandardValuesCollection(elist);
                 }
                
-                StandardValuesCollection sv = base.GetStandardValues(context);
-                return sv;
+                return base.GetStandardValues(context);
             }
         }
 

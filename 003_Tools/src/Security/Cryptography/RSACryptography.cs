@@ -152,8 +152,7 @@ namespace Tools.Security.Cryptography
                 }                
 
                 byte[] srcBytes = DecryptBytes(cryptoBytes, privateXmlKey);
-                String result = Encoding.GetEncoding(DefaultCodePage).GetString(srcBytes);
-                return result;
+                return Encoding.GetEncoding(DefaultCodePage).GetString(srcBytes);
             }
             catch (Exception ex)
             {

@@ -111,9 +111,7 @@ namespace Tools.Security.Cryptography
 				doc.PreserveWhitespace = true;
 				doc.Load(file);
 
-				bool ret=VerifyXml(doc,cspContainerKeyName,publicOrPrivateKeyXml,throwEx);
-
-				return ret;
+				return VerifyXml(doc,cspContainerKeyName,publicOrPrivateKeyXml,throwEx);
 			}
 			catch(Exception ex) { throw ex; }
 		}
@@ -134,9 +132,7 @@ namespace Tools.Security.Cryptography
 				doc.PreserveWhitespace=true;
 				doc.LoadXml(xml);
 
-				bool ret=VerifyXml(doc,publicOrPrivateKeyXml,throwEx);
-
-				return ret;
+				return VerifyXml(doc,publicOrPrivateKeyXml,throwEx);
 			}
 			catch(Exception ex) { throw ex; }
 		}

@@ -412,7 +412,7 @@ namespace Tools.Windows.Forms
                         // While the collection exists the outer maximum is fixed at 1000000 and
                         // the requested value goes into the collection, which maps nested sub-step
                         // values onto this fixed scale.
-                        progressMaximum = 1000000;
+                        progressMaximum = InnerProgressValueCollection.MaximumProgressValue;
                         // The requested maximum is applied to the current innermost step of the
                         // collection rather than to the bar itself.
                         this.InnerProgressValueCollection.SetMaxValue(value);
@@ -472,8 +472,7 @@ namespace Tools.Windows.Forms
                         { InnerProgressForm2.TraceS.TraceWarning(DateTime.Now.ToString("HH:mm:ss.ffffff ") + "Set inner progress value to " + value + ", but it is locked."); return; }
                         // Translates the caller's value within the current sub-step into a
                         // position on the overall scale held by the collection.
-                        int ii = this.InnerProgressValueCollection.GetValue(value);
-                        progressValue = ii;
+                        progressValue = this.InnerProgressValueCollection.GetValue(value);
                     }
                     else
                         progressValue = 0;

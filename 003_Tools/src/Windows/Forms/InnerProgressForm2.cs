@@ -295,7 +295,7 @@ namespace Tools.Windows.Forms
                         // Maps val from a scale of 1,000,000 onto the item count: MaxValue * val /
                         // 1,000,000. Example: MaxValue 250 and val 400,000 give 250 / 2.5 = 100,
                         // shown as "100 / 250". A zero val yields 0 directly.
-                        double realVal = val == 0 ? 0 : innerProgresses.MaxValue / ((double)1000000 / val); //1 000 000
+                        double realVal = val == 0 ? 0 : innerProgresses.MaxValue / ((double)InnerProgressValueCollection.MaximumProgressValue / val);
                         TraceS.TraceInformation("Before2ProgressValue: IPVC:{0},val:{1},IPVCMax:{2}", innerProgresses.Count, val, innerProgresses.MaxValue);
 
                         string lblText = (int)realVal + " / " + innerProgresses.MaxValue;

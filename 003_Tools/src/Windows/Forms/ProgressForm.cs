@@ -177,8 +177,7 @@ namespace Tools.Windows.Forms
                 // Values above Maximum are clamped, but the counter shows the given number. For
                 // example, 12 with a maximum of 10 shows a full bar and "12 / 10".
                 this.prgPrograss.Value = i <= prgPrograss.Maximum ? i : prgPrograss.Maximum;
-                string val = i.ToString() + " / " + prgPrograss.Maximum.ToString();
-                this.lblCounter.Text = val;
+                this.lblCounter.Text = i.ToString() + " / " + prgPrograss.Maximum.ToString();
                 this.Refresh();
             }
             else
