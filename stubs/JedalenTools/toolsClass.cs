@@ -19,7 +19,7 @@ namespace jedalen
         private class Order { public int KindId; public DateTime Day; public int MenuNo; public int Quantity; }
 
         private readonly List<Order> orders = new List<Order>();
-        private string database;
+        private string connectionString;
         private int terminalId;
 
         private static SqlCeConnection Open(string odbcConnectionString)
@@ -58,7 +58,7 @@ namespace jedalen
         {
             string result = testconnection(provider, connectionString).ToString();
             if (result.Length > 0) return result;
-            this.database = connectionString;
+            this.connectionString = connectionString;
             this.terminalId = terminalId;
             orders.Clear();
             return "";
@@ -67,7 +67,7 @@ namespace jedalen
         /// <summary>Pridá objednávku do fronty; "" = OK.</summary>
         public object addorder(int kindId, DateTime day, int menuNo, int? quantity)
         {
-            if (database == null) return "Nástroj nie je inicializovaný.";
+            if (connectionString == null) return "Nástroj nie je inicializovaný.";
             orders.Add(new Order() { KindId = kindId, Day = day.Date, MenuNo = menuNo, Quantity = quantity ?? 0 });
             return "";
         }
@@ -79,10 +79,10 @@ namespace jedalen
         /// </summary>
         public object saveorders(int userId)
         {
-            if (database == null) return "Nástroj nie je inicializovaný.";
+            if (connectionString == null) return "Nástroj nie je inicializovaný.";
             try
             {
-                using (SqlCeConnection con = Open(database))
+                using (SqlCeConnection con = Open(connectionString))
                 using (DbTransaction tr = con.BeginTransaction())
                 {
                     foreach (Order o in orders)
@@ -119,10 +119,10 @@ namespace jedalen
         /// </summary>
         public object getnormprice(int kindId, DateTime day, int userId)
         {
-            if (database == null) return "Nástroj nie je inicializovaný.";
+            if (connectionString == null) return "Nástroj nie je inicializovaný.";
             try
             {
-                using (SqlCeConnection con = Open(database))
+                using (SqlCeConnection con = Open(connectionString))
                 {
                     int[] signs = { 1, 2, 0 };
                     string[] keys = { "Objed.ZnRezia", "Objed.ZnSocPrisp", "Objed.ZnZamPrisp" };
@@ -152,7 +152,7 @@ namespace jedalen
         public void Destroy()
         {
             orders.Clear();
-            database = null;
+            connectionString = null;
         }
     }
 }

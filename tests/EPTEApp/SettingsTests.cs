@@ -70,7 +70,7 @@ namespace EPTE.Tests.EPTEApp
                 p.TxtPassword.Text = passwords[0];
                 if (passwords.Length > 1)
                     Login(w, passwords.Skip(1).ToArray());
-                p.BeginInvoke((Action)(() => ((IButtonControl)p.AcceptButton).PerformClick()));
+                p.BeginInvoke((Action)(() => p.AcceptButton.PerformClick()));
             };
         }
 
