@@ -97,6 +97,21 @@ namespace EPTE.Tests.Tools
             progress.ProgressValue = 10;
             Assert.Equal(100, progress.ProgressValuePercent);
 
+            // log lines added from two threads at once all reach the subscriber on the event worker
+            int delivered = 0;
+            progress.LogAdded += (sender, e) => Interlocked.Increment(ref delivered);
+            ThreadStart addLogs = () => { for (int i = 0; i < 5000; i++) progress.OnLogAdded(new InnerProgress2.LogAddedEventArgs() { InnerProgress = progress }); };
+            Thread other = new Thread(addLogs);
+            other.Start();
+            addLogs();
+            other.Join();
+            Assert.True(WaitUntil(() => delivered == 10000), "delivered " + delivered);
+
+            // a subscriber asked in the caller's thread can cancel
+            progress.RunReadRequestToCloseEventInSameThread = true;
+            progress.ReadRequestToClose += (sender, e) => true;
+            Assert.Throws<ProgressCloseException>(() => progress.CheckReguestToCloseAndThrowException());
+
             progress.StopProgress();
             Assert.True(WaitUntil(() => form.IsDisposed), "closed");
         }

@@ -106,7 +106,8 @@ namespace Tools.Windows.Forms
             {
                 // Drops notifications left from a previous run so they are not delivered for this
                 // one.
-                ProrgressThreadDataQueue.Clear();
+                lock (ProrgressThreadDataQueue)
+                    ProrgressThreadDataQueue.Clear();
                 this.ShowProgressForm = showProgressForm;
 
                 // Only one dialog may be shown per instance; a second start while it is visible is
@@ -160,7 +161,8 @@ namespace Tools.Windows.Forms
             if (StartProgressEvent != null)
                 if (!RunEventsInSameThread)
                 {
-                    ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { StartProgressEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { StartProgressEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
@@ -181,7 +183,8 @@ namespace Tools.Windows.Forms
             if (StopProgressEvent != null)
                 if (!RunEventsInSameThread)
                 {
-                    ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { StopProgressEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { StopProgressEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
@@ -442,7 +445,8 @@ namespace Tools.Windows.Forms
             if (MaximumChanged != null)
                 if (!RunEventsInSameThread)
                 {
-                    ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { MaximumChangedEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { MaximumChangedEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
@@ -506,7 +510,8 @@ namespace Tools.Windows.Forms
             if (ValueChanged != null)
                 if (!RunEventsInSameThread)
                 {
-                    ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { ValueChangedEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { ValueChangedEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
@@ -523,11 +528,12 @@ namespace Tools.Windows.Forms
         /// </summary>
         public void RunProgressThreadEvent()
         {
-            if (thr2 == null)
-            {
-                thr2 = new Thread(new ThreadStart(DoProgressThreadEvent));
-                thr2.Start();
-            }
+            lock (ProrgressThreadDataQueue)
+                if (thr2 == null)
+                {
+                    thr2 = new Thread(new ThreadStart(DoProgressThreadEvent));
+                    thr2.Start();
+                }
         }
 
         private enum ProrgressThreadDataType
@@ -639,23 +645,27 @@ namespace Tools.Windows.Forms
                     try
                     {
 
-                        ProrgressThreadData ptd = ProrgressThreadDataQueue.Dequeue();
-
-                        // Folds a run of identical consecutive MaximumChanged, ProgressRefresh,
-                        // TextChanged or ValueChanged entries into the last one, so a fast
-                        // producer does not make subscribers replay every step; for example, queue
-                        // [Value, Value, Value, Text] raises ValueChanged once with the third
-                        // entry's args, then TextChanged. LogAdded, InfiniteChanged, Start, Stop
-                        // and ReadRequestToClose are never folded.
-                        while (ProrgressThreadDataQueue.Count > 0)
+                        ProrgressThreadData ptd;
+                        lock (ProrgressThreadDataQueue)
                         {
-                            // Stops folding as soon as the next entry is of another type or the
-                            // current type is not foldable, so the relative order of different
-                            // event kinds is kept.
-                            if (ProrgressThreadDataQueue.Peek().Type != ptd.Type || !foldableTypes.Contains(ptd.Type))
-                                break;
-
                             ptd = ProrgressThreadDataQueue.Dequeue();
+
+                            // Folds a run of identical consecutive MaximumChanged, ProgressRefresh,
+                            // TextChanged or ValueChanged entries into the last one, so a fast
+                            // producer does not make subscribers replay every step; for example, queue
+                            // [Value, Value, Value, Text] raises ValueChanged once with the third
+                            // entry's args, then TextChanged. LogAdded, InfiniteChanged, Start, Stop
+                            // and ReadRequestToClose are never folded.
+                            while (ProrgressThreadDataQueue.Count > 0)
+                            {
+                                // Stops folding as soon as the next entry is of another type or the
+                                // current type is not foldable, so the relative order of different
+                                // event kinds is kept.
+                                if (ProrgressThreadDataQueue.Peek().Type != ptd.Type || !foldableTypes.Contains(ptd.Type))
+                                    break;
+
+                                ptd = ProrgressThreadDataQueue.Dequeue();
+                            }
                         }
 
                         switch (ptd.Type)
@@ -686,8 +696,14 @@ namespace Tools.Windows.Forms
             finally
             {
                 // Runs even if the loop throws, so a failed drain does not leave thr2 set and
-                // block every later RunProgressThreadEvent.
-                thr2 = null;
+                // block every later RunProgressThreadEvent. An entry enqueued after the loop's
+                // last check found thr2 still set, so a new worker is started for it here.
+                lock (ProrgressThreadDataQueue)
+                {
+                    thr2 = null;
+                    if (ProrgressThreadDataQueue.Count > 0)
+                        RunProgressThreadEvent();
+                }
             }
         }
 
@@ -742,7 +758,8 @@ namespace Tools.Windows.Forms
             if (TextChanged != null)
                 if (!RunEventsInSameThread)
                 {
-                    ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { TextChangedEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { TextChangedEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
@@ -785,7 +802,8 @@ namespace Tools.Windows.Forms
             if (ProgressRefresh != null)
                 if (!RunEventsInSameThread)
                 {
-                    ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { ProgressRefreshEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { ProgressRefreshEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
@@ -834,7 +852,8 @@ namespace Tools.Windows.Forms
             if (InfiniteChanged != null)
                 if (!RunEventsInSameThread)
                 {
-                    ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { InfiniteChangedEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { InfiniteChangedEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
@@ -878,7 +897,8 @@ namespace Tools.Windows.Forms
             if (LogAdded != null)
                 if (!RunEventsInSameThread)
                 {
-                    ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { LogAddedEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { LogAddedEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
@@ -899,11 +919,12 @@ namespace Tools.Windows.Forms
             if (this.ReadRequestToClose != null)
                 if (!RunReadRequestToCloseEventInSameThread && !RunEventsInSameThread)
                 {
-                    this.ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { ReadRequestToCloseEventArgs = e });
+                    lock (ProrgressThreadDataQueue)
+                        this.ProrgressThreadDataQueue.Enqueue(new ProrgressThreadData() { ReadRequestToCloseEventArgs = e });
                     RunProgressThreadEvent();
                 }
                 else
-                    this.ReadRequestToClose(this, e);
+                    this.ProgressRequestToClose = this.ReadRequestToClose(this, e);
         }
 
         public event ReadRequestToCloseHandler ReadRequestToClose;
