@@ -34,6 +34,11 @@ namespace ZENVEREN.TerminalEPTE
         /// One browser instance is reused. It is moved between hosts and never recreated.
         /// </summary>
         WebBrowser2 webBrowser = new WebBrowser2();
+        /// <summary>
+        /// Logout page requested once the current logout page has completed. A second Navigate
+        /// right after the first would abort the first request.
+        /// </summary>
+        string pendingLogoutUrl = "";
 
         /// <summary>
         /// Used to re-run GlobalEP_ShowText on the UI thread.
@@ -905,10 +910,10 @@ namespace ZENVEREN.TerminalEPTE
                         else if (Manager.Manager.MainWindow.WindowStatus == WindowStatus.EatOrdering)
                         {
                             // From eat ordering, the logout URL is requested on the informator
-                            // address first, then on the attendance address.
+                            // address first, then, when that page has completed, on the attendance
+                            // address.
                             strUrl = ((InformatorObject)Manager.Manager.Config.AttendanceConfig.ToolBarCollection.GetItem(ToolBarButton.Type.Informator).Setting).UrlAdress;
-                            webBrowser.Navigate(strUrl + "Default.aspx?device=1&action=2");
-                            strUrl = ((AttendanceObject)Manager.Manager.Config.AttendanceConfig.ToolBarCollection.GetItem(ToolBarButton.Type.Attendance).Setting).UrlAdress;
+                            pendingLogoutUrl = ((AttendanceObject)Manager.Manager.Config.AttendanceConfig.ToolBarCollection.GetItem(ToolBarButton.Type.Attendance).Setting).UrlAdress + "Default.aspx?device=1&action=2";
                         }
                         else
                         {
@@ -919,9 +924,9 @@ namespace ZENVEREN.TerminalEPTE
                         }
 
                         webBrowser.Navigate(strUrl + "Default.aspx?device=1&action=2");
-                        // Logouting makes the next DocumentCompleted return to Elementary. It also
-                        // keeps NavigateError from playing the error sound for a failed logout
-                        // page.
+                        // Logouting makes DocumentCompleted request a pending logout page, then
+                        // return to Elementary. It also keeps NavigateError from playing the error
+                        // sound for a failed logout page.
                         GlobalEP.WebState = WebState.Logouting;
                     }
 
@@ -1297,7 +1302,7 @@ namespace ZENVEREN.TerminalEPTE
         /// Drives the web state machine. Each finished page moves the state one step:
         /// LoginingToInformator goes to ConnectingToInformator, then LogedToInformator.
         /// LoginingToAttendance goes to ShowingCalendar, then LogedToAttendance. Logouting goes
-        /// back to Elementary.
+        /// back to Elementary once no logout page is pending.
         /// </summary>
         void webBrowser_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e)
         {
@@ -1351,7 +1356,13 @@ namespace ZENVEREN.TerminalEPTE
                 }
                 else if (GlobalEP.WebState == WebState.Logouting)
                 {
-                    GlobalEP.WebState = WebState.Elementary;
+                    if (pendingLogoutUrl != "")
+                    {
+                        webBrowser.Navigate(pendingLogoutUrl);
+                        pendingLogoutUrl = "";
+                    }
+                    else
+                        GlobalEP.WebState = WebState.Elementary;
                 }
             }
             catch (Exception er)
